@@ -1,0 +1,403 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using System.Data;
+namespace DRARATEC.Presentation.Services.Widget
+{
+	using DRARATEC.Presentation.Services.MVCFramework;
+	internal partial class RaidW : PanelW
+	{
+		public void HideRaidSection(RaidSection raidSection)
+		{
+			switch(raidSection)
+			{
+				case RaidSection.INTERNAL_STORAGE:
+					this.m_internalStorageCheck.Hide();
+					this.m_internalStorageRaidCombo.Hide();
+					break;
+
+				case RaidSection.EXTERNAL_STORAGE:
+					this.m_externalStorageCheck.Hide();
+					break;
+
+				case RaidSection.FIBRE_CHANNEL:
+					this.m_fCCheck.Hide();
+					break;
+
+				case RaidSection.TAPE_DRIVE:
+					this.m_tapeCheck.Hide();
+					this.m_tapeCombo.Hide();
+					break;
+
+				case RaidSection.BC_EXPANSION:
+					this.m_bcExpansionCheck.Hide();
+					break;
+			}
+
+			// Check if Backup Storage Sub-Section needs to be hided. 
+			if (!this.m_tapeCheck.Visible && this.m_groupBoxBackupStorage.Visible == true)
+			{
+				m_groupBoxBackupStorage.Hide();
+			}
+
+			// Check if Disk Storage Sub-Section needs to be hided. 
+			if (!this.m_externalStorageCheck.Visible && !this.m_internalStorageCheck.Visible && !this.m_fCCheck.Visible && this.m_groupBoxDiskStorage.Visible == true)
+			{
+				m_groupBoxDiskStorage.Hide();
+			}
+
+			// Check if BC Expansion Sub-Section needs to be hided. 
+			if (!this.m_bcExpansionCheck.Visible && this.m_groupBoxPCIOption.Visible == true)
+			{
+				m_groupBoxPCIOption.Hide();
+			}
+
+			RearrangeGroupBoxes();
+		}
+
+		public void ShowRaidSection(RaidSection raidSection)
+		{
+			switch(raidSection)
+			{
+				case RaidSection.INTERNAL_STORAGE:
+					this.m_internalStorageCheck.Show();
+					this.m_internalStorageRaidCombo.Show();
+					break;
+
+				case RaidSection.EXTERNAL_STORAGE:
+					this.m_externalStorageCheck.Show();
+					break;
+
+				case RaidSection.FIBRE_CHANNEL:
+					this.m_fCCheck.Show();
+					break;
+
+				case RaidSection.TAPE_DRIVE:
+					this.m_tapeCheck.Show();
+					this.m_tapeCombo.Show();
+					break;
+
+				case RaidSection.BC_EXPANSION:
+					this.m_bcExpansionCheck.Show();
+					break;
+			}
+
+			// Check if Backup Storage Sub-Section needs to be showed. 
+			if (this.m_tapeCheck.Visible == true &&  !m_groupBoxBackupStorage.Visible)
+			{
+				m_groupBoxBackupStorage.Show();
+			}
+
+			// Check if Disk Storage Sub-Section needs to be showed. 
+			if (this.m_externalStorageCheck.Visible == true ||  this.m_internalStorageCheck.Visible == true  || this.m_fCCheck.Visible == true)
+			{
+				if (!m_groupBoxDiskStorage.Visible)
+				{
+					m_groupBoxDiskStorage.Show();
+
+				}
+			}
+
+			// Check if BC Expansion Sub-Section needs to be showed. 
+			if (this.m_bcExpansionCheck.Visible == true &&  !m_groupBoxPCIOption.Visible)
+			{
+				m_groupBoxPCIOption.Show();
+			}
+
+			RearrangeGroupBoxes();
+
+		}
+
+		protected void InternalStorageCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			if (this.m_internalStorageCheck.Checked == true)
+			{
+				m_internalStorageRaidCombo.Enabled = true;
+				FireEvent(EventTypes.SET_INTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+			}
+			else //Not checked
+			{			
+				m_internalStorageRaidCombo.Enabled = false;
+				FireEvent(EventTypes.SET_INTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+			}
+		}
+
+		protected void ExternalStorageCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			if (this.m_externalStorageCheck.Checked == true)
+			{
+				FireEvent(EventTypes.SET_EXTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+			}
+			else //Not checked
+			{	
+				FireEvent(EventTypes.SET_EXTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+			}
+		}
+
+		protected void FCCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			if (this.m_fCCheck.Checked == true)
+			{
+				FireEvent(EventTypes.SET_FC_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+			}
+			else //Not checked
+			{	
+				FireEvent(EventTypes.SET_FC_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+			}
+		}
+		
+		protected void BCExpansionCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			if (this.m_bcExpansionCheck.Checked == true)
+			{
+				FireEvent(EventTypes.SET_BC_EXPANSION_OPTION, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+			}
+			else //Not checked
+			{	
+				FireEvent(EventTypes.SET_BC_EXPANSION_OPTION, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+			}
+		}
+
+		protected void RegisterEvents()
+		{
+			RegisterHandler(EventTypes.UPDATE_RAID_LIST, new EventProcessor(this.OnUpdateRaidList));
+			RegisterHandler(EventTypes.UPDATE_RAID_TYPE_SELECTED, new EventProcessor(this.OnUpdateRaidTypeSelected));
+			RegisterHandler(EventTypes.UPDATE_INTERNAL_STORAGE_SELECTED, new EventProcessor(this.OnUpdateInternalStorageSelected));
+			RegisterHandler(EventTypes.UPDATE_EXTERNAL_STORAGE_SELECTED, new EventProcessor(this.OnUpdateExternalStorageSelected));
+			RegisterHandler(EventTypes.UPDATE_FC_STORAGE_SELECTED, new EventProcessor(this.OnUpdateFCStorageSelected));
+			RegisterHandler(EventTypes.UPDATE_BC_EXPANSION_SELECTED, new EventProcessor(this.OnUpdateBCExpansionSelected));
+			RegisterHandler(EventTypes.UPDATE_INTERNAL_TAPE_SELECTED, new EventProcessor(this.OnUpdateInternalTapeSelected));
+			RegisterHandler(EventTypes.UPDATE_EXTERNAL_TAPE_SELECTED, new EventProcessor(this.OnUpdateExternalTapeSelected));
+
+			m_blockEvents = false;
+
+		}
+
+		protected void OnUpdateRaidList(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.ARRAYLIST)
+			{
+				ArrayList itemList;
+				itemList = (ArrayList)args.GetData();
+				if(this.m_internalStorageRaidCombo.Visible == true)
+				{
+					if(itemList.Count > 0)
+					{
+						this.m_internalStorageRaidCombo.Visible = true;
+						this.m_internalStorageRaidCombo.DataSource = itemList;
+					}
+					else
+					{
+						this.m_internalStorageRaidCombo.Visible = false;
+					}
+				}
+			}
+		}
+
+		protected void RaidTypeComboBoxChanged(object sender, System.EventArgs e)
+		{
+			MVCArgs args = new MVCArgs();
+			args.SetEventType (ArgTypes.REQUEST_EVENT);
+			args.SetDataType (DataTypes.ARRAYLIST);
+			args.SetData(m_internalStorageRaidCombo.SelectedValue);
+			FireEvent (EventTypes.SET_RAID_TYPE_SELECTED, this, args);
+		}
+
+		protected void OnUpdateRaidTypeSelected(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.ARRAYLIST)
+			{
+				if(this.m_internalStorageRaidCombo.Visible == true)
+				{
+					int id = Convert.ToInt32 (args.GetData());
+					this.m_internalStorageRaidCombo.SelectedValue = id;
+				}
+			}
+		}
+
+		protected void OnUpdateInternalStorageSelected(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				if(this.m_internalStorageCheck.Visible == true)
+				{
+					bool selected = Convert.ToBoolean (args.GetData());
+					this.m_internalStorageCheck.Checked = selected;
+				}
+			}
+		}
+
+		protected void OnUpdateExternalStorageSelected(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				
+				if(this.m_externalStorageCheck.Visible == true)
+				{
+					bool selected = Convert.ToBoolean (args.GetData());
+					this.m_externalStorageCheck.Checked = selected;
+				}
+			}
+		}
+
+		protected void OnUpdateFCStorageSelected(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				if(this.m_fCCheck.Visible == true)
+				{
+					bool selected = Convert.ToBoolean (args.GetData());
+					this.m_fCCheck.Checked = selected;
+				}
+			}
+		}
+
+		protected void OnUpdateBCExpansionSelected(IMVCComponent source, MVCArgs args)
+		{
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				if(this.m_bcExpansionCheck.Visible == true)
+				{
+					bool selected = Convert.ToBoolean (args.GetData());
+					this.m_bcExpansionCheck.Checked = selected;
+				}
+			}
+		}
+
+		protected void ComboTape_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			FireTapeEvents();
+		}
+
+		protected void OnUpdateInternalTapeSelected(IMVCComponent source, MVCArgs args)
+		{
+			BlockEvents(true);
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				bool selected = Convert.ToBoolean (args.GetData());
+				if(this.m_tapeCombo.Visible == true)
+				{
+					if(selected == true && m_addInternalTape == true) // Raid12
+					{
+						this.m_tapeCombo.Enabled = true;
+						this.m_tapeCheck.Checked = true;
+						m_internalTapeSelected = true;
+						m_tapeCombo.SelectedIndex = m_internalTapeIndex;
+					}
+					else // Raid16
+					{
+						m_internalTapeSelected = false;
+						if (m_externalTapeSelected ==  false)
+						{
+							m_tapeCheck.Checked = false;
+							this.m_tapeCombo.Enabled = false;
+						}
+					}
+				}
+			}
+			BlockEvents(false);
+		}
+
+		protected void OnUpdateExternalTapeSelected(IMVCComponent source, MVCArgs args)
+		{
+			BlockEvents(true);
+			if(args.GetDataType() == DataTypes.BOOL)
+			{
+				bool selected = Convert.ToBoolean (args.GetData());
+				if(selected == true && m_addExternalTape == true) // Raid13
+				{
+					this.m_tapeCombo.Enabled = true;
+					this.m_tapeCheck.Checked = true;
+					m_externalTapeSelected = true;
+					m_tapeCombo.SelectedIndex = m_externalTapeIndex;
+				}
+				else // Raid17
+				{
+					m_externalTapeSelected = false;
+					if (m_internalTapeSelected ==  false)
+					{
+						this.m_tapeCombo.Enabled = false;
+						this.m_tapeCheck.Checked = false;
+					}
+				}
+			}
+			BlockEvents(false);
+		}
+
+		protected void RearrangeGroupBoxes()
+		{
+			int activeGBCount = GetNumActiveGB();
+			int row;
+			IEnumerator enumGB;
+
+			if(activeGBCount >= 1)
+			{
+				DefineGrid(activeGBCount, 1);
+				
+				enumGB = m_GroupBoxList.GetEnumerator();
+				row = 1;
+				if(enumGB.MoveNext())
+				{
+					do
+					{
+						GroupBox groupBox = enumGB.Current as GroupBox;
+						if(groupBox.Visible == true)
+						{
+							PlaceItem(groupBox, 1, row);
+							row++;
+						}
+					}
+					while(enumGB.MoveNext());
+				}
+			}
+		}
+
+		protected int GetNumActiveGB()
+		{
+			IEnumerator enumGB;
+			int count = 0;
+
+			enumGB = m_GroupBoxList.GetEnumerator();
+			if(enumGB.MoveNext())
+			{
+				do
+				{
+					if( (enumGB.Current as GroupBox).Visible == true)
+					{
+						count++;
+					}
+				}while(enumGB.MoveNext());
+			}
+			return(count);
+		}
+
+		protected void BlockEvents( bool block)
+		{
+			m_blockEvents = block;
+		}
+
+		
+
+
+
+	private GroupBox m_groupBoxDiskStorage;
+	private GroupBox m_groupBoxBackupStorage;
+	private GroupBox m_groupBoxPCIOption;
+	private CheckBox m_fCCheck;
+	private CheckBox m_externalStorageCheck;
+	private CheckBox m_internalStorageCheck;
+	private CheckBox m_bcExpansionCheck;
+	private CheckBox m_tapeCheck;
+	private System.Windows.Forms.ComboBox m_internalStorageRaidCombo;
+	private System.Windows.Forms.ComboBox m_tapeCombo;
+	private bool m_internalTapeSelected;
+	private bool m_externalTapeSelected;
+	private bool m_addInternalTape;
+	private bool m_addExternalTape;
+	private bool m_blockEvents;
+	private int m_internalTapeIndex;
+	private int m_externalTapeIndex;
+	private ArrayList m_GroupBoxList;
+
+	}
+}

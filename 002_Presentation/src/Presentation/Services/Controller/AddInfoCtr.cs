@@ -1,0 +1,34 @@
+using System.Data;
+using System.Windows.Forms;
+
+using DRARATEC.Utilities.Logging;
+using DRARATEC.Presentation.Services.MVCFramework;
+using DRARATEC.Presentation.Services.Widget;
+using DRARATEC.Presentation.Services.Model;
+
+
+namespace DRARATEC.Presentation.Services.Controller
+{
+    class AddInfoCtr : AbstractController
+    {
+        private SectionType m_sectionType;
+
+        public void Initialize()
+        {
+            RegisterHandler(63, new EventProcessor(On_UpdateSectionAddInfo));
+        }
+
+        public override void Destroy()
+        {
+            base.Destroy();
+        }
+
+        public void On_UpdateSectionAddInfo(IMVCComponent sender, MVCArgs args)
+        {
+            if ((args.GetDataType() == DataType.SECTION_DATA_INFO) && (((SectionData)args.GetData()).GetSectionType() == m_sectionType))
+            {
+                Forward(63, sender, args);
+            }
+        }
+    }
+}

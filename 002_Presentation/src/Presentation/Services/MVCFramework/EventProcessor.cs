@@ -1,0 +1,4 @@
+namespace DRARATEC.Presentation.Services.MVCFramework
+{
+	public delegate void EventProcessor(IMVCComponent sender, MVCArgs args);
+}

@@ -1,0 +1,43 @@
+namespace DRARATEC.Presentation.Services.MVCFramework
+{
+	public enum SectionType
+	{
+		PROCESSOR			= 0,
+		MEMORY				= 1,
+		SMP_EXPANSION		= 2,
+		REMOTE_EXPANSION	= 3,
+		PCI					= 4,
+		PSU					= 5,
+		KVM					= 6,
+		SERVICE_PACS		= 7,
+		SOFTWARE			= 8,
+		SERVICE				= 9,
+		RAID				= 10,
+		CONTROLLER			= 11,
+		INTERNAL_STORAGE	= 12,
+		EXTERNAL_STORAGE	= 13,
+		FC_STORAGE			= 14,
+		INTERNAL_TAPE		= 15,
+		EXTERNAL_TAPE		= 16,
+		TOP_SELLER			= 17,
+		ALL_STORAGE			= 18,
+		SUMMARY				= 19,
+		UNCONFIGURE			= 20,
+		COMPOUND_MAIN		= 21,
+		NETWORK_MODULE		= 22,
+		FC_MODULE			= 23,
+		ADDITION_MODULE		= 24,
+		MANAGEMENT_MODULE	= 25,
+		FRONT_REAR			= 26,
+		ALL					= 27,
+		CTO					= 28,
+		OPTICAL_DEVICE		= 29,
+		OPERATING_SYSTEM	= 30,
+		MEMORY_SETTINGS		= 31,
+		UPS					= 32,
+		POWER_CORD			= 33,
+		ESM_MODULE			= 34,
+		OTHERS				= 35,
+		BC_EXPANSION		= 36
+	}
+}

@@ -1,0 +1,387 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data;
+using System.Data.SqlClient;
+
+
+namespace DRARATEC.Presentation.Views.NetDialogs
+{
+	using DRARATEC.Services.Database;
+	using DRARATEC.Domain.Price;
+	using DRARATEC.Exceptions;
+	using DRARATEC.Logger;
+	using DRARATEC.Presentation.Services.Widget;
+	using DRARATEC.Presentation.Services.MVCFramework;
+
+
+	public interface ISearchProgress
+	{
+		void SetProgress(int nPorcentage);
+	}
+
+	internal partial class DatabaseWindowW : Form, ISearchProgress
+	{
+
+		/***
+		 *
+		 *	Start attributes
+		 *
+		 ***
+		 */
+
+		public static DatabaseWindowW m_pInstance=null ;
+
+		private Button[] m_buttons;
+		private GroupBox m_MatchOpts,m_UsingOpts;
+		private CheckBox  m_ByPartNo;
+		private CheckBox m_ByDesc;
+		private RadioButton m_All,m_Partial;
+		private ProgressBar 	m_Searching;
+		private Label m_SearchFor,m_Using,m_SelectPrice,m_AvailOpts;
+		private TextBox	m_SearchForField;
+
+		private DataGrid		m_pDataGrid;
+		private DataSet			m_pDataSet;
+		private ArrayList	m_pPricesList;
+		private DataGridTableStyle		m_pGridTableStyle;
+
+		private PartCollection		m_SelectedParts;
+
+		private	RECTDLG	m_DlgRect;
+		private	bool	m_Found;
+
+		private string m_sColumnNameModified;
+		private	string m_sOldValue;
+		private	string m_sGidModified;
+		private	bool m_bChanging;
+		private	bool m_bChanged;
+		private	bool m_bUpdateDesc;
+		private	bool m_bReadOnly;
+
+		const int BUTTONS_QTY = 5;
+
+
+
+		/*
+		 *
+		 *	End of Attributes
+		 *
+		 *
+		 */
+
+		public DatabaseWindowW() : 
+			base()
+		{
+
+			m_bChanging = false;
+			m_bChanged	= false;
+			m_bUpdateDesc = false;
+			m_pPricesList = new ArrayList();
+			m_SelectedParts	= new PartCollection();
+			m_Found				= false;
+			m_bReadOnly			= false;
+
+		}
+
+		public void	set_ReadOnly(bool  bReadOnly)
+		{
+			m_bReadOnly = bReadOnly;
+		}
+		public void CleanUp()
+		{
+			m_bChanged	= false;
+		}
+		public bool get_UpdateDesc()
+		{
+			return m_bUpdateDesc;
+		}
+
+		public void set_UpdateDesc(bool bUpdateDesc)
+		{
+			m_bUpdateDesc = bUpdateDesc;
+		}
+
+ 
+		public virtual void SetProgress(int nProgress)
+		{
+			m_Searching.Value = nProgress;
+		}
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+		}
+
+		public static DatabaseWindowW GetInstance()
+		{
+			if (m_pInstance == null)
+			{
+				m_pInstance = new DatabaseWindowW();
+			}
+			return m_pInstance;
+		}
+
+		public static void Destroy()
+		{
+			if (m_pInstance != null)
+			{
+				m_pInstance.Dispose(true);
+				m_pInstance = null;
+			}
+		}
+
+		private void ColumnChanging(object sender, DataColumnChangeEventArgs e)
+		{
+			m_sColumnNameModified= e.Column.ColumnName;
+			m_sOldValue			= (string)e.Row[m_sColumnNameModified];
+			m_sGidModified		= (string)e.Row[0];
+
+		}
+		private void LoadHeader(DataTable priceTable )
+		{
+			DataColumn  pColumnPrice;
+			DataColumn  pColumnIdParent;
+			DataColumn  pColumnCode; 
+
+			pColumnIdParent = new DataColumn("cgid");
+			priceTable.Columns.Add(pColumnIdParent);
+			
+			pColumnCode = new DataColumn("pn");
+			priceTable.Columns.Add(pColumnCode);
+			DataColumn pColumnDesc	= new DataColumn("desc");
+			priceTable.Columns.Add(pColumnDesc);
+
+			for (int i=0; i<m_pPricesList.Count; i++)
+			{
+			
+				DRARATEC.Presentation.Services.MVCFramework.PriceData data = (DRARATEC.Presentation.Services.MVCFramework.PriceData)m_pPricesList[i];
+				if (data != null)
+				{
+					pColumnPrice = new DataColumn(data.StrType);
+					priceTable.Columns.Add(pColumnPrice);
+				}
+			}
+
+		}
+		private void OnCloseBtn_Click(object sender, CancelEventArgs args)
+		{
+
+			if (m_bChanged)
+			{
+				this.OnCancelBtn_Click(sender, args);
+			}
+
+		}
+		private void OnCancelBtn_Click(object sender, EventArgs e)
+		{
+			if (m_bChanged)
+			{
+				unsafe
+				{
+					CDatabase* pDb			= Module.GetDatabase();
+					DialogResult	result	= MessageBox.Show("Some records were modified Do you want to save them ?",	"Database Window", MessageBoxButtons.YesNo,	MessageBoxIcon.Question);
+					Cursor.Current			= Cursors.WaitCursor;	
+					string text				= this.Text;
+					if (result == DialogResult.Yes)
+					{
+						this.Text = "Commit changes ...";
+						Module.Commit(pDb);
+					}
+					else
+					{
+						this.Text = "Rollback changes ...";
+						Module.Rollback(pDb,true);
+						Module.Rollback(pDb,false);
+					}
+					this.Text				= text;
+					m_bChanged				= false;
+					Cursor.Current			= Cursors.Default;
+				}
+			}
+			
+			
+			this.Hide();
+		}
+		private void OnCbDescription_Click(object sender, EventArgs e)
+		{
+			if (m_ByDesc.CheckState == CheckState.Checked)
+			{
+				m_All.Enabled		= false;
+				m_Partial.Checked	= true;
+				if (m_SearchForField.Text.Equals("") == false)
+				{
+					m_buttons[2].Enabled			= true;
+				}
+			}
+			else if ((m_ByPartNo.CheckState == CheckState.Checked) && (m_SearchForField.Text.Equals("") == false))
+			{
+					m_All.Enabled = true;
+					m_buttons[2].Enabled = true;
+			}
+			else
+			{
+				m_All.Enabled = true;
+				m_buttons[2].Enabled = false;
+			}
+		}
+
+		private void OnCbPartNo_Click(object sender, EventArgs e)
+		{
+			if ( (m_SearchForField.Text.Equals("") == false) && ( (m_ByPartNo.CheckState == CheckState.Checked) || (m_ByDesc.CheckState == CheckState.Checked) ) )
+			{
+				m_buttons[2].Enabled = true;
+			}
+			else
+			{
+				m_buttons[2].Enabled = false;
+			}
+		}
+		private void OnLoad(object sender, EventArgs e)
+		{
+			m_bUpdateDesc = false;
+			SetColumns();
+			
+			DataTable priceTable	=  new DataTable("priceTable");
+			LoadHeader(priceTable);
+
+			DataView pView			= new DataView();
+			pView.Table				= priceTable;
+
+			pView.AllowNew		= false;
+			pView.AllowDelete	= false;
+
+
+			m_pDataGrid.DataSource = pView;
+
+			m_Partial.Checked = true;
+			m_SearchForField.Clear();
+			ActiveControl = m_SearchForField;
+		}
+		private void OnOkBtn_Click(object sender, EventArgs e)
+		{
+			unsafe
+			{
+				if (m_bChanged)
+				{
+					string text		= this.Text;
+					this.Text		= "Commit changes ...";
+
+					Cursor.Current	= Cursors.WaitCursor;
+					Module.Commit(Module.GetDatabase());
+					m_bChanged		= false;
+					Cursor.Current	= Cursors.Default;
+					this.Text		= text;
+				}
+			}
+			this.Hide();
+		}
+		private void OnSearch_Click(object sender, EventArgs e)
+		{
+			Search();
+		}
+		private void OnSearchTextEnter_KeyPress(object sender, KeyPressEventArgs ex)
+		{
+			int	nKey = ex.KeyChar;
+			if (nKey =='\r')
+			{
+				if(m_buttons[2].Enabled)
+				{
+					Search();
+				}
+			}
+		}
+		private void OnSearchTxt_TextChanged(object sender, EventArgs e)
+		{
+			if (m_SearchForField.Text.Equals("") == false)
+			{
+				if((m_ByDesc.CheckState != CheckState.Unchecked) || (m_ByPartNo.CheckState != CheckState.Unchecked))
+				{
+					m_buttons[2].Enabled = true;
+				}
+				else
+				{
+					m_buttons[2].Enabled = false;
+				}
+			}
+			else
+			{
+				m_buttons[2].Enabled = false;
+			}
+		}
+		private void RestoreDefaultsBtn_Click(object sender, EventArgs e)
+		{
+			if (MessageBox.Show("Do you want to restore default values ?", "Database Window",MessageBoxButtons.YesNo,	MessageBoxIcon.Question) == DialogResult.Yes)
+			{
+				Cursor.Current = Cursors.WaitCursor;
+				RestoreDefaults();
+				m_bUpdateDesc = true;
+				m_bChanged = false;
+				Cursor.Current = Cursors.Default;
+			}
+		}
+
+		private void SetColumns()
+		{
+			DataGridColumnStyle pTextBoxStyle;
+			DataGridTextBoxColumn pTextBoxes;
+			DataGridTextBoxColumn pDescriptStyle;
+			DRARATEC.Presentation.Services.MVCFramework.PriceData data;
+
+			int nSize	= m_pPricesList.Count;
+			LoadPriceTypes();
+
+
+			if (nSize <= 0 || (nSize != m_pPricesList.Count))
+			{
+				nSize = m_pPricesList.Count;
+				m_pGridTableStyle.GridColumnStyles.Clear();
+					
+				pTextBoxes				= new DataGridTextBoxColumn();
+				pTextBoxes.MappingName	= "pn";
+				pTextBoxes.HeaderText	= "Part number";
+				pTextBoxes.Width		= 80;
+				pTextBoxes.ReadOnly		= true;
+				m_pGridTableStyle.GridColumnStyles.Add(pTextBoxes);
+
+				pDescriptStyle				= new DataGridTextBoxColumn();
+				pDescriptStyle.MappingName	= "desc";
+				pDescriptStyle.HeaderText	= "Description";
+
+				int nWidth	= 540 - (nSize * 100);
+
+				if (nWidth < 80)
+				{
+					nWidth	= 80;
+				}
+				pDescriptStyle.Width		= nWidth;
+
+				if (m_bReadOnly == true)
+				{
+					pDescriptStyle.ReadOnly		= true;
+				}
+
+				m_pGridTableStyle.GridColumnStyles.Add(pDescriptStyle);
+				for (int i=0; i<m_pPricesList.Count; i++)
+				{
+					data	 = (DRARATEC.Presentation.Services.MVCFramework.PriceData)m_pPricesList[i];
+					if (data !=null)
+					{
+						pTextBoxStyle			= new DataGridTextBoxColumn();
+						pTextBoxStyle.MappingName	= data.StrType;
+						pTextBoxStyle.HeaderText	= string.Concat(data.Description," .");
+						pTextBoxStyle.Width		= 100;
+						pTextBoxStyle.Alignment	= HorizontalAlignment.Right;
+
+						if (m_bReadOnly == true)
+						{
+							pTextBoxStyle.ReadOnly	= true;;
+						}
+						m_pGridTableStyle.GridColumnStyles.Add(pTextBoxStyle);
+
+					}
+				}
+			}
+		}
+	}
+}

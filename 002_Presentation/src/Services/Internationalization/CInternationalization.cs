@@ -1,0 +1,30 @@
+namespace DRARATEC.Services.Internationalization
+{
+	using DRARATEC.Services.Resources;
+
+	internal class CInternationalization
+	{
+		private static CInternationalization m_pInstance = null;
+
+
+		public static CInternationalization GetInstance()
+		{
+			if (m_pInstance == null)
+			{
+				m_pInstance = new CInternationalization();
+			}
+			return m_pInstance;
+		}
+		public static void Destroy()
+		{
+			if (m_pInstance != null)
+			{
+				m_pInstance = null;
+			}
+		}
+
+		private CInternationalization()
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using DRARATEC.Services.Database;
+
+namespace DRARATEC.Presentation.Services.MVCFramework
+{
+    internal class SectionDataCollection : SectionBase
+    {
+        protected CategoryCollection m_parts;
+
+        public CategoryCollection GetParts()
+        {
+            return m_parts;
+        }
+    }
+}
