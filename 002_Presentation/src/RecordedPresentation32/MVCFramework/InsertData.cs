@@ -1,10 +1,5 @@
 using System.Windows.Forms;
 using DRARATEC.Domain.Component;
-using DRARATEC.Infrastructure.Component;
-using DRARATEC.Domain.Power;
-using DRARATEC.Domain.Component.ModelSeries;
-using DRARATEC.Domain.Component.Processors;
-using DRARATEC.Domain.Component.Storages;
 
 namespace DRARATEC.Presentation.Services.MVCFramework
 {

@@ -9,6 +9,56 @@ namespace DRARATEC.Presentation.Services.MVCFramework
         private string m_sTargetServerId;
         private Color m_colorToPaint;
 
+        public unsafe ComponentPart(DRARATEC.Domain.Component.IComponent* pComponent)
+        {
+            this.SetComponent(pComponent);
+        }
+
+        private unsafe DRARATEC.Services.Database.TComponentObject GetTemplate()
+        {
+            return this.m_pComponent->GetObject().GetTemplate();
+        }
+
+        public virtual string get_PartNumber(uint uNommUse)
+        {
+            return this.GetTemplate().m_sPartNumber;
+        }
+
+        public virtual string get_Description()
+        {
+            return this.GetTemplate().m_sDescription;
+        }
+
+        public virtual string get_DescriptionUsingReference(string sPNReference)
+        {
+            return sPNReference + " " + this.get_Description();
+        }
+
+        public virtual string get_PriceStr(int priceType, uint uNommUse)
+        {
+            return DRARATEC.Services.Database.TComponentObject.FormatPrice(this.get_PriceValue(priceType, uNommUse));
+        }
+
+        public virtual string get_PriceStr(int priceType)
+        {
+            return this.get_PriceStr(priceType, 0U);
+        }
+
+        public virtual double get_PriceValue(int priceType, uint uNommUse)
+        {
+            return this.GetTemplate().GetPrice(priceType);
+        }
+
+        public virtual double get_PriceValue(int priceType)
+        {
+            return this.get_PriceValue(priceType, 0U);
+        }
+
+        public virtual int get_ID()
+        {
+            return this.GetTemplate().m_nID;
+        }
+
         public virtual unsafe DRARATEC.Domain.Component.IComponent* GetComponent(uint uNommUse)
         {
             return this.m_pComponent;

@@ -1,6 +1,5 @@
 namespace DRARATEC.Services.Internationalization
 {
-	using DRARATEC.Services.Resources;
 
 	internal class CInternationalization
 	{

@@ -1,5 +1,4 @@
 using System;
-using DRARATEC.Services.Presentation.MVCFramework;
 using DRARATEC.Presentation.Services.Widget;
 
 namespace DRARATEC.Presentation.Services.MVCFramework

@@ -1,4 +1,3 @@
-using DRARATEC.Services.Presentation.MVCFramework;
 namespace DRARATEC.Presentation.Services.MVCFramework
 {
 	internal class ChildController

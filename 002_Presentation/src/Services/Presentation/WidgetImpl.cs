@@ -1,5 +1,4 @@
 using DRARATEC.Presentation.Services.MVCFramework;
-using DRARATEC.Services.Presentation.MVCFramework;
 namespace DRARATEC.Presentation.Services.Widget
 {
 	internal class WidgetImpl : DRARATEC.Presentation.Services.MVCFramework.EventManager

@@ -4,8 +4,6 @@ using System.Collections;
 
 namespace DRARATEC.Services.Security
 {
-	using DRARATEC.Services.Resources;
-	using DRARATEC.Exceptions;
 
 	internal class CSecurity
 	{
@@ -25,6 +23,26 @@ namespace DRARATEC.Services.Security
 		public static string m_sl3;
 		public static string m_slk;
 
+		public static CSecurity GetInstance()
+		{
+			if (m_pInstance == null)
+			{
+				m_pInstance = new CSecurity();
+			}
+			return m_pInstance;
+		}
+		public static void Destroy()
+		{
+			if (m_pInstance != null)
+			{
+				m_pInstance = null;
+			}
+		}
+
+		private CSecurity()
+		{
+			m_pStrPwds = new string[3];
+		}
 
 
 		public string GetUser()

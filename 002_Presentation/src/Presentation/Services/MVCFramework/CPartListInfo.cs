@@ -43,22 +43,22 @@ namespace DRARATEC.Presentation.Services.MVCFramework
                     foreach (IPartEntry part2 in partCollCopy)
                     {
                         // Compare objects.
-                        if ((part1.EntryType == EntryType.PartEntry) && (part2.EntryType == EntryType.PartEntry))
+                        if ((part1.get_EntryType() == EntryType.PartEntry) && (part2.get_EntryType() == EntryType.PartEntry))
                         {
                             IPart iPart1 = (IPart)part2;
                             IPart iPart2 = (IPart)part1;
-                            if (iPart1.ID == iPart2.ID)
+                            if (iPart1.get_ID() == iPart2.get_ID())
                             {
                                 sameList = true;
                                 partCollCopy.Remove(part2);
                                 break;
                             }
                         }
-                        else if ((part1.EntryType == EntryType.CategoryEntry) && (part2.EntryType == EntryType.CategoryEntry))
+                        else if ((part1.get_EntryType() == EntryType.CategoryEntry) && (part2.get_EntryType() == EntryType.CategoryEntry))
                         {
                             CCategory CFactory1 = (CCategory)(part2);
                             CCategory CFactory2 = (CCategory)(part1);
-                            if (CFactory1.Description == CFactory2.Description)
+                            if (CFactory1.get_Description() == CFactory2.get_Description())
                             {
                                 sameList = true;
                                 partCollCopy.Remove(part2);

@@ -38,6 +38,10 @@ namespace DRARATEC.Presentation.Services.MVCFramework
 		POWER_CORD			= 33,
 		ESM_MODULE			= 34,
 		OTHERS				= 35,
-		BC_EXPANSION		= 36
+		BC_EXPANSION		= 36,
+		COMPOUND_EXPANSION	= 37,
+		ENCLOSURE			= 38,
+		POWER_VERTICAL_GROUP = 39,
+		HEADDER				= 40
 	}
 }

@@ -5,6 +5,8 @@ namespace DRARATEC.Presentation.Services.MVCFramework
 {
     public class Utility
     {
+        private static unsafe DRARATEC.Infrastructure.Base.IDocument* m_pDoc;
+
         public Utility()
         {
         }
@@ -23,6 +25,14 @@ namespace DRARATEC.Presentation.Services.MVCFramework
                 hash.Add(section, partListInfo);
 
             return isModified;
+        }
+
+        // The quote document; created on first use.
+        public static unsafe DRARATEC.Infrastructure.Base.IDocument* GetDoc()
+        {
+            if (m_pDoc == null)
+                m_pDoc = (DRARATEC.Infrastructure.Base.IDocument*)Module.NewObject(new DRARATEC.Infrastructure.Base.DocumentObject());
+            return m_pDoc;
         }
     }
 }

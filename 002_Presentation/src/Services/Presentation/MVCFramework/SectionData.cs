@@ -7,6 +7,10 @@ namespace DRARATEC.Presentation.Services.MVCFramework
 		protected unsafe ColumnInfo* m_messageList;
 		protected System.Collections.ArrayList m_installedList;
 
+		public SectionData(SectionType sectionType) : base(sectionType)
+		{
+		}
+
 		public PartCollection GetParts()
 		{
 			return m_parts;

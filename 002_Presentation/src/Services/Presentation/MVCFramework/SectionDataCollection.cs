@@ -6,6 +6,11 @@ namespace DRARATEC.Presentation.Services.MVCFramework
     {
         protected CategoryCollection m_parts;
 
+        public SectionDataCollection(SectionType sectionType, CategoryCollection parts) : base(sectionType)
+        {
+            m_parts = parts;
+        }
+
         public CategoryCollection GetParts()
         {
             return m_parts;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using DRARATEC.Services.Database;
-using DRARATEC.Services.Presentation.MVCFramework;
 namespace DRARATEC.Presentation.Services.Widget
 {
 	// We need to implement the Listener interface.

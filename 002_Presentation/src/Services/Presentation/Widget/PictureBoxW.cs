@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DRARATEC.Services.Database;
-using DRARATEC.Services.Presentation.MVCFramework;
 namespace DRARATEC.Presentation.Services.Widget
 {
 	// We need to implement the Listener interface.

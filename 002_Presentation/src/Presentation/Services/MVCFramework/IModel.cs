@@ -1,0 +1,6 @@
+namespace DRARATEC.Presentation.Services.MVCFramework
+{
+	public interface IModel : IMVCComponent
+	{
+	}
+}

@@ -1,0 +1,104 @@
+// Stand-in for the native main frame (CMainFrame): the quote and the menu of commands.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DRARATEC.Domain.Component;
+using DRARATEC.Infrastructure.Base;
+using DRARATEC.Presentation.Services.MVCFramework;
+using DRARATEC.Presentation.Views.NetDialogs;
+using DRARATEC.Services.Database;
+
+namespace DRARATEC.Presentation.Views.Windows
+{
+	internal class CMainFrame : Form
+	{
+		private ListView m_QuoteView;
+		private Label m_Total;
+
+		public unsafe CMainFrame()
+		{
+			this.Text = "Hobbes";
+			this.ClientSize = new Size(760, 480);
+
+			MainMenu menu = new MainMenu();
+			MenuItem file = menu.MenuItems.Add("&File");
+			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
+			MenuItem help = menu.MenuItems.Add("&Help");
+			help.MenuItems.Add("&About Hobbes", new EventHandler(this.OnAbout_Click));
+			this.Menu = menu;
+
+			m_QuoteView = new ListView();
+			m_QuoteView.View = View.Details;
+			m_QuoteView.FullRowSelect = true;
+			m_QuoteView.Columns.Add("Part number", 120, HorizontalAlignment.Left);
+			m_QuoteView.Columns.Add("Description", 360, HorizontalAlignment.Left);
+			m_QuoteView.Columns.Add("Quantity", 70, HorizontalAlignment.Right);
+			m_QuoteView.Columns.Add("Price", 110, HorizontalAlignment.Right);
+			m_QuoteView.Dock = DockStyle.Fill;
+
+			m_Total = new Label();
+			m_Total.Dock = DockStyle.Bottom;
+			m_Total.TextAlign = ContentAlignment.MiddleRight;
+			m_Total.Height = 28;
+			m_Total.Padding = new Padding(0, 0, 12, 0);
+
+			this.Controls.Add(m_QuoteView);
+			this.Controls.Add(m_Total);
+
+			Utility.GetDoc()->GetObject().Changed += new EventHandler(this.OnDocument_Changed);
+			UpdateQuote();
+		}
+
+		public ListView GetQuoteView()
+		{
+			return m_QuoteView;
+		}
+
+		public Label GetTotal()
+		{
+			return m_Total;
+		}
+
+		// Lists each configuration, its installed lines, and the total in the document's price type.
+		public unsafe void UpdateQuote()
+		{
+			DocumentObject doc = Utility.GetDoc()->GetObject();
+			m_QuoteView.Items.Clear();
+			foreach (IntPtr pConfiguration in doc.m_configurations)
+				AddLines((IComponent*)pConfiguration, doc.m_priceType, 0);
+			PriceData priceType = null;
+			foreach (PriceData price in Module.GetDatabase()->GetObject().m_priceTypes)
+				if (price.Type == doc.m_priceType)
+					priceType = price;
+			m_Total.Text = "Total (" + (priceType != null ? priceType.Description : "") + "): " + TComponentObject.FormatPrice(doc.GetTotal(doc.m_priceType));
+		}
+
+		private unsafe void AddLines(IComponent* pComponent, int priceType, int level)
+		{
+			ComponentObject component = pComponent->GetObject();
+			ListViewItem item = new ListViewItem(component.GetTemplate().m_sPartNumber);
+			item.SubItems.Add(new string(' ', level * 4) + (level == 0 ? component.m_sName : component.GetTemplate().m_sDescription));
+			item.SubItems.Add(component.m_nQuantity.ToString());
+			item.SubItems.Add(TComponentObject.FormatPrice(component.GetTemplate().GetPrice(priceType)));
+			item.Tag = (IntPtr)pComponent;
+			m_QuoteView.Items.Add(item);
+			foreach (IntPtr pChild in component.m_children)
+				AddLines((IComponent*)pChild, priceType, level + 1);
+		}
+
+		private void OnDocument_Changed(object sender, EventArgs e)
+		{
+			UpdateQuote();
+		}
+
+		private void OnAbout_Click(object sender, EventArgs e)
+		{
+			AboutWindowW.GetInstance().ShowDialog();
+		}
+
+		private void OnExit_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+	}
+}

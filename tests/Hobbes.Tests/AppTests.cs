@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+using DRARATEC.Domain.Component;
+using DRARATEC.Presentation.Services.MVCFramework;
+using DRARATEC.Presentation.Views.NetDialogs;
+using DRARATEC.Presentation.Views.Windows;
+using DRARATEC.Services.Database;
+
+namespace Hobbes.Tests
+{
+	public unsafe class AppTests
+	{
+		[Fact]
+		public void MainWindowShowsQuoteAndTotal()
+		{
+			using (CMainFrame frame = new CMainFrame())
+			{
+				Assert.Empty(frame.GetQuoteView().Items);
+				Assert.Equal("Total (List price): $0.00", frame.GetTotal().Text);
+
+				IComponent* pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber("HB-10"), true, 1, 0);
+				Utility.GetDoc()->GetObject().AddConfiguration(pConfig);
+				Assert.Equal(4, frame.GetQuoteView().Items.Count);
+				Assert.Equal("HB-10", frame.GetQuoteView().Items[0].Text);
+				Assert.Equal("Total (List price): $2,715.00", frame.GetTotal().Text);
+
+				Module.DestroyConfiguration(Utility.GetDoc(), pConfig);
+				Module.ReleaseHandle(Utility.GetDoc());
+				Assert.Empty(frame.GetQuoteView().Items);
+			}
+		}
+
+		[Fact]
+		public void AboutWindowShowsTextsAndOkHides()
+		{
+			AboutWindowW about = AboutWindowW.GetInstance();
+			about.Show();
+			string texts = "";
+			foreach (Control control in about.Controls)
+				texts += control.Text + "|";
+			Assert.Contains("|Hobbes|Version 1.0.0.0|support@hobbes.example|Hobbes configures servers", texts);
+			Assert.NotNull(((PictureBox)about.Controls[0]).Image);
+			Button ok = (Button)about.AcceptButton;
+			ok.PerformClick();
+			Assert.False(about.Visible);
+			AboutWindowW.Destroy();
+		}
+	}
+}
