@@ -23,6 +23,8 @@ namespace DRARATEC.Presentation.Views.Windows
 			MainMenu menu = new MainMenu();
 			MenuItem file = menu.MenuItems.Add("&File");
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
+			MenuItem tools = menu.MenuItems.Add("&Tools");
+			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
 			MenuItem help = menu.MenuItems.Add("&Help");
 			help.MenuItems.Add("&About Hobbes", new EventHandler(this.OnAbout_Click));
 			this.Menu = menu;
@@ -89,6 +91,33 @@ namespace DRARATEC.Presentation.Views.Windows
 		private void OnDocument_Changed(object sender, EventArgs e)
 		{
 			UpdateQuote();
+		}
+
+		// The ordered parts go to the quote, one line per part with its quantity.
+		private unsafe void OnFindAPart_Click(object sender, EventArgs e)
+		{
+			FindAPartW dlg = FindAPartW.GetInstance();
+			dlg.CleanUp();
+			dlg.ShowDialog(this);
+			if (dlg.IsOk())
+				AddParts(dlg.GetSelectedParts());
+		}
+
+		public unsafe void AddParts(PartCollection parts)
+		{
+			System.Collections.Hashtable added = new System.Collections.Hashtable();
+			foreach (IPart part in parts)
+			{
+				if (added.ContainsKey(part.get_ID()))
+				{
+					((IComponent*)(IntPtr)added[part.get_ID()])->GetObject().m_nQuantity++;
+					continue;
+				}
+				IComponent* pComponent = part.GetComponent();
+				added[part.get_ID()] = (IntPtr)pComponent;
+				Utility.GetDoc()->GetObject().AddConfiguration(pComponent);
+			}
+			Utility.GetDoc()->GetObject().UpdateViews();
 		}
 
 		private void OnAbout_Click(object sender, EventArgs e)
