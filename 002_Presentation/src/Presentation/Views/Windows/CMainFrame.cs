@@ -22,6 +22,7 @@ namespace DRARATEC.Presentation.Views.Windows
 
 			MainMenu menu = new MainMenu();
 			MenuItem file = menu.MenuItems.Add("&File");
+			file.MenuItems.Add("&Export quote to Excel...", new EventHandler(this.OnExportQuote_Click));
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
 			MenuItem tools = menu.MenuItems.Add("&Tools");
 			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
@@ -118,6 +119,11 @@ namespace DRARATEC.Presentation.Views.Windows
 				Utility.GetDoc()->GetObject().AddConfiguration(pComponent);
 			}
 			Utility.GetDoc()->GetObject().UpdateViews();
+		}
+
+		private unsafe void OnExportQuote_Click(object sender, EventArgs e)
+		{
+			DRARATEC.Services.Persistent.CExportQuoteToExcel.GetInstance().ExportQuote(Utility.GetDoc());
 		}
 
 		private void OnAbout_Click(object sender, EventArgs e)
