@@ -45,10 +45,19 @@ namespace System.Windows.Forms
 	{
 		internal TreeListViewItem m_parent;
 		private TreeListViewItemCollection m_items;
+		private string m_sText;
 
 		public TreeListViewItem(string text) : base(text)
 		{
+			m_sText = text;
 			m_items = new TreeListViewItemCollection(null, this);
+		}
+
+		// The item's own text; the list shows it indented by its level.
+		public new string Text
+		{
+			get { return m_sText; }
+			set { m_sText = value; base.Text = value; }
 		}
 
 		public TreeListViewItemCollection Items
@@ -103,6 +112,7 @@ namespace System.Windows.Forms
 		private void AddShown(TreeListViewItem item, int level)
 		{
 			item.IndentCount = level;
+			((ListViewItem)item).Text = new string(' ', level * 4) + item.Text;
 			base.Items.Add(item);
 			foreach (TreeListViewItem child in item.Items)
 				AddShown(child, level + 1);

@@ -63,6 +63,11 @@ internal static unsafe partial class Module
 		pDoc->GetObject().UpdateViews();
 	}
 
+	public static void AddComponentToGroup(CDbGroup* pGroup, CTComponent* pTComponent)
+	{
+		pGroup->GetObject().m_components.Add((IntPtr)pTComponent);
+	}
+
 	// Template of a component.
 	public static CTComponent* bvu(IComponent* pComponent)
 	{
@@ -88,6 +93,17 @@ public unsafe struct CPtrList
 		public CNode* pNext;
 		public CNode* pPrev;
 		public void* data;
+	}
+}
+
+// The groups chosen for the price export (CDbGroup*).
+public unsafe struct GroupPtrList
+{
+	public IntPtr m_hObject;
+
+	internal System.Collections.ArrayList GetObject()
+	{
+		return (System.Collections.ArrayList)GCHandle.FromIntPtr(m_hObject).Target;
 	}
 }
 

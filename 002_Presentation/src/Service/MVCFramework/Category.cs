@@ -13,5 +13,10 @@ namespace DRARATEC.Presentation.Services.MVCFramework
         {
             return this.m_description;
         }
+
+        public void Dispose()
+        {
+            this.GetChildParts().Clear();
+        }
     }
 }

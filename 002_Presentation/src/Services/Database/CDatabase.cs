@@ -26,6 +26,23 @@ namespace DRARATEC.Services.Database
 		}
 	}
 
+	// A group of templates (a category of the price export).
+	public unsafe struct CDbGroup
+	{
+		public IntPtr m_hObject;
+
+		internal DbGroupObject GetObject()
+		{
+			return (DbGroupObject)GCHandle.FromIntPtr(m_hObject).Target;
+		}
+	}
+
+	internal class DbGroupObject
+	{
+		public string m_sName;
+		public ArrayList m_components = new ArrayList();
+	}
+
 	public unsafe struct CTComponent
 	{
 		public IntPtr m_hObject;

@@ -26,6 +26,7 @@ namespace DRARATEC.Presentation.Views.Windows
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
 			MenuItem tools = menu.MenuItems.Add("&Tools");
 			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
+			tools.MenuItems.Add("&Export prices...", new EventHandler(this.OnExportPrices_Click));
 			MenuItem help = menu.MenuItems.Add("&Help");
 			help.MenuItems.Add("&About Hobbes", new EventHandler(this.OnAbout_Click));
 			this.Menu = menu;
@@ -124,6 +125,13 @@ namespace DRARATEC.Presentation.Views.Windows
 		private unsafe void OnExportQuote_Click(object sender, EventArgs e)
 		{
 			DRARATEC.Services.Persistent.CExportQuoteToExcel.GetInstance().ExportQuote(Utility.GetDoc());
+		}
+
+		private void OnExportPrices_Click(object sender, EventArgs e)
+		{
+			CExportPricesWindow dlg = CExportPricesWindow.GetInstance();
+			dlg.LoadPrices();
+			dlg.ShowDialog(this);
 		}
 
 		private void OnAbout_Click(object sender, EventArgs e)
