@@ -68,6 +68,16 @@ internal static unsafe partial class Module
 		pGroup->GetObject().m_components.Add((IntPtr)pTComponent);
 	}
 
+	public static void Commit(CDatabase* pDb)
+	{
+		pDb->GetObject().Commit();
+	}
+
+	public static void Rollback(CDatabase* pDb, bool bDescriptions)
+	{
+		pDb->GetObject().Rollback(bDescriptions);
+	}
+
 	// Template of a component.
 	public static CTComponent* bvu(IComponent* pComponent)
 	{

@@ -106,6 +106,8 @@ namespace DRARATEC.Services.Database
 		public ArrayList m_categories = new ArrayList();
 		public ArrayList m_templates = new ArrayList();
 		private Hashtable m_byID = new Hashtable();
+		private Hashtable m_elements = new Hashtable();
+		private XmlDocument m_doc;
 
 		public static string GetShippedPath()
 		{
@@ -127,6 +129,7 @@ namespace DRARATEC.Services.Database
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(path);
+			m_doc = doc;
 			m_priceTypes.Clear();
 			m_brands.Clear();
 			m_families.Clear();
@@ -166,6 +169,7 @@ namespace DRARATEC.Services.Database
 				m_byID[id] = (IntPtr)pTemplate;
 			}
 			TComponentObject t = pTemplate->GetObject();
+			m_elements[id] = e;
 			t.m_nID = id;
 			t.m_bModel = e.Name == "model";
 			t.m_sFamily = family;
@@ -197,6 +201,44 @@ namespace DRARATEC.Services.Database
 					links.Add(new LinkData(link.GetAttribute("description"), link.GetAttribute("url")));
 				t.m_info = new ComponentInfoData(info.GetAttribute("title"), info.InnerText.Trim(), info.GetAttribute("picture"), links);
 			}
+		}
+
+		// Writes the descriptions and prices to the user's copy of the catalog.
+		public void Commit()
+		{
+			foreach (IntPtr pTemplate in m_templates)
+			{
+				TComponentObject t = ((CTComponent*)pTemplate)->GetObject();
+				XmlElement e = (XmlElement)m_elements[t.m_nID];
+				e.SetAttribute("description", t.m_sDescription);
+				foreach (XmlElement price in e.SelectNodes("price"))
+					price.InnerText = t.GetPrice(Int32.Parse(price.GetAttribute("type"))).ToString("0.00", CultureInfo.InvariantCulture);
+			}
+			Directory.CreateDirectory(Path.GetDirectoryName(GetUserPath()));
+			m_doc.Save(GetUserPath());
+		}
+
+		// Gives back the committed descriptions (bDescriptions) or prices.
+		public void Rollback(bool bDescriptions)
+		{
+			foreach (IntPtr pTemplate in m_templates)
+			{
+				TComponentObject t = ((CTComponent*)pTemplate)->GetObject();
+				XmlElement e = (XmlElement)m_elements[t.m_nID];
+				if (bDescriptions)
+					t.m_sDescription = e.GetAttribute("description");
+				else
+					foreach (XmlElement price in e.SelectNodes("price"))
+						t.m_prices[Int32.Parse(price.GetAttribute("type"))] = Double.Parse(price.InnerText, CultureInfo.InvariantCulture);
+			}
+		}
+
+		// Goes back to the shipped catalog.
+		public void RestoreDefaults()
+		{
+			if (File.Exists(GetUserPath()))
+				File.Delete(GetUserPath());
+			Load(GetShippedPath());
 		}
 
 		public CTComponent* FindTemplate(int id)

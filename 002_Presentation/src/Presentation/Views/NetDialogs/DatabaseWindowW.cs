@@ -9,9 +9,6 @@ using System.Data.SqlClient;
 namespace DRARATEC.Presentation.Views.NetDialogs
 {
 	using DRARATEC.Services.Database;
-	using DRARATEC.Domain.Price;
-	using DRARATEC.Exceptions;
-	using DRARATEC.Logger;
 	using DRARATEC.Presentation.Services.Widget;
 	using DRARATEC.Presentation.Services.MVCFramework;
 
@@ -82,12 +79,14 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 			m_SelectedParts	= new PartCollection();
 			m_Found				= false;
 			m_bReadOnly			= false;
+			Initialize();
 
 		}
 
 		public void	set_ReadOnly(bool  bReadOnly)
 		{
 			m_bReadOnly = bReadOnly;
+			m_pDataGrid.ReadOnly = bReadOnly;
 		}
 		public void CleanUp()
 		{
@@ -138,6 +137,156 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 			m_sGidModified		= (string)e.Row[0];
 
 		}
+		// Records the edit in the catalog; the window is changed until the edit is committed or rolled back.
+		private unsafe void OnColumnChanged(object sender, DataColumnChangeEventArgs e)
+		{
+			if (m_bChanging)
+				return;
+			TComponentObject part = Module.GetDatabase()->GetObject().FindTemplate(Int32.Parse(m_sGidModified))->GetObject();
+			if (m_sColumnNameModified == "desc")
+			{
+				part.m_sDescription = (string)e.ProposedValue;
+				m_bUpdateDesc = true;
+			}
+			else
+			{
+				double price;
+				if (!Double.TryParse((string)e.ProposedValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out price))
+				{
+					m_bChanging = true;
+					e.Row[m_sColumnNameModified] = m_sOldValue;
+					m_bChanging = false;
+					return;
+				}
+				foreach (PriceData data in m_pPricesList)
+					if (data.StrType == m_sColumnNameModified)
+						part.m_prices[data.Type] = price;
+			}
+			m_bChanged = true;
+		}
+
+		private void Initialize()
+		{
+			m_DlgRect = new RECTDLG(0, 0, 760, 520);
+			Text = "Database";
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new System.Drawing.Size(m_DlgRect.width, m_DlgRect.height);
+
+			m_SearchFor = NewLabel("Search for:", 12, 12, 90);
+			m_SearchForField = new TextBox();
+			m_SearchForField.SetBounds(100, 10, 300, 22);
+			m_SearchForField.TextChanged += new EventHandler(OnSearchTxt_TextChanged);
+			m_SearchForField.KeyPress += new KeyPressEventHandler(OnSearchTextEnter_KeyPress);
+			m_Using = NewLabel("Using:", 12, 40, 90);
+			m_UsingOpts = new GroupBox();
+			m_UsingOpts.SetBounds(12, 58, 200, 70);
+			m_ByPartNo = new CheckBox();
+			m_ByPartNo.Text = "By part number";
+			m_ByPartNo.Checked = true;
+			m_ByPartNo.SetBounds(10, 16, 180, 22);
+			m_ByPartNo.Click += new EventHandler(OnCbPartNo_Click);
+			m_ByDesc = new CheckBox();
+			m_ByDesc.Text = "By description";
+			m_ByDesc.SetBounds(10, 40, 180, 22);
+			m_ByDesc.Click += new EventHandler(OnCbDescription_Click);
+			m_UsingOpts.Controls.AddRange(new Control[] { m_ByPartNo, m_ByDesc });
+			m_MatchOpts = new GroupBox();
+			m_MatchOpts.Text = "Match";
+			m_MatchOpts.SetBounds(224, 58, 176, 70);
+			m_All = new RadioButton();
+			m_All.Text = "All";
+			m_All.SetBounds(10, 16, 150, 22);
+			m_Partial = new RadioButton();
+			m_Partial.Text = "Partial";
+			m_Partial.SetBounds(10, 40, 150, 22);
+			m_MatchOpts.Controls.AddRange(new Control[] { m_All, m_Partial });
+			m_SelectPrice = NewLabel("", 420, 12, 300);
+			m_Searching = new ProgressBar();
+			m_Searching.SetBounds(420, 100, 328, 20);
+			m_AvailOpts = NewLabel("Parts:", 12, 140, 300);
+
+			m_pDataGrid = new DataGrid();
+			m_pDataGrid.SetBounds(12, 160, 736, 310);
+			m_pGridTableStyle = new DataGridTableStyle();
+			m_pGridTableStyle.MappingName = "priceTable";
+			m_pDataGrid.TableStyles.Add(m_pGridTableStyle);
+
+			string[] names = { "OK", "Cancel", "Search", "Restore defaults" };
+			EventHandler[] handlers = { new EventHandler(OnOkBtn_Click), new EventHandler(OnCancelBtn_Click), new EventHandler(OnSearch_Click), new EventHandler(RestoreDefaultsBtn_Click) };
+			System.Drawing.Rectangle[] bounds = { new System.Drawing.Rectangle(568, 482, 84, 26), new System.Drawing.Rectangle(664, 482, 84, 26),
+				new System.Drawing.Rectangle(420, 70, 84, 26), new System.Drawing.Rectangle(12, 482, 120, 26) };
+			m_buttons = new Button[BUTTONS_QTY];
+			for (int i = 0; i < names.Length; i++)
+			{
+				m_buttons[i] = new Button();
+				m_buttons[i].Text = names[i];
+				m_buttons[i].Bounds = bounds[i];
+				m_buttons[i].Click += handlers[i];
+				Controls.Add(m_buttons[i]);
+			}
+			m_buttons[2].Enabled = false;
+			Controls.AddRange(new Control[] { m_SearchForField, m_UsingOpts, m_MatchOpts, m_Searching, m_pDataGrid });
+			Load += new EventHandler(OnLoad);
+			Closing += new CancelEventHandler(OnCloseBtn_Click);
+		}
+
+		private Label NewLabel(string text, int x, int y, int width)
+		{
+			Label label = new Label();
+			label.Text = text;
+			label.SetBounds(x, y, width, 20);
+			Controls.Add(label);
+			return label;
+		}
+
+		private unsafe void LoadPriceTypes()
+		{
+			m_pPricesList.Clear();
+			m_pPricesList.AddRange(Module.GetDatabase()->GetObject().m_priceTypes);
+		}
+
+		// One row per matching catalog part: part number, description and a column per price type.
+		private unsafe void Search()
+		{
+			string text = m_SearchForField.Text.Trim().ToUpperInvariant();
+			DataTable priceTable = new DataTable("priceTable");
+			LoadHeader(priceTable);
+			ArrayList templates = Module.GetDatabase()->GetObject().m_templates;
+			m_Found = false;
+			for (int i = 0; i < templates.Count; i++)
+			{
+				TComponentObject part = ((CTComponent*)(IntPtr)templates[i])->GetObject();
+				string partNumber = part.m_sPartNumber.ToUpperInvariant();
+				if ((m_ByPartNo.Checked && (m_All.Checked ? partNumber == text : partNumber.Contains(text)))
+					|| (m_ByDesc.Checked && part.m_sDescription.ToUpperInvariant().Contains(text)))
+				{
+					DataRow row = priceTable.NewRow();
+					row["cgid"] = part.m_nID.ToString();
+					row["pn"] = part.m_sPartNumber;
+					row["desc"] = part.m_sDescription;
+					foreach (PriceData data in m_pPricesList)
+						row[data.StrType] = part.GetPrice(data.Type).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+					priceTable.Rows.Add(row);
+					m_Found = true;
+				}
+				SetProgress((i + 1) * 100 / templates.Count);
+			}
+			priceTable.ColumnChanging += new DataColumnChangeEventHandler(ColumnChanging);
+			priceTable.ColumnChanged += new DataColumnChangeEventHandler(OnColumnChanged);
+			DataView pView = new DataView(priceTable);
+			pView.AllowNew = false;
+			pView.AllowDelete = false;
+			m_pDataGrid.DataSource = pView;
+			m_AvailOpts.Text = m_Found ? "Parts: " + priceTable.Rows.Count : "Parts: no part found";
+		}
+
+		private unsafe void RestoreDefaults()
+		{
+			Module.GetDatabase()->GetObject().RestoreDefaults();
+			if (m_Found)
+				Search();
+		}
+
 		private void LoadHeader(DataTable priceTable )
 		{
 			DataColumn  pColumnPrice;

@@ -26,6 +26,7 @@ namespace DRARATEC.Presentation.Views.Windows
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
 			MenuItem tools = menu.MenuItems.Add("&Tools");
 			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
+			tools.MenuItems.Add("&Database...", new EventHandler(this.OnDatabase_Click));
 			tools.MenuItems.Add("&Export prices...", new EventHandler(this.OnExportPrices_Click));
 			MenuItem help = menu.MenuItems.Add("&Help");
 			help.MenuItems.Add("&About Hobbes", new EventHandler(this.OnAbout_Click));
@@ -125,6 +126,13 @@ namespace DRARATEC.Presentation.Views.Windows
 		private unsafe void OnExportQuote_Click(object sender, EventArgs e)
 		{
 			DRARATEC.Services.Persistent.CExportQuoteToExcel.GetInstance().ExportQuote(Utility.GetDoc());
+		}
+
+		// Committed or restored prices and descriptions show in the quote.
+		private void OnDatabase_Click(object sender, EventArgs e)
+		{
+			DatabaseWindowW.GetInstance().ShowDialog(this);
+			UpdateQuote();
 		}
 
 		private void OnExportPrices_Click(object sender, EventArgs e)
