@@ -207,10 +207,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
             for (int i = 0; i < templates.Count; i++)
             {
                 TemplatePart part = new TemplatePart((DRARATEC.Services.Database.CTComponent*)(IntPtr)templates[i]);
-                string partNumber = part.get_PartNumber().ToUpperInvariant();
-                bool found = this.m_ByPartNo.Checked && (this.m_All.Checked ? partNumber == text : partNumber.Contains(text));
-                found = found || (this.m_ByDesc.Checked && part.get_Description().ToUpperInvariant().Contains(text));
-                if (found)
+                if (part.GetTComponent()->GetObject().Matches(text, this.m_ByPartNo.Checked, this.m_ByDesc.Checked, this.m_All.Checked))
                 {
                     this.m_ItemsView.Items.Add(this.NewPartItem(part, 1));
                     this.m_Found = true;

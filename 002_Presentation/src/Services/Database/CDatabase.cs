@@ -75,6 +75,15 @@ namespace DRARATEC.Services.Database
 			return Array.IndexOf(m_sFamily.Split(' '), family) >= 0;
 		}
 
+		// The search rule of Find a part and the Database window: the part number whole (bAll) or in part,
+		// the description always in part; text is upper case.
+		public bool Matches(string text, bool bByPartNo, bool bByDesc, bool bAll)
+		{
+			string partNumber = m_sPartNumber.ToUpperInvariant();
+			return (bByPartNo && (bAll ? partNumber == text : partNumber.Contains(text)))
+				|| (bByDesc && m_sDescription.ToUpperInvariant().Contains(text));
+		}
+
 		public double GetPrice(int priceType)
 		{
 			return m_prices.ContainsKey(priceType) ? (double)m_prices[priceType] : 0.0;

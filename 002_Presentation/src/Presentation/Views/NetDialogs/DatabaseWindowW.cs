@@ -256,9 +256,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 			for (int i = 0; i < templates.Count; i++)
 			{
 				TComponentObject part = ((CTComponent*)(IntPtr)templates[i])->GetObject();
-				string partNumber = part.m_sPartNumber.ToUpperInvariant();
-				if ((m_ByPartNo.Checked && (m_All.Checked ? partNumber == text : partNumber.Contains(text)))
-					|| (m_ByDesc.Checked && part.m_sDescription.ToUpperInvariant().Contains(text)))
+				if (part.Matches(text, m_ByPartNo.Checked, m_ByDesc.Checked, m_All.Checked))
 				{
 					DataRow row = priceTable.NewRow();
 					row["cgid"] = part.m_nID.ToString();
