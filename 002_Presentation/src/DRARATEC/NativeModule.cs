@@ -78,6 +78,22 @@ internal static unsafe partial class Module
 		pDb->GetObject().Rollback(bDescriptions);
 	}
 
+	// Sets the price type the quote's lines are priced in; with bUpdatePrices the views follow.
+	public static void buc(IDocument* pDoc, int priceType, bool bUpdatePrices)
+	{
+		pDoc->Destory(priceType, bUpdatePrices);
+	}
+
+	public static uint GetInstallType(CVisualObject* pComponent)
+	{
+		return ((IComponent*)pComponent)->GetObject().m_uInstallType;
+	}
+
+	public static void SetInstallType(CVisualObject* pComponent, uint uInstallType)
+	{
+		((IComponent*)pComponent)->GetObject().m_uInstallType = uInstallType;
+	}
+
 	// Template of a component.
 	public static CTComponent* bvu(IComponent* pComponent)
 	{
@@ -108,6 +124,17 @@ public unsafe struct CPtrList
 
 // The groups chosen for the price export (CDbGroup*).
 public unsafe struct GroupPtrList
+{
+	public IntPtr m_hObject;
+
+	internal System.Collections.ArrayList GetObject()
+	{
+		return (System.Collections.ArrayList)GCHandle.FromIntPtr(m_hObject).Target;
+	}
+}
+
+// The components a configurator added (IComponent*), taken out again when it is cancelled.
+public unsafe struct AE
 {
 	public IntPtr m_hObject;
 

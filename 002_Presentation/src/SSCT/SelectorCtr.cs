@@ -35,39 +35,39 @@ namespace DRARATEC.Presentation.Services.Controller
 
         public void On_InsertOrderable(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_PART)
+            if (args.GetDataType() == DataType.IPART)
             {
                 InsertData data = new InsertData(m_SectionType, (IPart)args.GetData());
                 args.SetData(data);
-                args.SetDataType(MVCData.PT_INSERT_DATA);
+                args.SetDataType(DataType.INSERT_DATA);
                 Forward(MenuCmdEvents.INSERT_ORDERABLE_EVENT, sender, args);
             }
         }
 
         public void On_RemoveInstalled(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_PART)
+            if (args.GetDataType() == DataType.IPART)
             {
                 InsertData data = new InsertData(m_SectionType, (IPart)args.GetData());
                 args.SetData(data);
-                args.SetDataType(MVCData.PT_INSERT_DATA);
+                args.SetDataType(DataType.INSERT_DATA);
                 Forward(MenuCmdEvents.REMOVE_INSTALLED_EVENT, sender, args);
             }
         }
 
         public void On_CopyInstalled(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_PART)
+            if (args.GetDataType() == DataType.IPART)
             {
                 InsertData data = new InsertData(m_SectionType, (IPart)args.GetData());
                 args.SetData(data);
-                args.SetDataType(MVCData.PT_INSERT_DATA);
+                args.SetDataType(DataType.INSERT_DATA);
                 Forward(MenuCmdEvents.COPY_INSTALLED_EVENT, sender, args);
             }
         }
         public void On_UpdateOrderableList(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_SECTION_DATA || args.GetDataType() == MVCData.PT_PART_COLLECTION)
+            if (args.GetDataType() == DataType.SECTION_DATA_PARTS || args.GetDataType() == DataType.SECTION_DATA_CATEGORIES)
             {
                 SectionBase sectionData = (SectionBase)args.GetData();
                 //filter event by section type
@@ -80,7 +80,7 @@ namespace DRARATEC.Presentation.Services.Controller
         }
         public void On_UpdateInstalledList(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_SECTION_DATA)
+            if (args.GetDataType() == DataType.SECTION_DATA_PARTS)
             {
                 SectionData sectionData = (SectionData)args.GetData();
                 //filter event by section type
@@ -109,7 +109,7 @@ namespace DRARATEC.Presentation.Services.Controller
 
         public void On_Configure(IMVCComponent sender, MVCArgs args)
         {
-            if (args.GetDataType() == MVCData.PT_PART)
+            if (args.GetDataType() == DataType.IPART)
             {
                 ContainerCtr ctr = new ContainerCtr();
                 unsafe

@@ -35,19 +35,19 @@ namespace DRARATEC.Presentation.Services.Controller
 
         public void On_LastPageDisplayed(IMVCComponent sender, MVCArgs args)
         {
-			args.SetEventType(MVCEventTypes.KEY_EVENT);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
             Forward(MenuCmdEvents.LAST_PAGE_DISPLAY_EVENT, sender, args );
         }
 
         public void On_InitiaPageDisplayed(IMVCComponent sender, MVCArgs args)
         {
-			args.SetEventType(MVCEventTypes.KEY_EVENT);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
             Forward(MenuCmdEvents.INITIAL_PAGE_DISPLAY_EVENT, sender, args );
         }
 
         public void On_ContentPageDisplayed(IMVCComponent sender, MVCArgs args)
         {
-			args.SetEventType(MVCEventTypes.KEY_EVENT);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
             Forward(MenuCmdEvents.PAGE_DISPLAY_EVENT, sender, args );
         }
 

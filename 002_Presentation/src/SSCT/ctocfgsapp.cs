@@ -14,8 +14,8 @@ namespace DRARATEC.Presentation.Services.Controller
         {
             if (m_ConfigComponent != null)
             {
-                NativeMethods.DeleteComponent(GetDoc(), m_ConfigComponent);
-                NativeMethods.RefreshConfiguration(NativeMethods.GetConfiguration(GetDoc()));
+                Module.DestroyConfiguration(GetDoc(), m_ConfigComponent);
+                Module.ReleaseHandle(Module.GetDocumentHandle(GetDoc()));
             }
             base.Destroy();
         }

@@ -71,11 +71,43 @@ namespace DRARATEC.Domain.Component
 			return total * m_nQuantity;
 		}
 
+		// A copy with the same templates, quantities and install status.
+		public static IComponent* Copy(IComponent* pComponent)
+		{
+			ComponentObject source = pComponent->GetObject();
+			IComponent* pCopy = Create(source.m_pTemplate, source.m_nQuantity);
+			pCopy->GetObject().m_uInstallType = source.m_uInstallType;
+			pCopy->GetObject().m_sName = source.m_sName;
+			foreach (IntPtr pChild in source.m_children)
+				pCopy->GetObject().AddChild(Copy((IComponent*)pChild));
+			return pCopy;
+		}
+
 		public static void Delete(IComponent* pComponent)
 		{
 			foreach (IntPtr pChild in pComponent->GetObject().m_children)
 				Delete((IComponent*)pChild);
 			Module.DeleteObject(pComponent);
+		}
+	}
+
+	// Starts the configurator on a new configuration: it joins the quote and the answer 7 asks for the configurator.
+	public unsafe struct WizardLauncher
+	{
+		public IntPtr m_hObject;
+		private static WizardLauncher* m_pInstance;
+
+		public static WizardLauncher* GetInstance()
+		{
+			if (m_pInstance == null)
+				m_pInstance = (WizardLauncher*)Module.NewObject(null);
+			return m_pInstance;
+		}
+
+		public int Launch(int nMode, IComponent* pComponent, CVisualObject* pFrame, int nParam1, int nParam2)
+		{
+			DRARATEC.Presentation.Services.MVCFramework.Utility.GetDoc()->GetObject().AddConfiguration(pComponent);
+			return 7;
 		}
 	}
 

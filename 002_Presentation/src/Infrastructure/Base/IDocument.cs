@@ -16,6 +16,34 @@ namespace DRARATEC.Infrastructure.Base
 		{
 			return (DocumentObject)GCHandle.FromIntPtr(m_hObject).Target;
 		}
+
+		// The configurator ends: the quote takes its price type and, with bUpdate, shows its state.
+		public void Destory(int priceType, bool bUpdate)
+		{
+			GetObject().m_priceType = priceType;
+			if (bUpdate)
+				GetObject().UpdateViews();
+		}
+
+		// Takes an installed component out of its parent and frees it.
+		public void DelComponent(IComponent* pComponent)
+		{
+			ComponentObject component = pComponent->GetObject();
+			if (component.m_pParent != null)
+				component.m_pParent->GetObject().m_children.Remove((IntPtr)pComponent);
+			ComponentObject.Delete(pComponent);
+		}
+
+		public CTComponent* FindComponent(int id)
+		{
+			return Module.GetDatabase()->GetObject().FindTemplate(id);
+		}
+
+		// The main frame the document is shown in.
+		public CVisualObject* GetFrame()
+		{
+			return GetObject().m_pFrame;
+		}
 	}
 
 	// The quote: the configurations the wizards add, in order, and the current price type.
@@ -23,6 +51,7 @@ namespace DRARATEC.Infrastructure.Base
 	{
 		public ArrayList m_configurations = new ArrayList();
 		public int m_priceType = 1;
+		public CVisualObject* m_pFrame;
 		public event EventHandler Changed;
 
 		public void AddConfiguration(IComponent* pConfiguration)

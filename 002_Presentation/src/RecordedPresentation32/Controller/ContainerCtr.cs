@@ -2,8 +2,6 @@ using System;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Domain.Component;
 using DRARATEC.Infrastructure.Base;
-using DRARATEC.Domain.Component.ModelSeries;
-using DRARATEC.Domain.Component.Systems;
 using DRARATEC.Presentation.Services.Model;
 using DRARATEC.Services.Database;
 
@@ -26,9 +24,9 @@ namespace DRARATEC.Presentation.Services.Controller
 			m_pConfigModel = null;
 			m_priceType = (int)DRARATEC.Infrastructure.Enumeration.PriceType.LIST_PRICE;
 
-			RegisterHandler( (int)DRARATEC.Presentation.Services.MVCFramework.MVCArgs.MvcEventType.CANCEL ,new EventProcessor(On_Cancel));
-			RegisterHandler( (int)DRARATEC.Presentation.Services.MVCFramework.MVCArgs.MvcEventType.RESTART_CONFIGURATOR ,new EventProcessor(On_RestartWizard));
-			RegisterHandler( (int)DRARATEC.Presentation.Services.MVCFramework.MVCArgs.MvcEventType.COPY_RESTART_CONFIGURATOR ,new EventProcessor(On_RestartCopyWizard));
+			RegisterHandler( (int)MenuCmdEvents.CANCEL_EVENT ,new EventProcessor(On_Cancel));
+			RegisterHandler( (int)MenuCmdEvents.RESTART_CONFIGURATOR ,new EventProcessor(On_RestartWizard));
+			RegisterHandler( (int)MenuCmdEvents.COPY_RESTART_CONFIGURATOR ,new EventProcessor(On_RestartCopyWizard));
 		}
 
 		public unsafe void Configure(DRARATEC.Domain.Component.IComponent* pComponent)
@@ -48,7 +46,7 @@ namespace DRARATEC.Presentation.Services.Controller
 			{
 				m_pConfigModel.DeleteAllAddedComponents();
 			}
-			DelegateToParent((int)MVCArgs.MvcEventType.CANCEL, this, new MVCArgs());
+			DelegateToParent((int)MenuCmdEvents.CANCEL_EVENT, this, new MVCArgs());
 		}
 
 		public void Exit()

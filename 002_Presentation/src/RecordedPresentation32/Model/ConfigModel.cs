@@ -3,43 +3,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 using DRARATEC.Presentation.Services.MVCFramework;
-using DRARATEC.Domain.Component.Processors;
-using DRARATEC.Domain.Component.Storages.Raids;
-using DRARATEC.Domain.Component.Management.Fcs.Zones;
-using DRARATEC.Domain.Component.N1M.Modules;
-using DRARATEC.Domain.Component.Storages;
-using DRARATEC.Domain.Component.Memories.ExpansionBoxes;
-using DRARATEC.Domain.Component.Memories;
 using DRARATEC.Domain.Component;
-using DRARATEC.Domain.Power;
-using DRARATEC.Domain.Component.Management.Fcs.Aliases;
-using DRARATEC.Domain.Component.N1M.Licenses;
-using DRARATEC.Domain.Component.Storages.Tapes;
-using DRARATEC.Domain.Component.ModelSeries;
-using DRARATEC.Domain.Component.Systems;
-using DRARATEC.Domain.Warranties;
-using DRARATEC.Domain.Priorities;
-using DRARATEC.Domain.Component.Expansions;
-using DRARATEC.Domain.Component.Softwares;
-using DRARATEC.Domain.Component.Contained;
-using DRARATEC.Domain.Component.OperatingSystems;
 using System.Collections.Generic;
 using DRARATEC.Services.Database;
 using System.Data;
-using DRARATEC.Infrastructure.Enumeration;
-using DRARATEC.Infrastructure.Component;
-using DRARATEC.Presentation.Services.Properties;
-using DRARATEC.Utility;
-using DRARATEC.Domain.Component.BasicOption;
-using XMLHandler;
 using System.Windows.Forms;
-using DRARATEC.Infrastructure.Visitor;
-using DRARATEC.Infrastructure.Interface;
-using DRARATEC.Domain.Component.Charges;
 using DRARATEC.Infrastructure.Base;
-using DRARATEC.Domain.Component.Options;
-using DRARATEC.Domain.Component.Options.Operations;
-using DRARATEC.Domain.Component.TransceiverLanguages;
 
 namespace DRARATEC.Presentation.Services.Model
 {
@@ -327,9 +296,9 @@ namespace DRARATEC.Presentation.Services.Model
 			{
 				MVCArgs args = new MVCArgs();
 				args.SetData( data);
-				args.SetDataType( (int)MVCArgs.MvcDataType.SECTION_DATA_COLLECTION);
-				args.SetEventType((int)MVCArgs.MvcEventType.NOTIFICATION_EVNT);
-				FireEvent( (int)MVCArgs.MvcEventType.UPDATE_DISPLAY, this, args); // Fire Event to update Orderable Info
+				args.SetDataType( (int)DataType.SECTION_DATA_CATEGORIES);
+				args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
+				FireEvent( (int)MenuCmdEvents.UPDATE_ORDERABLE_LIST_EVENT, this, args); // Fire Event to update Orderable Info
 			}
 			
 			SectionData installedInfo = new SectionData( section);
@@ -337,9 +306,9 @@ namespace DRARATEC.Presentation.Services.Model
 			installedInfo.SetPriceType(m_priceType);
 			MVCArgs args2 = new MVCArgs();
 			args2.SetData( installedInfo);
-			args2.SetDataType( (int)MVCArgs.MvcDataType.SECTION_DATA);
-			args2.SetEventType((int)MVCArgs.MvcEventType.NOTIFICATION_EVNT);
-			FireEvent( (int)MVCArgs.MvcEventType.UPDATE_INSTALLED_INFO, this, args2);// Fire event to update Installed part
+			args2.SetDataType( (int)DataType.SECTION_DATA_PARTS);
+			args2.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
+			FireEvent( (int)MenuCmdEvents.UPDATE_INSTALLED_LIST_EVENT, this, args2);// Fire event to update Installed part
 		}
 
 		protected void FireUpdateData(CPartListInfo partListInfo, PartCollection installedPartList, SectionType section)
@@ -353,9 +322,9 @@ namespace DRARATEC.Presentation.Services.Model
 			    {
 				    MVCArgs args = new MVCArgs();
 				    args.SetData( orderableInfo);
-				    args.SetDataType( (int)MVCArgs.MvcDataType.SECTION_DATA);
-				    args.SetEventType((int)MVCArgs.MvcEventType.NOTIFICATION_EVNT);
-				    FireEvent( (int)MVCArgs.MvcEventType.UPDATE_DISPLAY, this, args); // Fire Event to update Orderable Info
+				    args.SetDataType( (int)DataType.SECTION_DATA_PARTS);
+				    args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
+				    FireEvent( (int)MenuCmdEvents.UPDATE_ORDERABLE_LIST_EVENT, this, args); // Fire Event to update Orderable Info
 			    }
             }
             SectionData installedInfo = new SectionData(section);
@@ -363,9 +332,9 @@ namespace DRARATEC.Presentation.Services.Model
             installedInfo.SetPriceType(m_priceType);
             MVCArgs args2 = new MVCArgs();
             args2.SetData(installedInfo);
-            args2.SetDataType((int)MVCArgs.MvcDataType.SECTION_DATA);
-            args2.SetEventType((int)MVCArgs.MvcEventType.NOTIFICATION_EVNT);
-            FireEvent((int)MVCArgs.MvcEventType.UPDATE_INSTALLED_INFO, this, args2);// Fire event to update Installed part
+            args2.SetDataType((int)DataType.SECTION_DATA_PARTS);
+            args2.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
+            FireEvent((int)MenuCmdEvents.UPDATE_INSTALLED_LIST_EVENT, this, args2);// Fire event to update Installed part
 		}
 
 
@@ -375,9 +344,9 @@ namespace DRARATEC.Presentation.Services.Model
 			SectionData installedInfo = new SectionData(sectionType);
 			installedInfo.SetInstalledInfoCollection(infoCollection);
 			args.SetData( installedInfo);
-			args.SetDataType( (int)MVCArgs.MvcDataType.INSTALLEDINFO_COLLECTION_DATA);
-			args.SetEventType((int)MVCArgs.MvcEventType.NOTIFICATION_EVNT);
-			FireEvent((int)MVCArgs.MvcEventType.INSTALLED_INFO_UPDATED, this, args);// Fire event to update Installed part
+			args.SetDataType( (int)DataType.SECTION_DATA_INSTALLED_INFO);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
+			FireEvent((int)MenuCmdEvents.UPDATE_INSTALLED_INFO_EVENT, this, args);// Fire event to update Installed part
 			return;
 		}
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DRARATEC.Presentation.Services.MVCFramework;
-using XMLHandler;
 
 namespace DRARATEC.Presentation.Services.Widget
 {
@@ -140,9 +139,9 @@ namespace DRARATEC.Presentation.Services.Widget
 		private void CancelBtn_Click( Object sender, EventArgs e)
 		{
 			MVCArgs args = new MVCArgs();
-			args.SetEventType( (int)MVCArgs.MvcEventType.REQUEST_EVNT);
+			args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING);
 
-			FireEvent( (int)MVCArgs.MvcEventType.CANCEL, this, args);
+			FireEvent( (int)MenuCmdEvents.CANCEL_EVENT, this, args);
 			this.Close();
 		}
 

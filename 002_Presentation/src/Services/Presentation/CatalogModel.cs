@@ -1,5 +1,4 @@
 using System.Collections;
-using DRARATEC.Packaging.Library.Content;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Services.Database;
 namespace DRARATEC.Presentation.Services.Model
@@ -36,25 +35,25 @@ namespace DRARATEC.Presentation.Services.Model
 		{
 
 			m_pModelImpl =  new DRARATEC.Presentation.Services.MVCFramework.ModelImpl();
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_GET_BRAND,
+			RegisterHandler((int) MenuCmdEvents.GET_BRAND,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_GetBrand));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_GET_FAMILY,
+			RegisterHandler((int) MenuCmdEvents.GET_FAMILY_BY_BRAND,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_GetFamily));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_GET_MODEL,
+			RegisterHandler((int) MenuCmdEvents.GET_MODEL_BY_FAMILY,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_GetModel));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_GET_OFFERING,
+			RegisterHandler((int) MenuCmdEvents.GET_MODEL_BY_OFFERING,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_GetOffering));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_GET_PRICE_TYPE,
+			RegisterHandler((int) MenuCmdEvents.GET_PRICE_TYPE_EVENT,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_GetPriceType));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_SET_BRAND,
+			RegisterHandler((int) MenuCmdEvents.SET_BRAND,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_SetBrand));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_SET_FAMILY,
+			RegisterHandler((int) MenuCmdEvents.SET_FAMILY,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_SetFamily));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_SET_MODEL,
+			RegisterHandler((int) MenuCmdEvents.SET_MODEL,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_SetModel));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_SET_PRICE_TYPE,
+			RegisterHandler((int) MenuCmdEvents.SET_PRICE_TYPE_EVENT,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_SetPriceType));
-			RegisterHandler((int) DRARATEC.Presentation.Services.Model.ModelCatalogEvent.CATALOG_SET_OFFERING,
+			RegisterHandler((int) MenuCmdEvents.SET_OFFERING,
 				new DRARATEC.Presentation.Services.MVCFramework.EventProcessor(On_SetOffering));
 		}
 
@@ -64,10 +63,10 @@ namespace DRARATEC.Presentation.Services.Model
 			// Send a broadcast message to everybody that is request to be updated
 			DRARATEC.Presentation.Services.MVCFramework.MVCArgs pNewArgs = new DRARATEC.Presentation.Services.MVCFramework.MVCArgs();
 			pNewArgs.SetEventType((int) MVC_EVENT.EVENT_INCOMING);
-			pNewArgs.SetDataType((int) DRARATEC.Presentation.Services.MVCFramework.DATA_TYPE.LIST);
+			pNewArgs.SetDataType((int) DataType.DATA_COLLECTION);
 			pNewArgs.SetData(pArrayList);
 			// This is asynchronous
-			FireEvent((int) DRARATEC.Presentation.Services.MVCFramework.MVC_MESSAGE.SET_BRAND_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
+			FireEvent((int) MenuCmdEvents.GET_BRAND_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
 		}
 		public void On_GetFamily(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs args)
 		{
@@ -76,10 +75,10 @@ namespace DRARATEC.Presentation.Services.Model
 			// Send a broadcast message to everybody that is request to be updated
 			DRARATEC.Presentation.Services.MVCFramework.MVCArgs pNewArgs = new DRARATEC.Presentation.Services.MVCFramework.MVCArgs();
 			pNewArgs.SetEventType((int) MVC_EVENT.EVENT_INCOMING);
-			pNewArgs.SetDataType((int) DRARATEC.Presentation.Services.MVCFramework.DATA_TYPE.LIST);
+			pNewArgs.SetDataType((int) DataType.DATA_COLLECTION);
 			pNewArgs.SetData(pArrayList);
 			// This is asynchronous
-			FireEvent((int) DRARATEC.Presentation.Services.MVCFramework.MVC_MESSAGE.SET_FAMILY_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
+			FireEvent((int) MenuCmdEvents.GET_FAMILY_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
 		}
 		public void On_GetModel(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs args)
 		{
@@ -87,10 +86,10 @@ namespace DRARATEC.Presentation.Services.Model
 			// Send a broadcast message to everybody that is request to be updated
 			DRARATEC.Presentation.Services.MVCFramework.MVCArgs pNewArgs = new DRARATEC.Presentation.Services.MVCFramework.MVCArgs();
 			pNewArgs.SetEventType((int) MVC_EVENT.EVENT_INCOMING);
-			pNewArgs.SetDataType((int) DRARATEC.Presentation.Services.MVCFramework.DATA_TYPE.LIST);
+			pNewArgs.SetDataType((int) DataType.DATA_COLLECTION);
 			pNewArgs.SetData(pArrayList);
 			// This is asynchronous
-			FireEvent((int) DRARATEC.Presentation.Services.MVCFramework.MVC_MESSAGE.SET_MODEL_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
+			FireEvent((int) MenuCmdEvents.GET_MODEL_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
 		}
 		public void On_GetOffering(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs
 				  args)
@@ -101,7 +100,7 @@ namespace DRARATEC.Presentation.Services.Model
 			pNewArgs.SetEventType((int) MVC_EVENT.EVENT_INCOMING);
 			pNewArgs.SetData(GetModelListByOffering(sFamily));
 			// This is asynchronous
-			FireEvent((int) DRARATEC.Presentation.Services.MVCFramework.MVC_MESSAGE.SET_MODEL_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
+			FireEvent((int) MenuCmdEvents.GET_MODEL_LIST, (DRARATEC.Presentation.Services.MVCFramework.IMVCComponent) this, pNewArgs);
 		}
 		public void On_SetBrand(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs args)
 		{

@@ -1,8 +1,4 @@
-using DRARATEC.Packaging.Library.Content;
 using DRARATEC.Services.Database;
-using DRARATEC.Services.Framework.Core;
-using DRARATEC.Presentation.Service.View;
-using DRARATEC.Presentation.Services.Controller_Widget_Interface;
 using DRARATEC.Presentation.Services.Model;
 using DRARATEC.Presentation.Services.Widget;
 using DRARATEC.Presentation.Services.MVCFramework;
@@ -10,7 +6,6 @@ using DRARATEC.Domain.Component;
 
 // Note - Configuration Select Wizard Controller.
 //
-using DRARATEC.Domain.Warrantyplans;
 namespace DRARATEC.Presentation.Services.Controller
 {
 	internal class BannerData
@@ -43,13 +38,13 @@ namespace DRARATEC.Presentation.Services.Controller
 			// Data Initialization			
 			
 			m_configComponent = (IComponent*) 0;			
-			RegisterHandler((int) ConfigSelectEvent.WGT_GET_MAIN_BANNER,
+			RegisterHandler((int) MenuCmdEvents.GET_MAIN_BANNER,
 				new EventProcessor(this.On_GetMainBanner));
-			RegisterHandler((int) ConfigSelectEvent.WGT_CANCEL,
+			RegisterHandler((int) MenuCmdEvents.CANCEL_EVENT,
 				new EventProcessor(this.On_Cancel));
-			RegisterHandler((int)ConfigSelectEvent.RT_CONFIGURE_MODEL,
+			RegisterHandler((int)MenuCmdEvents.CONFIGURE_COMPONENT_EVENT,
 				new EventProcessor(this.On_ConfigureSelectedModel));
-			RegisterHandler((int) ConfigSelectEvent.WGT_RESTART_WIZARD,
+			RegisterHandler((int) MenuCmdEvents.RESTART_CONFIGURATOR,
 				new EventProcessor(this.On_RestartWizard));
 		}
 

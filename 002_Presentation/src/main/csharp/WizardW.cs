@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using DRARATEC.Presentation.Services.MVCFramework;
 
 namespace DRARATEC.Presentation.Services.Widget
 {
@@ -119,11 +120,11 @@ namespace DRARATEC.Presentation.Services.Widget
 	public override void LoadWidget()
 	{
 		MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		args.SetEventType(MVCFramework.EventType.GLOBAL);
-		FireEvent((int)EventTable.BUILD_LINE_ITEM_CONTENT_PANEL, this, args);
+		args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		FireEvent((int)MenuCmdEvents.BUILD_LINE_ITEM_CONTENT_PANEL, this, args);
 		MVCFramework.MVCArgs updateArgs = new MVCFramework.MVCArgs();
-		updateArgs.SetEventType(MVCFramework.EventType.GLOBAL);
-		FireEvent((int)EventTable.REQUEST_PRICE_TYPES,  this, updateArgs);
+		updateArgs.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		FireEvent((int)MenuCmdEvents.GET_PRICE_TYPE_EVENT,  this, updateArgs);
 	}
 
 	public void RemoveLabel(System.Windows.Forms.Label label)
@@ -148,15 +149,15 @@ namespace DRARATEC.Presentation.Services.Widget
         
 		private void RegisterEvents()
 		{
-		  this.RegisterHandler((int)EventTable.UPDATE_TOTAL,          new MVCFramework.EventProcessor(On_updateTotalEvent));
-		  this.RegisterHandler((int)EventTable.LAST_PAGE,             new MVCFramework.EventProcessor(On_lastPageEvent));
-		  this.RegisterHandler((int)EventTable.INITIAL_PAGE,          new MVCFramework.EventProcessor(On_initialPageEvent));
-		  this.RegisterHandler((int)EventTable.MIDDLE_PAGE,           new MVCFramework.EventProcessor(On_contentPageEvent));
+		  this.RegisterHandler((int)MenuCmdEvents.SUMMARY_UPDATE_TOTAL_EVENT,          new MVCFramework.EventProcessor(On_updateTotalEvent));
+		  this.RegisterHandler((int)MenuCmdEvents.LAST_PAGE_DISPLAY_EVENT,             new MVCFramework.EventProcessor(On_lastPageEvent));
+		  this.RegisterHandler((int)MenuCmdEvents.INITIAL_PAGE_DISPLAY_EVENT,          new MVCFramework.EventProcessor(On_initialPageEvent));
+		  this.RegisterHandler((int)MenuCmdEvents.PAGE_DISPLAY_EVENT,           new MVCFramework.EventProcessor(On_contentPageEvent));
       
-		  this.RegisterHandler((int)EventTable.CANCEL_WIZARD,         new MVCFramework.EventProcessor(OnCancel));
+		  this.RegisterHandler((int)MenuCmdEvents.CANCEL_EVENT,         new MVCFramework.EventProcessor(OnCancel));
 		  this.Resize += new EventHandler(OnResizeEvent);
-		  this.RegisterHandler((int)EventTable.UPDATE_PRICE_TYPE_LIST,          new MVCFramework.EventProcessor(On_updatePriceTypeList));
-		  this.RegisterHandler((int)EventTable.UPDATE_SELECTED_PRICE_TYPE,      new MVCFramework.EventProcessor(On_updateSelectedPriceType));
+		  this.RegisterHandler((int)MenuCmdEvents.UPDATE_PRICE_TYPE_LIST_EVENT,          new MVCFramework.EventProcessor(On_updatePriceTypeList));
+		  this.RegisterHandler((int)MenuCmdEvents.UPDATE_SELECTED_PRICE_TYPE_EVENT,      new MVCFramework.EventProcessor(On_updateSelectedPriceType));
 		}
 
 		private void CreatePanels()
@@ -276,21 +277,21 @@ namespace DRARATEC.Presentation.Services.Widget
 		private void BackBtn_Click(object sender, EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.SHOW_PREVIOUS_PAGE, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.PREVIOUS_PAGE_EVENT, this, args);
 		}
 
 		private void NextBtn_Click(object sender, EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.SHOW_NEXT_PAGE, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.NEXT_PAGE_EVENT, this, args);
 		}
 		private void CancelBtn_Click( object sender, EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.CANCEL_WIZARD, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.CANCEL_EVENT, this, args);
 		  m_bCancel = false;
 		  this.Close();
 		}
@@ -298,15 +299,15 @@ namespace DRARATEC.Presentation.Services.Widget
 		private void ViewQuoteBtn_Click( object sender, EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.SHOW_QUOTE_DIALOG, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.SHOW_QUOTE_DIALOG, this, args);
 		}
 
 		private void HelpBtn_Click( object sender, EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.SHOW_HELP, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.SHOW_HELP, this, args);
 		}
 
 		private void ExitBtn_Click( object sender, EventArgs e)
@@ -314,16 +315,16 @@ namespace DRARATEC.Presentation.Services.Widget
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
 		  MVCFramework.ValidateData cancelObj = new MVCFramework.ValidateData();
 		  cancelObj.SetSectionType(MVCFramework.SectionType.ALL);
-		  args.SetEventType((MVCFramework.EventType)EventTable.PAGE_VALIDATION);
-		  args.SetDataType(MVCFramework.ArgType.VALIDATE_DATA);
+		  args.SetEventType(MenuCmdEvents.VALIDATE_SECTION_EVENT);
+		  args.SetDataType(DataType.VALIDATE_DATA);
 		  args.SetData(cancelObj);
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  FireEvent((int)EventTable.PAGE_VALIDATION, this, args);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  FireEvent((int)MenuCmdEvents.VALIDATE_SECTION_EVENT, this, args);
 		  if(!cancelObj.Cancel()) 
 		  {
 			MVCFramework.MVCArgs saveArgs = new MVCFramework.MVCArgs();
-			saveArgs.SetEventType(MVCFramework.EventType.GLOBAL);
-			FireEvent((int)EventTable.REQUEST_SAVE_DIALOG, this, saveArgs);
+			saveArgs.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+			FireEvent((int)MenuCmdEvents.EXIT_EVENT, this, saveArgs);
 			m_bCancel = false;
 			this.Close();
 		  }
@@ -334,20 +335,20 @@ namespace DRARATEC.Presentation.Services.Widget
 		  if (m_bCancel)
 		  {
 			MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-			args.SetEventType(MVCFramework.EventType.GLOBAL);
-			FireEvent((int)EventTable.CANCEL_WIZARD, this, args);
+			args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+			FireEvent((int)MenuCmdEvents.CANCEL_EVENT, this, args);
 		  }
 		}
 
-		private void PriceTypeComboBoxChanged( object sender, System.EventArgs e)
+		private unsafe void PriceTypeComboBoxChanged( object sender, System.EventArgs e)
 		{
 		  MVCFramework.MVCArgs args = new MVCFramework.MVCArgs();
-		  args.SetEventType(MVCFramework.EventType.GLOBAL);
-		  args.SetDataType(MVCFramework.ArgType.STRING);
+		  args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+		  args.SetDataType(DataType.PRICE_DATA);
 		  args.SetData(m_pPriceTypeComboBox.SelectedValue);
-		  FireEvent((int)EventTable.COMBO_BOX_SELECTION_CHANGED, this, args);
+		  FireEvent((int)MenuCmdEvents.SET_PRICE_TYPE_EVENT, this, args);
 		  
-		  BuildLineItemContent.setLinePrices(MVCFramework.Utility.GetDoc(), Convert.ToInt32(args.GetData()), m_bUpdatePrices); 
+		  Module.buc(MVCFramework.Utility.GetDoc(), Convert.ToInt32(args.GetData()), m_bUpdatePrices); 
 		  if ( m_bUpdatePrices == false )
 		  {
 			 m_bUpdatePrices = true;
@@ -356,7 +357,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		private void On_updatePriceTypeList(MVCFramework.IMVCComponent source, MVCFramework.MVCArgs args)
 		{
-		  if ( args.GetDataType() == MVCFramework.ArgType.STRING )
+		  if ( args.GetDataType() == DataType.PRICE_DATA )
 		  {
 			System.Collections.ArrayList prices = (System.Collections.ArrayList)args.GetData();
 			this.SetPriceTypeList(prices);
@@ -365,7 +366,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		private void On_updateSelectedPriceType(MVCFramework.IMVCComponent source, MVCFramework.MVCArgs args)
 		{
-		  if ( args.GetDataType() == MVCFramework.ArgType.STRING )
+		  if ( args.GetDataType() == DataType.PRICE_DATA )
 		  {
 			MVCFramework.PriceData priceData = (MVCFramework.PriceData)args.GetData();
 			if ( priceData != null )

@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 
-using DRARATEC.Utilities.Logging;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Services.Widget;
 using DRARATEC.Presentation.Services.Model;
@@ -16,6 +15,11 @@ namespace DRARATEC.Presentation.Services.Controller
         public void Initialize()
         {
             RegisterHandler(63, new EventProcessor(On_UpdateSectionAddInfo));
+        }
+
+        public void SetSectionType(SectionType sectionType)
+        {
+            m_sectionType = sectionType;
         }
 
         public override void Destroy()

@@ -11,6 +11,7 @@ namespace DRARATEC.Presentation.Services.MVCFramework
         public const int PROPERTY = 4;
         public const int PROPERTY_STRING = 5;
         public const int PROPERTY_INT = 6;
+        public const int FILTER_DATA = 7;
         public const int DATA_COLLECTION = 8;
         public const int PRICE_DATA = 9;
         public const int LINK_DATA = 10;

@@ -27,6 +27,36 @@ namespace DRARATEC.Presentation.Services.MVCFramework
             return isModified;
         }
 
+        // The options installed in the configuration whose section is one of families.
+        public static unsafe void GetInstalledOption(ArrayList families, PartCollection installedPartList, DRARATEC.Domain.Component.IComponent* pConfig)
+        {
+            foreach (System.IntPtr pChild in pConfig->GetObject().m_children)
+            {
+                DRARATEC.Domain.Component.IComponent* pOption = (DRARATEC.Domain.Component.IComponent*)pChild;
+                if (families.Contains(pOption->GetObject().GetTemplate().m_section))
+                    installedPartList.Add(pOption);
+            }
+        }
+
+        // The components contained in the installed options whose section is one of families.
+        public static unsafe void GetInstalledContained(ArrayList families, PartCollection installedPartList, DRARATEC.Domain.Component.IComponent* pConfig)
+        {
+            foreach (System.IntPtr pChild in pConfig->GetObject().m_children)
+                GetInstalledOption(families, installedPartList, (DRARATEC.Domain.Component.IComponent*)pChild);
+        }
+
+        // The installed options that hold components whose section is one of families.
+        public static unsafe void GetParentGroupInstalled(ArrayList families, PartCollection installedPartList, DRARATEC.Domain.Component.IComponent* pConfig)
+        {
+            foreach (System.IntPtr pChild in pConfig->GetObject().m_children)
+            {
+                PartCollection contained = new PartCollection();
+                GetInstalledOption(families, contained, (DRARATEC.Domain.Component.IComponent*)pChild);
+                if (contained.Count > 0)
+                    installedPartList.Add((DRARATEC.Domain.Component.IComponent*)pChild);
+            }
+        }
+
         // The quote document; created on first use.
         public static unsafe DRARATEC.Infrastructure.Base.IDocument* GetDoc()
         {

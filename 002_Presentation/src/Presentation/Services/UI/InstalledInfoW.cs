@@ -20,7 +20,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			m_bHasLabels = false;
 			
 			Resize+= new System.EventHandler( OnResizeEvent );
-			RegisterHandler( MVCEvent.UpdateInstalledInfo, new EventProcessor( On_UpdateInstalledInfo ) );
+			RegisterHandler( MenuCmdEvents.UPDATE_INSTALLED_INFO_EVENT, new EventProcessor( On_UpdateInstalledInfo ) );
 
 			m_title = null;
 			m_bHasLabels = false;
@@ -134,7 +134,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		private void On_UpdateInstalledInfo( IMVCComponent source, MVCArgs args )
 		{
-			if ( args.GetDataType() == MVCData.SectionData )
+			if ( args.GetDataType() == DataType.SECTION_DATA_INSTALLED_INFO )
 			{
 				SectionData sectionData = (SectionData)args.GetData();
 				SetSectionData( sectionData.GetInstalledInfoCollection() );

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DRARATEC.Utilities.Logging;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Services.Controller;
 
@@ -118,11 +117,11 @@ namespace DRARATEC.Presentation.Services.Widget
         private void RegisterEvents()
         {
             // Updates to widget.
-            RegisterHandler(EventType.GET_BRAND_LIST, new EventProcessor(On_updateBrandList));
-            RegisterHandler(EventType.GET_FAMILY_LIST, new EventProcessor(On_updateFamilyList));
-            RegisterHandler(EventType.GET_MODEL_LIST, new EventProcessor(On_updateModelList));
-            RegisterHandler(EventType.GET_PRICE_TYPE_LIST, new EventProcessor(On_updatePriceTypeList));
-            RegisterHandler(EventType.GET_OFFERING_LIST, new EventProcessor(On_updateOfferingList));
+            RegisterHandler(MenuCmdEvents.GET_BRAND_LIST, new EventProcessor(On_updateBrandList));
+            RegisterHandler(MenuCmdEvents.GET_FAMILY_LIST, new EventProcessor(On_updateFamilyList));
+            RegisterHandler(MenuCmdEvents.GET_MODEL_LIST, new EventProcessor(On_updateModelList));
+            RegisterHandler(MenuCmdEvents.UPDATE_PRICE_TYPE_LIST_EVENT, new EventProcessor(On_updatePriceTypeList));
+            RegisterHandler(MenuCmdEvents.GET_OFFERING_LIST, new EventProcessor(On_updateOfferingList));
         }
 
         private void CreateButtons()
@@ -237,32 +236,32 @@ namespace DRARATEC.Presentation.Services.Widget
         private void FindAPartButtonClick(object sender, System.EventArgs e)
         {
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
-            this.FireEvent(EventType.FIND_A_PART, this, args);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+            this.FireEvent(MenuCmdEvents.FIND_A_PART, this, args);
         }
 
         private void ModelSpecButtonClick(object sender, System.EventArgs e)
         {
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetDataType(DataType.PROPERTY_INT);
             args.SetData(m_pModelComboBox.SelectedValue);
-            this.FireEvent(EventType.VIEW_MODEL_SPEC, this, args);
+            this.FireEvent(MenuCmdEvents.VIEW_MODEL_SPEC, this, args);
         }
 
         private void BrandComboBoxChanged(object sender, System.EventArgs e)
         {
             CatalogData oData = (CatalogData)this.m_pBrandComboBox.SelectedItem;
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetData(oData);
-            this.FireEvent(EventType.SET_BRAND, this, args);
+            this.FireEvent(MenuCmdEvents.SET_BRAND, this, args);
 
             MVCArgs argsTest = new MVCArgs();
-            argsTest.SetEventType(EventType.UDPATE);
+            argsTest.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             argsTest.SetDataType(DataType.PROPERTY_STRING);
             argsTest.SetData(oData.ID);
-            this.FireEvent(EventType.GET_FAMILY_BY_BRAND, this, argsTest);
+            this.FireEvent(MenuCmdEvents.GET_FAMILY_BY_BRAND, this, argsTest);
 
         }
 
@@ -270,44 +269,44 @@ namespace DRARATEC.Presentation.Services.Widget
         {
             CatalogData oData = (CatalogData)this.m_pFamilyComboBox.SelectedItem;
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetData(oData);
-            this.FireEvent(EventType.SET_FAMILY, this, args);
+            this.FireEvent(MenuCmdEvents.SET_FAMILY, this, args);
 
             MVCArgs argsTest = new MVCArgs();
-            argsTest.SetEventType(EventType.UDPATE);
+            argsTest.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             argsTest.SetDataType(DataType.PROPERTY_STRING);
             argsTest.SetData(oData.Description);
-            this.FireEvent(EventType.GET_MODEL_BY_FAMILY, this, argsTest);
+            this.FireEvent(MenuCmdEvents.GET_MODEL_BY_FAMILY, this, argsTest);
         }
 
         private void ModelComboBoxChanged(object sender, System.EventArgs e)
         {
             CatalogData oData = (CatalogData)this.m_pModelComboBox.SelectedItem;
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetDataType(DataType.PROPERTY_INT);
             args.SetData(oData);
-            this.FireEvent(EventType.SET_MODEL, this, args);
+            this.FireEvent(MenuCmdEvents.SET_MODEL, this, args);
         }
 
         private void OfferingComboBoxChanged(object sender, System.EventArgs e)
         {
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetDataType(DataType.PROPERTY_INT);
             args.SetData(this.m_pOfferingComboBox.SelectedValue);
-            this.FireEvent(EventType.SET_OFFERING, this, args);
-            this.FireEvent(EventType.GET_MODEL_BY_OFFERING, this, args);
+            this.FireEvent(MenuCmdEvents.SET_OFFERING, this, args);
+            this.FireEvent(MenuCmdEvents.GET_MODEL_BY_OFFERING, this, args);
         }
 
         private unsafe void PriceTypeComboBoxChanged(object sender, System.EventArgs e)
         {
             MVCArgs args = new MVCArgs();
-            args.SetEventType(EventType.UDPATE);
+            args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
             args.SetDataType(DataType.PRICE_DATA);
             args.SetData(m_pPriceTypeComboBox.SelectedValue);
-            this.FireEvent(EventType.SET_PRICE_TYPE, this, args);
+            this.FireEvent(MenuCmdEvents.SET_PRICE_TYPE_EVENT, this, args);
 
             Module.buc(Utility.GetDoc(), Convert.ToInt32(args.GetData()), m_bUpdatePrices);
 

@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 namespace DRARATEC.Presentation.Views.NetDialogs
 {
 	using DRARATEC.Services.Database;
-	using DRARATEC.Presentation.Services.Widget;
 	using DRARATEC.Presentation.Services.MVCFramework;
 
 

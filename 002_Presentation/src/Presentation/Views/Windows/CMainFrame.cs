@@ -24,6 +24,9 @@ namespace DRARATEC.Presentation.Views.Windows
 			MenuItem file = menu.MenuItems.Add("&File");
 			file.MenuItems.Add("&Export quote to Excel...", new EventHandler(this.OnExportQuote_Click));
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
+			MenuItem configuration = menu.MenuItems.Add("&Configuration");
+			configuration.MenuItems.Add("&New configuration...", new EventHandler(this.OnNewConfiguration_Click));
+			configuration.MenuItems.Add("&Edit configuration...", new EventHandler(this.OnEditConfiguration_Click));
 			MenuItem tools = menu.MenuItems.Add("&Tools");
 			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
 			tools.MenuItems.Add("&Database...", new EventHandler(this.OnDatabase_Click));
@@ -93,6 +96,23 @@ namespace DRARATEC.Presentation.Views.Windows
 
 		private void OnDocument_Changed(object sender, EventArgs e)
 		{
+			UpdateQuote();
+		}
+
+		private void OnNewConfiguration_Click(object sender, EventArgs e)
+		{
+			MVCFacade.GetInstance().LaunchWizard();
+		}
+
+		// Reopens the configurator on the configuration of the selected quote line.
+		private unsafe void OnEditConfiguration_Click(object sender, EventArgs e)
+		{
+			if (m_QuoteView.SelectedItems.Count == 0)
+				return;
+			IComponent* pComponent = (IComponent*)(IntPtr)m_QuoteView.SelectedItems[0].Tag;
+			while (pComponent->GetObject().m_pParent != null)
+				pComponent = pComponent->GetObject().m_pParent;
+			MVCFacade.GetInstance().ReloadComponent(pComponent);
 			UpdateQuote();
 		}
 

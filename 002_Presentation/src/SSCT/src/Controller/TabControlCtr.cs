@@ -34,13 +34,13 @@ namespace DRARATEC.Presentation.Services.Controller
 
         public void On_MoveNextPage(IMVCComponent sender, MVCArgs args)
         {
-			args.SetEventType(MVCEventTypes.KEY_EVENT);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
             Forward(MenuCmdEvents.NEXT_PAGE_EVENT, sender, args );
         }
 
         public void On_MoveBackPage(IMVCComponent sender, MVCArgs args)
         {
-			args.SetEventType(MVCEventTypes.KEY_EVENT);
+			args.SetEventType((int)MVC_EVENT.EVENT_INCOMING);
             Forward(MenuCmdEvents.PREVIOUS_PAGE_EVENT, sender, args );
         }
 

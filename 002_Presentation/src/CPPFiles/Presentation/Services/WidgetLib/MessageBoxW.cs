@@ -37,7 +37,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		public void RegisterEvents()
 		{
-			this.RegisterHandler(EventTypes.DISPLAY_MESSAGE, new EventProcessor(this.On_DisplayMessage));
+			this.RegisterHandler(MenuCmdEvents.MESSAGES_UPDATE_EVENT, new EventProcessor(this.On_DisplayMessage));
 		}
 
 		public override void LoadWidget()

@@ -20,8 +20,8 @@ namespace DRARATEC.Presentation.Services.Widget
 	{
 		public void RegisterEvents()
 		{
-			RegisterHandler(EventTypes.UPDATE_SUMMARY, new EventProcessor(this.OnUpdateSummary));
-			RegisterHandler(EventTypes.UPDATE_CONFIG_NAME, new EventProcessor(this.OnUpdateConfigName));
+			RegisterHandler(MenuCmdEvents.UPDATE_SUMMARY_EVENT, new EventProcessor(this.OnUpdateSummary));
+			RegisterHandler(MenuCmdEvents.CONFIGNAME_UPDATE_EVENT, new EventProcessor(this.OnUpdateConfigName));
 		}
 
 		public string GetConfigName()
@@ -103,7 +103,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				do
 				{	
 					compInfo = ((CompInfo)compEnum.Current);
-					if(compInfo.PartNumber.CompareTo(part.PartNumber) == 0)
+					if(compInfo.PartNumber.CompareTo(part.get_PartNumber()) == 0)
 					{
 						savedPart = compInfo;
 					}
@@ -124,7 +124,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		private void OnUpdateConfigName(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.STRING)
+			if(args.GetDataType() == DataType.PROPERTY_STRING)
 			{
 				string sConfigName = ((string)(args.GetData()));
 				configName.Text = sConfigName;
@@ -135,10 +135,10 @@ namespace DRARATEC.Presentation.Services.Widget
 		private void configName_Leave(object sender, EventArgs e)
 		{
 			MVCArgs args = new MVCArgs();
-			args.SetEventType(ArgTypes.REQUEST_EVENT);
-			args.SetDataType(DataTypes.STRING);
+			args.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+			args.SetDataType(DataType.PROPERTY_STRING);
 			args.SetData(configName.Text);
-			FireEvent (EventTypes.SAVE_CONFIG_NAME, this, args);
+			FireEvent (MenuCmdEvents.SUMMARY_CONFIGNAME_CHANGED_EVENT, this, args);
 		}
 		private int m_descLength;
 		private ArrayList m_compInfoList;

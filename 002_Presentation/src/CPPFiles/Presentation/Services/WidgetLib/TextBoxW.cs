@@ -42,14 +42,14 @@ namespace DRARATEC.Presentation.Services.Widget
 			this.Controls.Add(this.m_richTextBox);
 			this.Controls.Add(this.m_titleLbl);
 			ResumeLayout(false);
-			this.RegisterHandler(EventTypes.UPDATE_ADDITIONAL_INFO, new EventProcessor(this.On_UpdateAddInfo));
+			this.RegisterHandler(MenuCmdEvents.ADDITIONAL_INFO_EVENT, new EventProcessor(this.On_UpdateAddInfo));
 		}
 		public override void LoadWidget()
 		{
 		}
-		public void On_UpdateAddInfo(IMVCComponent sender, MVCArgs args)
+		public unsafe void On_UpdateAddInfo(IMVCComponent sender, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.SECTION_DATA)
+			if(args.GetDataType() == DataType.SECTION_DATA_INFO)
 			{
 				SectionData sectionData = ((SectionData)(args.GetData()));
 				this.SetMessages(sectionData.GetMessageList());

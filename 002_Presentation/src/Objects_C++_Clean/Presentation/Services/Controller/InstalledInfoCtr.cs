@@ -22,9 +22,14 @@ namespace DRARATEC.Presentation.Services.Controller
             base.Destroy();
         }
 
+        public void SetSectionType(SectionType sectionType)
+        {
+            m_sectionType = sectionType;
+        }
+
         public void Initialize()
         {
-            RegisterHandler( EventIds.UPDATE_INSTALLED_INFO_EVENT, new EventProcessor(this.On_UpdateInstalledInfo));
+            RegisterHandler( MenuCmdEvents.UPDATE_INSTALLED_INFO_EVENT, new EventProcessor(this.On_UpdateInstalledInfo));
         }
 
         #endregion
@@ -44,13 +49,13 @@ namespace DRARATEC.Presentation.Services.Controller
         /// </param>
         public void On_UpdateInstalledInfo(IMVCComponent sender, MVCArgs args)
         {
-            if( args.GetDataType() == DataTypes.INSTALLED_INFO_DATA)
+            if( args.GetDataType() == DataType.SECTION_DATA_INSTALLED_INFO)
             {
                 SectionData sectionData = (SectionData) args.GetData();
 
                 if( sectionData != null  && sectionData.GetSectionType() == m_sectionType)
                 {
-                    Forward( EventIds.UPDATE_INSTALLED_INFO_EVENT, sender, args);
+                    Forward( MenuCmdEvents.UPDATE_INSTALLED_INFO_EVENT, sender, args);
                 }
             }
         }

@@ -23,9 +23,14 @@ namespace DRARATEC.Presentation.Services.Controller
 
         public void Initialize()
         {
-            RegisterHandler( EventIds.VALIDATE_SECTION_EVENT, new EventProcessor(this.On_ValidateSection));
+            RegisterHandler( MenuCmdEvents.VALIDATE_SECTION_EVENT, new EventProcessor(this.On_ValidateSection));
 
-            RegisterHandler( EventIds.UPDATE_SECTION_EVENT, new EventProcessor(this.On_UpdateSection));
+            RegisterHandler( MenuCmdEvents.UPDATE_SECTION_EVENT, new EventProcessor(this.On_UpdateSection));
+        }
+
+        public void SetSectionType(SectionType sectionType)
+        {
+            m_sectionType = sectionType;
         }
 
         public SectionType GetSectionType()
@@ -49,11 +54,11 @@ namespace DRARATEC.Presentation.Services.Controller
         /// </param>
         public void On_ValidateSection( IMVCComponent sender, MVCArgs args)
         {
-            if( args.GetDataType() == DataTypes.VALIDATE_DATA)
+            if( args.GetDataType() == DataType.VALIDATE_DATA)
             {
                 ((ValidateData) args.GetData()).SetSectionType( m_sectionType);
 
-                Forward( EventIds.VALIDATE_SECTION_EVENT, sender, args);
+                Forward( MenuCmdEvents.VALIDATE_SECTION_EVENT, sender, args);
             }
         }
 
@@ -69,10 +74,10 @@ namespace DRARATEC.Presentation.Services.Controller
         /// </param>
         public void On_UpdateSection(IMVCComponent sender, MVCArgs args)
         {
-            args.SetDataType(DataTypes.SECTION_TYPE);
+            args.SetDataType(DataType.SECTION_TYPE);
             args.SetData( m_sectionType);
 
-            Forward( EventIds.UPDATE_SECTION_EVENT, sender, args);
+            Forward( MenuCmdEvents.UPDATE_SECTION_EVENT, sender, args);
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DRARATEC.Utilities.Logging;
 using DRARATEC.Domain.Component;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Services.Controller;
@@ -130,19 +129,19 @@ namespace DRARATEC.Presentation.Services.Widget
         {
             MVCArgs args = new MVCArgs();
 
-            args.SetDataType( DataTypes.FILTER_DATA);
-            args.SetEventType( EventTypes.W2C_EVENT);
+            args.SetDataType( DataType.FILTER_DATA);
+            args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING);
 
             args.SetData( m_OrderableComboBox.SelectedValue);
 
-            FireEvent( EventIds.ORDERABLE_COMBO_BOX_CHANGED_EVENT, this, args);
+            FireEvent( MenuCmdEvents.FILTER_ORDERABLE_LIST_EVENT, this, args);
         }
 
         public void On_updateOrderableEvent(IMVCComponent source, MVCArgs args)
         {
             m_ListOrderable.Items.Clear();
 
-            if ( args.GetDataType() == DataTypes.SECTION_DATA)
+            if ( args.GetDataType() == DataType.SECTION_DATA_PARTS)
             {
                 SectionData sectionData = (SectionData) args.GetData();
 
@@ -152,7 +151,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
         public void On_updateInstalledEvent(IMVCComponent source, MVCArgs args)
         {
-            if( args.GetDataType() == DataTypes.SECTION_DATA)
+            if( args.GetDataType() == DataType.SECTION_DATA_PARTS)
             {
                 SectionData sectionData = (SectionData) args.GetData();
 
@@ -172,7 +171,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
         public void On_updateFilterListEvent(IMVCComponent source, MVCArgs args)
         {
-            if( args.GetDataType() == DataTypes.SECTION_DATA)
+            if( args.GetDataType() == DataType.SECTION_DATA_PARTS)
             {
                 PartCollection collection = (PartCollection) args.GetData();
 
@@ -230,12 +229,12 @@ namespace DRARATEC.Presentation.Services.Widget
 
         private void RegisterHandlers()
         {
-            RegisterHandler( EventIds.SELECTOR_ORDERABLE_EVENT, new EventProcessor( On_updateOrderableEvent));
-            RegisterHandler( EventIds.SELECTOR_INSTALLED_EVENT, new EventProcessor( On_updateInstalledEvent));
+            RegisterHandler( MenuCmdEvents.UPDATE_ORDERABLE_LIST_EVENT, new EventProcessor( On_updateOrderableEvent));
+            RegisterHandler( MenuCmdEvents.UPDATE_INSTALLED_LIST_EVENT, new EventProcessor( On_updateInstalledEvent));
 
-            RegisterHandler( EventIds.SELECTOR_FILTERLIST_EVENT, new EventProcessor( On_updateFilterListEvent));
+            RegisterHandler( MenuCmdEvents.SELECTOR_FILTERLIST_EVENT, new EventProcessor( On_updateFilterListEvent));
 
-            RegisterHandler( EventIds.VALIDATED_REMOVED_ITEM_EVENT, new EventProcessor( On_ItemRemoved));
+            RegisterHandler( MenuCmdEvents.ITEM_REMOVING_EVENT, new EventProcessor( On_ItemRemoved));
         }
 
         private void CreateButtons()
@@ -388,10 +387,10 @@ namespace DRARATEC.Presentation.Services.Widget
              {
                  args = new MVCArgs();
                  args.SetData( part );
-                 args.SetDataType( DataTypes.PART_DATA );
-                 args.SetEventType( EventTypes.W2C_EVENT );
+                 args.SetDataType( DataType.IPART );
+                 args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
 
-                 FireEvent( EventIds.ADD_BUTTON_CLICKED_EVENT, this, args );
+                 FireEvent( MenuCmdEvents.INSERT_ORDERABLE_EVENT, this, args );
              }
 
             // Set focuse on the orderable list
@@ -408,10 +407,10 @@ namespace DRARATEC.Presentation.Services.Widget
             if ( part != null )
             {
                 args.SetData( part );
-                args.SetDataType( DataTypes.PART_DATA );
-                args.SetEventType( EventTypes.W2C_EVENT );
+                args.SetDataType( DataType.IPART );
+                args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
 
-                FireEvent( EventIds.REMOVE_BUTTON_CLICKED_EVENT, this, args );
+                FireEvent( MenuCmdEvents.REMOVE_INSTALLED_EVENT, this, args );
             }
 
             // Set focuse on the installed list
@@ -429,10 +428,10 @@ namespace DRARATEC.Presentation.Services.Widget
             if ( part != null)
             {
                 args.SetData( part);
-                args.SetDataType( DataTypes.PART_DATA);
-                args.SetEventType( EventTypes.W2C_EVENT);
+                args.SetDataType( DataType.IPART);
+                args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING);
 
-                FireEvent( EventIds.COPY_BUTTON_CLICKED_EVENT, this, args);
+                FireEvent( MenuCmdEvents.COPY_INSTALLED_EVENT, this, args);
             }
 
             // Set focuse on the installed list
@@ -451,10 +450,10 @@ namespace DRARATEC.Presentation.Services.Widget
             if ( part != null )
             {
                 args.SetData( part );
-                args.SetDataType( DataTypes.PART_DATA );
-                args.SetEventType( EventTypes.W2C_EVENT );
+                args.SetDataType( DataType.IPART );
+                args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
 
-                FireEvent( EventIds.CONFIGURE_BUTTON_CLICKED_EVENT, this, args );
+                FireEvent( MenuCmdEvents.CONFIGURE_COMPONENT_EVENT, this, args );
             }
 
             // Set focuse on the installed list
@@ -559,10 +558,10 @@ namespace DRARATEC.Presentation.Services.Widget
                     Module.SetInstallType( (CVisualObject *) selectedPart.GetComponent(), INSTALL_NEW );
 
                     args.SetData( selectedPart );
-                    args.SetDataType( DataTypes.PART_DATA );
-                    args.SetEventType( EventTypes.W2C_EVENT );
+                    args.SetDataType( DataType.IPART );
+                    args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
 
-                    FireEvent( EventIds.SET_NEW_STATUS_EVENT, this, args );
+                    FireEvent( MenuCmdEvents.COMPONENT_STATUS_CHANGED_EVENT, this, args );
                 }
             }
         }
@@ -582,10 +581,10 @@ namespace DRARATEC.Presentation.Services.Widget
                     Module.SetInstallType( (CVisualObject *) selectedPart.GetComponent(), INSTALL_EXISTING );
 
                     args.SetData( selectedPart );
-                    args.SetDataType( DataTypes.PART_DATA );
-                    args.SetEventType( EventTypes.W2C_EVENT );
+                    args.SetDataType( DataType.IPART );
+                    args.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
 
-                    FireEvent( EventIds.SET_NEW_STATUS_EVENT, this, args );
+                    FireEvent( MenuCmdEvents.COMPONENT_STATUS_CHANGED_EVENT, this, args );
                 }
             }
         }
@@ -642,21 +641,22 @@ namespace DRARATEC.Presentation.Services.Widget
             TreeListViewItem item = null;
             uint nommUse = ConfigSelectCtr.GetNommUse();
 
-            if( parentEntry.EntryType == EntryType.PartEntry)
+            if( parentEntry.get_EntryType() == EntryType.PartEntry)
             {
                 part = (IPart) parentEntry;
 
                 item = new TreeListViewItem( part.get_PartNumber( nommUse));
-                item.SubItems.Add( part.Description);
+                item.SubItems.Add( part.get_Description());
                 item.SubItems.Add( part.get_PriceStr( priceType, nommUse));
 
                 item.Tag = part;
+                if ( !part.get_ColorToPaint().IsEmpty) item.BackColor = part.get_ColorToPaint();
             }
-            else if( parentEntry.EntryType == EntryType.CategoryEntry)
+            else if( parentEntry.get_EntryType() == EntryType.CategoryEntry)
             {
                 CCategory category = ( CCategory) parentEntry;
 
-                item = new TreeListViewItem( category.Description);
+                item = new TreeListViewItem( category.get_Description());
                 item.Tag = category;
             }
 

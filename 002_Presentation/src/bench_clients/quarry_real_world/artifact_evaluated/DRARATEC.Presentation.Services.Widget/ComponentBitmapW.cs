@@ -56,13 +56,13 @@ namespace DRARATEC.Presentation.Services.Widget
 
         public unsafe void OnUpdateEvent(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs args)
         {
-            if (args.GetDataType() == DRARATEC.Services.Database.AppCmd_Update_Data_Types.UPDATE_COMP)
+            if (args.GetDataType() == DRARATEC.Presentation.Services.MVCFramework.DataType.ICOMPONENT)
             {
                 ComponentBitmapData data = (ComponentBitmapData)args.GetData();
                 m_pComponent = data.Component;
                 m_pSelectedComponent = data.SelectedComponent;
             }
-            else if (args.GetDataType() == DRARATEC.Services.Database.AppCmd_Update_Data_Types.UPDATE_SECTION)
+            else if (args.GetDataType() == DRARATEC.Presentation.Services.MVCFramework.DataType.SECTION_DATA_PARTS)
             {
                 DRARATEC.Presentation.Services.MVCFramework.SectionData sectdata = (DRARATEC.Presentation.Services.MVCFramework.SectionData)args.GetData();
                 m_partCollection = (DRARATEC.Presentation.Services.MVCFramework.PartCollection)sectdata.GetParts();
@@ -101,7 +101,7 @@ namespace DRARATEC.Presentation.Services.Widget
                     DRARATEC.Presentation.Services.MVCFramework.IPart pPart = (DRARATEC.Presentation.Services.MVCFramework.IPart)enum1.Current;
                     if (pPart.GetComponent() == pComponent)
                     {
-                        color = pPart.ColorToPaint;
+                        color = pPart.get_ColorToPaint();
                         break;
                     }
                 }

@@ -108,7 +108,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
         public void OnUpdateComponentInfo(DRARATEC.Presentation.Services.MVCFramework.IMVCComponent source, DRARATEC.Presentation.Services.MVCFramework.MVCArgs args)
         {
-            if (args.GetDataType() == DRARATEC.Services.Database.AppCmd_Update_Data_Types.UPDATE_COMP_INFO)
+            if (args.GetDataType() == DRARATEC.Presentation.Services.MVCFramework.DataType.COMPONENT_INFO)
             {
                 DRARATEC.Presentation.Services.MVCFramework.ComponentInfoData compInfoData = (DRARATEC.Presentation.Services.MVCFramework.ComponentInfoData)args.GetData();
                 SetInfoBitmapPath(compInfoData.GetBitmapPath());

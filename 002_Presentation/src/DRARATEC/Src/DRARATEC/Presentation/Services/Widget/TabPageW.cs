@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using DRARATEC.Manager;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Services;
-using DRARATEC.Resources.Services.ObjectModel;
 
 
 namespace DRARATEC.Presentation.Services.Widget
@@ -132,7 +130,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			bool rtn=false;
 			if (this.m_containedControl!=null)
 			{
-				rtn = ((TabControlW)this.m_containedControl).ProcessEvent((int)DRARATECInternalEvents.NEXT_PAGE,this,new MVCArgs());
+				rtn = ((TabControlW)this.m_containedControl).ProcessEvent((int)MenuCmdEvents.NEXT_PAGE_EVENT,this,new MVCArgs());
 				if (((TabControlW)this.m_containedControl).IsLastPagePosition())
 				{
 					rtn=false;
@@ -149,7 +147,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			bool rtn = false;
 			if (this.m_containedControl!=null)
 			{
-				rtn = ((TabControlW)this.m_containedControl).ProcessEvent((int)DRARATECInternalEvents.PREV_PAGE,this,new MVCArgs());
+				rtn = ((TabControlW)this.m_containedControl).ProcessEvent((int)MenuCmdEvents.PREVIOUS_PAGE_EVENT,this,new MVCArgs());
 				if (((TabControlW)this.m_containedControl).IsFirstPagePosition())
 				{
 					rtn=false;
@@ -217,8 +215,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			if (this.Visible==true)
 			{
 				MVCArgs mypayload = new MVCArgs();
-				mypayload.SetEventType((int)EnumCollection.COMMIT_EVENT);
-				this.FireEvent((int)DRARATECInternalEvents.CURRENT_PAGE,this,mypayload);
+				mypayload.SetEventType((int)MVC_EVENT.EVENT_OUTGOING);
+				this.FireEvent((int)MenuCmdEvents.UPDATE_SECTION_EVENT,this,mypayload);
 			}
 		}
 	}//end class
