@@ -196,7 +196,7 @@ namespace DRARATEC.Presentation.Services.Model
 			foreach (IntPtr pTemplate in Module.GetDatabase()->GetObject().m_templates)
 			{
 				TComponentObject template = ((CTComponent*)pTemplate)->GetObject();
-				if (!template.m_bModel && template.m_section == section && template.IsInFamily(GetModel().m_sFamily))
+				if (!template.m_bModel && template.m_section == section && Array.Exists(GetModel().m_sFamily.Split(' '), template.IsInFamily))
 					orderable.Add((CTComponent*)pTemplate);
 			}
 			CPartListInfo partListInfo = new CPartListInfo();

@@ -38,7 +38,7 @@ namespace DRARATEC.Presentation.Services.Model
 			{
 				TComponentObject template = ((CTComponent*)pTemplate)->GetObject();
 				if (template.m_bModel && template.m_sFamily == family)
-					models.Add(new CatalogData(template.m_sPartNumber + "  " + template.m_sDescription + "  " + TComponentObject.FormatPrice(template.GetPrice(m_PriceType == 0 ? 1 : m_PriceType)), template.m_nID.ToString()));
+					models.Add(new CatalogData(template.m_sPartNumber + "  " + template.m_sDescription, template.m_nID.ToString()));
 			}
 			return models;
 		}
