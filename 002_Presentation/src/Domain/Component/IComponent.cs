@@ -40,6 +40,7 @@ namespace DRARATEC.Domain.Component
 		public uint m_uInstallType = INSTALL_NEW;
 		public string m_sName;
 		public ArrayList m_children = new ArrayList();
+		public Hashtable m_settings = new Hashtable();
 
 		public TComponentObject GetTemplate()
 		{
@@ -78,6 +79,7 @@ namespace DRARATEC.Domain.Component
 			IComponent* pCopy = Create(source.m_pTemplate, source.m_nQuantity);
 			pCopy->GetObject().m_uInstallType = source.m_uInstallType;
 			pCopy->GetObject().m_sName = source.m_sName;
+			pCopy->GetObject().m_settings = (Hashtable)source.m_settings.Clone();
 			foreach (IntPtr pChild in source.m_children)
 				pCopy->GetObject().AddChild(Copy((IComponent*)pChild));
 			return pCopy;

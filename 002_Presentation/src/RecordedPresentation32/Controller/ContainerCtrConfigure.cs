@@ -33,11 +33,15 @@ namespace DRARATEC.Presentation.Services.Controller
 			tabControlCtr.Initialize();
 			tabControlCtr.SetName(WizardCtr.TAB_CONTROL);
 			new MVC(null, tabControl, tabControlCtr);
+			m_pConfigModel.AddListener(tabControlCtr);
 			wizardCtr.AddChild(WizardCtr.TAB_CONTROL, tabControlCtr);
+			// The CTO form factor is chosen before the configurator opens.
 			foreach (SectionType section in m_pConfigModel.GetModelSections())
-				AddSectionPage(tabControl, tabControlCtr, section);
+				if (section != SectionType.CTO)
+					AddSectionPage(tabControl, tabControlCtr, section);
 			AddSummaryPage(tabControl, tabControlCtr);
 			m_WizardW.SetContentPanel(tabControl);
+			m_pConfigModel.UpdateStorageSections();
 			m_WizardW.ShowDialog();
 		}
 
@@ -55,6 +59,7 @@ namespace DRARATEC.Presentation.Services.Controller
 		{
 			TabPageW page = new TabPageW();
 			page.SetName(name);
+			page.TabIndex = tabControl.TabPages.Count;
 			SectionCtr sectionCtr = new SectionCtr();
 			sectionCtr.Initialize();
 			sectionCtr.SetSectionType(section);
@@ -66,18 +71,14 @@ namespace DRARATEC.Presentation.Services.Controller
 			return sectionCtr;
 		}
 
-		private static string GetSectionName(SectionType section)
-		{
-			string name = section.ToString().Replace('_', ' ').ToLower();
-			return char.ToUpper(name[0]) + name.Substring(1);
-		}
-
 		// A section: its options and installed items, their information, additional and installed info and messages.
 		private void AddSectionPage(TabControlW tabControl, TabControlCtr tabControlCtr, SectionType section)
 		{
-			string name = GetSectionName(section);
+			string name = ConfigModel.GetSectionName(section);
 			SectionCtr sectionCtr = AddPage(tabControl, tabControlCtr, section, name);
 			PanelW content = ((TabPageW)tabControl.TabPages[tabControl.TabPages.Count - 1]).GetContentPanel();
+			if (AddOptionPage(sectionCtr, content, section))
+				return;
 
 			SelectorW selectorW = new SelectorW();
 			SelectorCtr selectorCtr = new SelectorCtr();
@@ -116,6 +117,39 @@ namespace DRARATEC.Presentation.Services.Controller
 			componentInfoCtr.Initialize();
 			AddWidget(sectionCtr, "ComponentInfo", componentInfoCtr, componentInfoW);
 			content.PlaceItem(componentInfoW, 28, 5, 6, 13, true);
+		}
+
+		// Memory settings, RAID and storage, and software have a widget of their own.
+		private bool AddOptionPage(SectionCtr sectionCtr, PanelW content, SectionType section)
+		{
+			Control widget = null;
+			if (section == SectionType.MEMORY_SETTINGS)
+			{
+				MemoryOptionCtr memoryCtr = new MemoryOptionCtr();
+				memoryCtr.Initialize();
+				memoryCtr.RegisterEvents();
+				widget = new MemoryW();
+				AddWidget(sectionCtr, "Memory", memoryCtr, (IWidget)widget);
+			}
+			else if (section == SectionType.RAID)
+			{
+				RaidCtr raidCtr = new RaidCtr();
+				raidCtr.Initialize();
+				raidCtr.RegisterEvents();
+				widget = new RaidW();
+				AddWidget(sectionCtr, "Raid", raidCtr, (IWidget)widget);
+			}
+			else if (section == SectionType.SOFTWARE)
+			{
+				SoftwareOptionCtr softwareCtr = new SoftwareOptionCtr();
+				softwareCtr.Initialize();
+				softwareCtr.RegisterEvents();
+				widget = new SoftwareOptionW();
+				AddWidget(sectionCtr, "Software", softwareCtr, (IWidget)widget);
+			}
+			if (widget != null)
+				content.PlaceItem(widget, 1, 1, 10, 30, true);
+			return widget != null;
 		}
 
 		private void AddSummaryPage(TabControlW tabControl, TabControlCtr tabControlCtr)

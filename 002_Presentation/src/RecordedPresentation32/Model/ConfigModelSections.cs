@@ -33,6 +33,7 @@ namespace DRARATEC.Presentation.Services.Model
 			RegisterHandler(MenuCmdEvents.GET_PRICE_TYPE_EVENT, new EventProcessor(On_GetPriceType));
 			RegisterHandler(MenuCmdEvents.SUMMARY_CONFIGNAME_CHANGED_EVENT, new EventProcessor(On_ConfigNameChanged));
 			RegisterHandler(MenuCmdEvents.EXIT_EVENT, new EventProcessor(On_Exit));
+			RegisterOptionHandlers();
 		}
 
 		public unsafe void Destroy()
@@ -310,10 +311,6 @@ namespace DRARATEC.Presentation.Services.Model
 			UpdateSectionAddInfo(SectionType.SUMMARY);
 		}
 
-		protected void UpdateCTO()
-		{
-			UpdateSectionData(SectionType.CTO);
-		}
 
 		protected void UpdateProcessorData()
 		{
@@ -422,7 +419,7 @@ namespace DRARATEC.Presentation.Services.Model
 
 		protected void UpdateSoftwareData()
 		{
-			UpdateSectionData(SectionType.SOFTWARE);
+			UpdateSoftwareSettings();
 		}
 
 		protected void UpdateSoftwareAddInfo()
@@ -442,7 +439,7 @@ namespace DRARATEC.Presentation.Services.Model
 
 		protected void UpdateRaidData()
 		{
-			UpdateSectionData(SectionType.RAID);
+			UpdateRaidSettings();
 		}
 
 		protected void UpdateRaidAddInfo()
@@ -642,7 +639,7 @@ namespace DRARATEC.Presentation.Services.Model
 
 		protected void UpdateMemoryOptionData()
 		{
-			UpdateSectionData(SectionType.MEMORY_SETTINGS);
+			UpdateMemorySettings();
 		}
 
 		protected void UpdateMemoryOptionAddInfo()

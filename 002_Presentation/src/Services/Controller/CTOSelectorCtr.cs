@@ -1,12 +1,6 @@
 namespace DRARATEC.Presentation.Services.Controller
 {
-	using DRARATEC.Domain.Part;
-	using DRARATEC.Domain.CTOSelector;
-	using DRARATEC.Domain.System;
-	using DRARATEC.Exceptions;
 
-	using DRARATEC.Presentation.Services.Widget.Diagrams;
-	using DRARATEC.Presentation.Services.Widget.Menu;
 	using DRARATEC.Presentation.Services.MVCFramework;
 
 	internal class CTOSelectorCtr : AbstractController

@@ -64,6 +64,7 @@ namespace DRARATEC.Services.Database
 		public bool m_bModel;
 		public bool m_bStandard;
 		public int m_nMaxQty;
+		public int m_nChoice;
 		public string m_sCategory;
 		public Hashtable m_prices = new Hashtable();
 		public ArrayList m_sections = new ArrayList();
@@ -187,6 +188,7 @@ namespace DRARATEC.Services.Database
 			t.m_sCategory = e.GetAttribute("category");
 			t.m_bStandard = e.GetAttribute("standard") == "1";
 			t.m_nMaxQty = e.HasAttribute("max") ? Int32.Parse(e.GetAttribute("max")) : 0;
+			t.m_nChoice = e.HasAttribute("choice") ? Int32.Parse(e.GetAttribute("choice")) : 0;
 			if (e.HasAttribute("section"))
 				t.m_section = (SectionType)Enum.Parse(typeof(SectionType), e.GetAttribute("section"));
 			t.m_prices.Clear();

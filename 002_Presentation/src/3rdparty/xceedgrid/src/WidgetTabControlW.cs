@@ -302,8 +302,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				while( myTabID < currentTabID )
 				{
 					//Exchange current tab with last tab.
-					tabControl.TabPages[tempTabIndex] = currentTab;
-					tabControl.TabPages[i] = (TabPageW) tab;
+					MoveTab(tabControl, tab, i);
 
 					tempTabIndex--;
 					i--;
@@ -612,6 +611,14 @@ namespace DRARATEC.Presentation.Services.Widget
 		/// than current tab's order, change TabPage order in ascending order.
 		/// Or if order of tabPageToReomove is less than current tab's order, change TabPage friendly with descending order.
 		/// </summary>
+		// Moves a tab to a place of its tab control; setting TabPages[i] to a tab already in the
+		// collection does not swap the two on Mono.
+		protected void MoveTab(TabControlW tabControl, TabPage tab, int index)
+		{
+			tabControl.TabPages.Remove(tab);
+			tabControl.TabPages.Insert(index, tab);
+		}
+
 		protected void RemoveTabPage(TabControlW tabControl, TabPage tabPageToRemove)
 		{
 			//declare & initialize local variables.
@@ -627,8 +634,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				while( tabPageToRemoveIndex < locSelectedIndex )
 				{
 					tempTabPage = (TabPageW) tabControl.TabPages[tempIndex];
-					tabControl.TabPages[tabPageToRemoveIndex] = tempTabPage;
-					tabControl.TabPages[tempIndex] = tabPageToRemove;
+					MoveTab(tabControl, tabPageToRemove, tempIndex);
 
 					tabPageToRemoveIndex++;
 					tempIndex++;
@@ -643,8 +649,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				while( tabPageToRemoveIndex > (locSelectedIndex + 1) )
 				{
 					tempTabPage = (TabPageW) tabControl.TabPages[tempIndex];
-					tabControl.TabPages[tabPageToRemoveIndex] = tempTabPage;
-					tabControl.TabPages[tempIndex] = tabPageToRemove;
+					MoveTab(tabControl, tabPageToRemove, tempIndex);
 
 					tabPageToRemoveIndex--;
 					tempIndex--;

@@ -6,15 +6,8 @@ using System.Windows.Forms;
 
 namespace DRARATEC.Presentation.Services.Widget
 {
-	using DRARATEC.Domain.Port;
-	using DRARATEC.Domain.Port.FC;
-	using DRARATEC.Domain.Port.NETWORK;
-	using DRARATEC.Exceptions;
-	using DRARATEC.Logger;
 	using DRARATEC.Presentation.Services.Controller;
-	using DRARATEC.Presentation.Services.Widget.Diagrams;
 	using DRARATEC.Presentation.Services.MVCFramework;
-	using DRARATEC.Presentation.Views.Plugins.DiagramView;
 
 	internal partial class  CTOSelectorW : PanelW
 	{

@@ -26,6 +26,7 @@ namespace DRARATEC.Presentation.Views.Windows
 			file.MenuItems.Add("E&xit", new EventHandler(this.OnExit_Click));
 			MenuItem configuration = menu.MenuItems.Add("&Configuration");
 			configuration.MenuItems.Add("&New configuration...", new EventHandler(this.OnNewConfiguration_Click));
+			configuration.MenuItems.Add("New &CTO configuration...", new EventHandler(this.OnNewCTOConfiguration_Click));
 			configuration.MenuItems.Add("&Edit configuration...", new EventHandler(this.OnEditConfiguration_Click));
 			MenuItem tools = menu.MenuItems.Add("&Tools");
 			tools.MenuItems.Add("&Find a part...", new EventHandler(this.OnFindAPart_Click));
@@ -102,6 +103,21 @@ namespace DRARATEC.Presentation.Views.Windows
 		private void OnNewConfiguration_Click(object sender, EventArgs e)
 		{
 			MVCFacade.GetInstance().LaunchWizard();
+		}
+
+		// A configuration of the catalog's CTO model joins the quote, and its form factor is chosen.
+		private unsafe void OnNewCTOConfiguration_Click(object sender, EventArgs e)
+		{
+			foreach (IntPtr pTemplate in Module.GetDatabase()->GetObject().m_templates)
+			{
+				if (((CTComponent*)pTemplate)->GetObject().m_sections.Contains(SectionType.CTO))
+				{
+					IComponent* pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)pTemplate, true, 1, 0);
+					Utility.GetDoc()->GetObject().AddConfiguration(pConfig);
+					MVCFacade.GetInstance().LaunchWizardCTO(pConfig);
+					return;
+				}
+			}
 		}
 
 		// Reopens the configurator on the configuration of the selected quote line.

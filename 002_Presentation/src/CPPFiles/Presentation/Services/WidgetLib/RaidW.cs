@@ -113,12 +113,12 @@ namespace DRARATEC.Presentation.Services.Widget
 			if (this.m_internalStorageCheck.Checked == true)
 			{
 				m_internalStorageRaidCombo.Enabled = true;
-				FireEvent(EventTypes.SET_INTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+				FireEvent(MenuCmdEvents.SET_ADD_INTERNAL_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , true));
 			}
 			else //Not checked
 			{			
 				m_internalStorageRaidCombo.Enabled = false;
-				FireEvent(EventTypes.SET_INTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+				FireEvent(MenuCmdEvents.SET_ADD_INTERNAL_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , false));
 			}
 		}
 
@@ -126,11 +126,11 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			if (this.m_externalStorageCheck.Checked == true)
 			{
-				FireEvent(EventTypes.SET_EXTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+				FireEvent(MenuCmdEvents.SET_ADD_EXTERNAL_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , true));
 			}
 			else //Not checked
 			{	
-				FireEvent(EventTypes.SET_EXTERNAL_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+				FireEvent(MenuCmdEvents.SET_ADD_EXTERNAL_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , false));
 			}
 		}
 
@@ -138,11 +138,11 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			if (this.m_fCCheck.Checked == true)
 			{
-				FireEvent(EventTypes.SET_FC_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+				FireEvent(MenuCmdEvents.SET_ADD_FC_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , true));
 			}
 			else //Not checked
 			{	
-				FireEvent(EventTypes.SET_FC_STORAGE, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+				FireEvent(MenuCmdEvents.SET_ADD_FC_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , false));
 			}
 		}
 		
@@ -150,24 +150,24 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			if (this.m_bcExpansionCheck.Checked == true)
 			{
-				FireEvent(EventTypes.SET_BC_EXPANSION_OPTION, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , true));
+				FireEvent(MenuCmdEvents.SET_ADD_BC_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , true));
 			}
 			else //Not checked
 			{	
-				FireEvent(EventTypes.SET_BC_EXPANSION_OPTION, this, new MVCArgs(ArgTypes.REQUEST_EVENT, DataTypes.BOOL , false));
+				FireEvent(MenuCmdEvents.SET_ADD_BC_STORAGE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_BOOL , false));
 			}
 		}
 
 		protected void RegisterEvents()
 		{
-			RegisterHandler(EventTypes.UPDATE_RAID_LIST, new EventProcessor(this.OnUpdateRaidList));
-			RegisterHandler(EventTypes.UPDATE_RAID_TYPE_SELECTED, new EventProcessor(this.OnUpdateRaidTypeSelected));
-			RegisterHandler(EventTypes.UPDATE_INTERNAL_STORAGE_SELECTED, new EventProcessor(this.OnUpdateInternalStorageSelected));
-			RegisterHandler(EventTypes.UPDATE_EXTERNAL_STORAGE_SELECTED, new EventProcessor(this.OnUpdateExternalStorageSelected));
-			RegisterHandler(EventTypes.UPDATE_FC_STORAGE_SELECTED, new EventProcessor(this.OnUpdateFCStorageSelected));
-			RegisterHandler(EventTypes.UPDATE_BC_EXPANSION_SELECTED, new EventProcessor(this.OnUpdateBCExpansionSelected));
-			RegisterHandler(EventTypes.UPDATE_INTERNAL_TAPE_SELECTED, new EventProcessor(this.OnUpdateInternalTapeSelected));
-			RegisterHandler(EventTypes.UPDATE_EXTERNAL_TAPE_SELECTED, new EventProcessor(this.OnUpdateExternalTapeSelected));
+			RegisterHandler(MenuCmdEvents.UPDATE_RAID_LIST_EVENT, new EventProcessor(this.OnUpdateRaidList));
+			RegisterHandler(MenuCmdEvents.UPDATE_RAID_TYPE_SELECTED_EVENT, new EventProcessor(this.OnUpdateRaidTypeSelected));
+			RegisterHandler(MenuCmdEvents.INTERNAL_STORAGE_SELECTED_EVENT, new EventProcessor(this.OnUpdateInternalStorageSelected));
+			RegisterHandler(MenuCmdEvents.EXTERNAL_STORAGE_SELECTED_EVENT, new EventProcessor(this.OnUpdateExternalStorageSelected));
+			RegisterHandler(MenuCmdEvents.UPDATE_FC_STORAGE_SELECTED_EVENT, new EventProcessor(this.OnUpdateFCStorageSelected));
+			RegisterHandler(MenuCmdEvents.UPDATE_BC_STORAGE_SELECTED_EVENT, new EventProcessor(this.OnUpdateBCExpansionSelected));
+			RegisterHandler(MenuCmdEvents.INTERNAL_TAPE_SELECTED_EVENT, new EventProcessor(this.OnUpdateInternalTapeSelected));
+			RegisterHandler(MenuCmdEvents.EXTERNAL_TAPE_SELECTED_EVENT, new EventProcessor(this.OnUpdateExternalTapeSelected));
 
 			m_blockEvents = false;
 
@@ -175,7 +175,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateRaidList(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.ARRAYLIST)
+			if(args.GetDataType() == DataType.DATA_COLLECTION)
 			{
 				ArrayList itemList;
 				itemList = (ArrayList)args.GetData();
@@ -197,15 +197,15 @@ namespace DRARATEC.Presentation.Services.Widget
 		protected void RaidTypeComboBoxChanged(object sender, System.EventArgs e)
 		{
 			MVCArgs args = new MVCArgs();
-			args.SetEventType (ArgTypes.REQUEST_EVENT);
-			args.SetDataType (DataTypes.ARRAYLIST);
+			args.SetEventType ((int)MVC_EVENT.EVENT_OUTGOING);
+			args.SetDataType (DataType.DATA_COLLECTION);
 			args.SetData(m_internalStorageRaidCombo.SelectedValue);
-			FireEvent (EventTypes.SET_RAID_TYPE_SELECTED, this, args);
+			FireEvent (MenuCmdEvents.SET_RAID_TYPE_EVENT, this, args);
 		}
 
 		protected void OnUpdateRaidTypeSelected(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.ARRAYLIST)
+			if(args.GetDataType() == DataType.DATA_COLLECTION)
 			{
 				if(this.m_internalStorageRaidCombo.Visible == true)
 				{
@@ -217,7 +217,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateInternalStorageSelected(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				if(this.m_internalStorageCheck.Visible == true)
 				{
@@ -229,7 +229,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateExternalStorageSelected(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				
 				if(this.m_externalStorageCheck.Visible == true)
@@ -242,7 +242,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateFCStorageSelected(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				if(this.m_fCCheck.Visible == true)
 				{
@@ -254,7 +254,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateBCExpansionSelected(IMVCComponent source, MVCArgs args)
 		{
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				if(this.m_bcExpansionCheck.Visible == true)
 				{
@@ -272,7 +272,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		protected void OnUpdateInternalTapeSelected(IMVCComponent source, MVCArgs args)
 		{
 			BlockEvents(true);
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				bool selected = Convert.ToBoolean (args.GetData());
 				if(this.m_tapeCombo.Visible == true)
@@ -301,7 +301,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		protected void OnUpdateExternalTapeSelected(IMVCComponent source, MVCArgs args)
 		{
 			BlockEvents(true);
-			if(args.GetDataType() == DataTypes.BOOL)
+			if(args.GetDataType() == DataType.PROPERTY_BOOL)
 			{
 				bool selected = Convert.ToBoolean (args.GetData());
 				if(selected == true && m_addExternalTape == true) // Raid13

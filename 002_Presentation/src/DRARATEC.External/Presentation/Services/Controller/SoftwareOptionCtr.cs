@@ -34,9 +34,9 @@ namespace DRARATEC.Presentation.Services.Controller
 		/// </summary>
 		public void RegisterEvents()
 		{
-			RegisterHandler ((uint)Constants.CommandIDs.SetAddSoftwareOption, new EventProcessor (OnSetAddSoftwareOption));
-			RegisterHandler ((uint)Constants.CommandIDs.UpdateSoftwareOptionSelected, new EventProcessor (OnUpdateSoftwareOptionSelected));
-			RegisterHandler ((uint)Constants.CommandIDs.DisableSoftwareOption, new EventProcessor (OnDisableSolutionDeploymentOptions));
+			RegisterHandler (MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, new EventProcessor (OnSetAddSoftwareOption));
+			RegisterHandler (MenuCmdEvents.UPDATE_SOFTWARE_OPTION_SELECTED, new EventProcessor (OnUpdateSoftwareOptionSelected));
+			RegisterHandler (MenuCmdEvents.DISABLE_SOFTWARE_OPTION, new EventProcessor (OnDisableSolutionDeploymentOptions));
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace DRARATEC.Presentation.Services.Controller
 		/// </summary>
 		public void OnSetAddSoftwareOption (IMVCComponent source, MVCArgs args)
 		{
-			Forward ((uint)Constants.CommandIDs.SetAddSoftwareOption, source, args);
+			Forward (MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, source, args);
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace DRARATEC.Presentation.Services.Controller
 		/// </summary>
 		public void OnUpdateSoftwareOptionSelected (IMVCComponent source, MVCArgs args)
 		{
-			Forward ((uint)Constants.CommandIDs.UpdateSoftwareOptionSelected, source, args);
+			Forward (MenuCmdEvents.UPDATE_SOFTWARE_OPTION_SELECTED, source, args);
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace DRARATEC.Presentation.Services.Controller
 		/// </summary>
 		public void OnDisableSolutionDeploymentOptions(IMVCComponent source, MVCArgs args)
 		{
-			Forward ((uint)Constants.CommandIDs.DisableSoftwareOption, source, args);
+			Forward (MenuCmdEvents.DISABLE_SOFTWARE_OPTION, source, args);
 		}
 
 	}

@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Windows.Forms ;
 
 using DRARATEC.Presentation.Services.MVCFramework;
-using DRARATEC.Framework.StateManager;
-using DRARATEC.Framework.Utility.TracingService;
 
 #endregion
 
@@ -40,6 +38,12 @@ namespace DRARATEC.Presentation.Services.Widget
 		/// This method is called from Panel's constructor.
 		/// Add item to specfic location using PanelW.PlaceItem.
 		/// </remarks>
+
+		public SoftwareOptionW()
+		{
+			Initialize();
+			RegisterEvents();
+		}
 
 		protected void Initialize ()
 		{
@@ -125,8 +129,8 @@ namespace DRARATEC.Presentation.Services.Widget
 		/// </remarks>
 		protected void RegisterEvents ()
 		{
-			RegisterHandler ((uint)Constants.CommandIDs.UpdateSoftwareOptionSelected, new EventProcessor (OnUpdateSoftwareOptionSelected));
-			RegisterHandler ((uint)Constants.CommandIDs.DisableSoftwareOption, new EventProcessor (OnDisableSoftwareOption));
+			RegisterHandler (MenuCmdEvents.UPDATE_SOFTWARE_OPTION_SELECTED, new EventProcessor (OnUpdateSoftwareOptionSelected));
+			RegisterHandler (MenuCmdEvents.DISABLE_SOFTWARE_OPTION, new EventProcessor (OnDisableSoftwareOption));
 		}
 
 		/// <summary>
@@ -138,8 +142,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			//check the checkedChanged event for Software Option None
 			if ( m_softwareOptionNoneRadio.Checked == checkedEvent)
 			{
-				FireEvent ((uint) Constants.CommandIDs.SetAddSoftwareOption, this, 
-						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((uint)ServiceID.SOLUTION_DEPLOYMENT, (uint)ArgType.DT_INT, 1));
+				FireEvent (MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, this, 
+						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_INT, 1));
 			}
 		}
 
@@ -152,8 +156,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			//check the checkedChanged event for RDM Option
 			if ( m_softwareOptionRDMRadio.Checked == checkedEvent)
 			{
-				FireEvent ((uint) Constants.CommandIDs.SetAddSoftwareOption, this, 
-						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((uint)ServiceID.SOLUTION_DEPLOYMENT, (uint)ArgType.DT_INT, 2));
+				FireEvent (MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, this, 
+						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_INT, 2));
 			}
 		}
 
@@ -166,8 +170,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			//check the checkedChanged event for the Altiris Option
 			if ( m_softwareOptionAltirisRadio.Checked == checkedEvent)
 			{
-				FireEvent ((uint)Constants.CommandIDs.SetAddSoftwareOption, this, 
-						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((uint)ServiceID.SOLUTION_DEPLOYMENT, (uint)ArgType.DT_INT, 3));
+				FireEvent (MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, this, 
+						   new DRARATEC.Presentation.Services.MVCFramework.MVCArgs ((int)MVC_EVENT.EVENT_OUTGOING, DataType.PROPERTY_INT, 3));
 			}
 		}
 
@@ -178,7 +182,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		protected void OnUpdateSoftwareOptionSelected (IMVCComponent source, MVCArgs args)
 		{
 			//Only process data type INT
-			if (args.GetDataType() == (uint)ArgType.DT_INT)
+			if (args.GetDataType() == DataType.PROPERTY_INT)
 			{
 				//Typecast the individual members out of the MVCArgs object.
 				const int NONE_CHECKED = 1 ;
@@ -211,7 +215,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		protected void OnDisableSoftwareOption(IMVCComponent source, MVCArgs args)
 		{
 			//Only process data type INT 
-			if (args.GetDataType () == (uint)ArgType.DT_INT)
+			if (args.GetDataType () == DataType.PROPERTY_INT)
 			{
 				//Typecast the individual menmbers out of MVCArgs object.
 				const int NONE_DISABLED = 1 ;

@@ -4,10 +4,8 @@ using System.Data;
 using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
-using DRARATEC.Manager;
 using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Services;
-using DRARATEC.Presentation.Services.Activities.HardwareConfigCommands;
 
 
 namespace DRARATEC.Presentation.Services.Widget
@@ -178,6 +176,12 @@ namespace DRARATEC.Presentation.Services.Widget
 		/// <summary>
 		/// The Initialize just constructs all the controls in widget
 		/// </summary>
+		public MemoryW()
+		{
+			Initialize();
+			RegisterEvents();
+		}
+
 		protected void Initialize()
 		{
 			DefineGrid( 3, 1 );
@@ -336,13 +340,13 @@ namespace DRARATEC.Presentation.Services.Widget
 			//****************************************************//
 			// Register for events from other widgets
 			//****************************************************//
-			RegisterHandler( (int)DRARATECInternalEvents.UPDATE_MEMORY_OPTION_SELECTED,
+			RegisterHandler( (int)MenuCmdEvents.UPDATE_MEMORY_OPTION_SELECTED,
 				new EventProcessor( OnUpdateMemoryOptionSelected ) );
 
-			RegisterHandler( (int)DRARATECInternalEvents.UPDATE_MEMORY_PERFORMANCE_SELECTED,
+			RegisterHandler( (int)MenuCmdEvents.UPDATE_MEMORY_PERFORMANCE_SELECTED,
 				new EventProcessor( OnUpdateMemoryPerformanceSelected ) );
 
-			RegisterHandler( (int)DRARATECInternalEvents.UPDATE_MEMORY_INTERLEAVING_SELECTED,
+			RegisterHandler( (int)MenuCmdEvents.UPDATE_MEMORY_INTERLEAVING_SELECTED,
 				new EventProcessor( OnUpdateMemoryInterleavingSelected ) );
 				
 		} // end RegisterEvents() 
@@ -354,11 +358,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryOptionNoneRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_NONE );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_OPTION );
+				mvcArg.SetData( (int)MemoryOptionEntry.NONE_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_OPTION_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_OPTION,
 					this,
 					mvcArg );
 			}
@@ -370,11 +374,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryOptionMirroringRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_MIRRORING );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_OPTION );
+				mvcArg.SetData( (int)MemoryOptionEntry.MIRRORING_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_OPTION_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_OPTION,
 					this,
 					mvcArg );
 			}			
@@ -386,11 +390,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryOptionHotSpareRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_HOT_SPARE );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_OPTION );
+				mvcArg.SetData( (int)MemoryOptionEntry.HOT_SPARE_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_OPTION_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_OPTION,
 					this,
 					mvcArg );
 			}			
@@ -399,19 +403,19 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateMemoryOptionSelected(IMVCComponent source, MVCArgs args)
 		{
-			if( args.GetDataType() == (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID )
+			if( args.GetDataType() == (int)DataType.PROPERTY_MEMORY_OPTION )
 			{
 				int memOption = Convert.ToInt32( args.GetData() );
 
-				if( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_NONE == memOption )
+				if( (int)MemoryOptionEntry.NONE_ENTRY == memOption )
 				{
 					m_memoryOptionNoneRadio.Checked = true;
 				}
-				else if( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_MIRRORING == memOption )
+				else if( (int)MemoryOptionEntry.MIRRORING_ENTRY == memOption )
 				{
 					m_memoryOptionMirroringRadio.Checked = true;					
 				}
-				else if( (int)EnumCollection.EnumID.MEMORY_OPTION_TYPE_ID_HOT_SPARE == memOption )
+				else if( (int)MemoryOptionEntry.HOT_SPARE_ENTRY == memOption )
 				{
 					m_memoryOptionHotSpareRadio.Checked = true;
 				}
@@ -424,11 +428,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryMirroringRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_MIRRORING );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_PERFORMANCE );
+				mvcArg.SetData( (int)MemoryPreferencesEntry.MIRRORING_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_PERFORMANCE_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_PERFORMANCE,
 					this,
 					mvcArg );
 			}			
@@ -440,11 +444,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryCostRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_COST );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_PERFORMANCE );
+				mvcArg.SetData( (int)MemoryPreferencesEntry.COST_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_PERFORMANCE_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_PERFORMANCE,
 					this,
 					mvcArg );
 			}			
@@ -456,11 +460,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryPerformanceRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_PERFORMANCE );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_PERFORMANCE );
+				mvcArg.SetData( (int)MemoryPreferencesEntry.PERFORMANCE_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_PERFORMANCE_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_PERFORMANCE,
 					this,
 					mvcArg );
 			}			
@@ -472,11 +476,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryTwoWayInterleaveRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID_2WAY );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_INTERLEAVING );
+				mvcArg.SetData( (int)MemoryInterleavingEntry.TWO_WAY_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_INTERLEAVING_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_INTERLEAVING,
 					this,
 					mvcArg );
 			}
@@ -489,11 +493,11 @@ namespace DRARATEC.Presentation.Services.Widget
 			if( m_memoryFourWayInterleaveRadio.Checked == true )
 			{
 				MVCArgs mvcArg = new MVCArgs();
-				mvcArg.SetEventType( (int)EnumCollection.ALLOWED_VALUE_CHANGE );
-				mvcArg.SetDataType( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID );
-				mvcArg.SetData( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID_4WAY );
+				mvcArg.SetEventType( (int)MVC_EVENT.EVENT_OUTGOING );
+				mvcArg.SetDataType( (int)DataType.PROPERTY_MEMORY_INTERLEAVING );
+				mvcArg.SetData( (int)MemoryInterleavingEntry.FOUR_WAY_ENTRY );
 
-				FireEvent( (int)DRARATECInternalEvents.UPDATE_MEMORY_INTERLEAVING_SEL,
+				FireEvent( (int)MenuCmdEvents.SET_ADD_MEMORY_INTERLEAVING,
 					this,
 					mvcArg );
 			}			
@@ -502,19 +506,19 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateMemoryPerformanceSelected(IMVCComponent source, MVCArgs args)
 		{
-			if( args.GetDataType() == (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID )
+			if( args.GetDataType() == (int)DataType.PROPERTY_MEMORY_PERFORMANCE )
 			{
 				int memOption = Convert.ToInt32( args.GetData() );
 
-				if( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_COST == memOption )
+				if( (int)MemoryPreferencesEntry.COST_ENTRY == memOption )
 				{
 					m_memoryCostRadio.Checked = true;
 				}
-				else if( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_MIRRORING == memOption )
+				else if( (int)MemoryPreferencesEntry.MIRRORING_ENTRY == memOption )
 				{
 					m_memoryMirroringRadio.Checked = true;					
 				}
-				else if( (int)EnumCollection.EnumID.MEMORY_PREFERENCES_TYPE_ID_PERFORMANCE == memOption )
+				else if( (int)MemoryPreferencesEntry.PERFORMANCE_ENTRY == memOption )
 				{
 					m_memoryPerformanceRadio.Checked = true;
 				}
@@ -524,15 +528,15 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected void OnUpdateMemoryInterleavingSelected(IMVCComponent source, MVCArgs args)
 		{
-			if( args.GetDataType() == (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID )
+			if( args.GetDataType() == (int)DataType.PROPERTY_MEMORY_INTERLEAVING )
 			{
 				int memOption = Convert.ToInt32( args.GetData() );
 
-				if( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID_2WAY == memOption )
+				if( (int)MemoryInterleavingEntry.TWO_WAY_ENTRY == memOption )
 				{
 					m_memoryTwoWayInterleaveRadio.Checked = true;
 				}
-				else if( (int)EnumCollection.EnumID.MEMORY_INTERLEAVING_TYPE_ID_4WAY == memOption )
+				else if( (int)MemoryInterleavingEntry.FOUR_WAY_ENTRY == memOption )
 				{
 					m_memoryFourWayInterleaveRadio.Checked = true;					
 				}
