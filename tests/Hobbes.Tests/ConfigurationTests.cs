@@ -58,8 +58,8 @@ namespace Hobbes.Tests
 			FindAPartTests.Field<Button[]>(selector, "m_buttons")[0].PerformClick();
 		}
 
-		// Runs the New configuration command; each step acts on the dialog then on top.
-		private static void RunNewConfiguration(params Action<Form>[] steps)
+		// Runs a command that opens a selection dialog, then the configurator; each step acts on the dialog on top.
+		internal static void RunDialogs(Action command, params Action<Form>[] steps)
 		{
 			int step = 0;
 			EventHandler idle = delegate
@@ -71,12 +71,17 @@ namespace Hobbes.Tests
 			Application.Idle += idle;
 			try
 			{
-				MVCFacade.GetInstance().LaunchWizard();
+				command();
 			}
 			finally
 			{
 				Application.Idle -= idle;
 			}
+		}
+
+		private static void RunNewConfiguration(params Action<Form>[] steps)
+		{
+			RunDialogs(delegate { MVCFacade.GetInstance().LaunchWizard(); }, steps);
 		}
 
 		private static void ChooseModel(Form select, int modelIndex)
@@ -129,7 +134,7 @@ namespace Hobbes.Tests
 			Assert.Equal(before, doc.m_configurations.Count);
 		}
 
-		private static ConfigModel NewModel(string partNumber, Recorder recorder, out IComponent* pConfig)
+		internal static ConfigModel NewModel(string partNumber, Recorder recorder, out IComponent* pConfig)
 		{
 			pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber(partNumber), true, 1, 0);
 			ConfigModel model = new ConfigModel();

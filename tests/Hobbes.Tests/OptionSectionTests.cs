@@ -17,10 +17,7 @@ namespace Hobbes.Tests
 	{
 		private static ConfigModel NewModel(string partNumber, out IComponent* pConfig)
 		{
-			pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber(partNumber), true, 1, 0);
-			ConfigModel model = new ConfigModel();
-			model.SetConfigComponent(pConfig);
-			return model;
+			return ConfigurationTests.NewModel(partNumber, new Recorder(), out pConfig);
 		}
 
 		private static void ShowSection(ConfigModel model, SectionType section)
@@ -160,23 +157,11 @@ namespace Hobbes.Tests
 
 		private static void RunNewCTOConfiguration(params Action<Form>[] steps)
 		{
-			int step = 0;
-			EventHandler idle = delegate
-			{
-				Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-				if (step < steps.Length && top != null && top.Visible && (step == 0 ? top is ConfigSelectW : top is WizardW))
-					steps[step++](top);
-			};
-			Application.Idle += idle;
-			try
+			ConfigurationTests.RunDialogs(delegate
 			{
 				using (CMainFrame frame = new CMainFrame())
 					typeof(CMainFrame).GetMethod("OnNewCTOConfiguration_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, new object[] { null, null });
-			}
-			finally
-			{
-				Application.Idle -= idle;
-			}
+			}, steps);
 		}
 
 		[Fact]

@@ -10,8 +10,6 @@ namespace DRARATEC.Presentation.Services.Controller
 {
 	partial class ContainerCtr
 	{
-		private WizardW m_WizardW;
-
 		// The configurator: WizardW holding a tab page per section of the model, then the Summary.
 		public unsafe void Configure(IComponent* pComponent, bool bConfiguration)
 		{
@@ -20,12 +18,12 @@ namespace DRARATEC.Presentation.Services.Controller
 			RegisterHandler(MenuCmdEvents.SHOW_QUOTE_DIALOG, new EventProcessor(On_ShowQuote));
 			m_pConfigModel = new ConfigModel();
 			m_pConfigModel.SetConfigComponent(pComponent);
-			m_WizardW = new WizardW();
-			m_WizardW.SetTitle("Configure " + pComponent->GetObject().m_sName);
-			m_WizardW.SetAllowRestart(bConfiguration);
+			WizardW wizardW = new WizardW();
+			wizardW.SetTitle("Configure " + pComponent->GetObject().m_sName);
+			wizardW.SetAllowRestart(bConfiguration);
 			WizardCtr wizardCtr = new WizardCtr();
 			wizardCtr.Initialize();
-			new MVC(m_pConfigModel, m_WizardW, wizardCtr);
+			new MVC(m_pConfigModel, wizardW, wizardCtr);
 			AddChild("Wizard", wizardCtr);
 
 			TabControlW tabControl = new TabControlW();
@@ -40,19 +38,9 @@ namespace DRARATEC.Presentation.Services.Controller
 				if (section != SectionType.CTO)
 					AddSectionPage(tabControl, tabControlCtr, section);
 			AddSummaryPage(tabControl, tabControlCtr);
-			m_WizardW.SetContentPanel(tabControl);
+			wizardW.SetContentPanel(tabControl);
 			m_pConfigModel.UpdateStorageSections();
-			m_WizardW.ShowDialog();
-		}
-
-		public WizardW GetWizardW()
-		{
-			return m_WizardW;
-		}
-
-		public ConfigModel GetConfigModel()
-		{
-			return m_pConfigModel;
+			wizardW.ShowDialog();
 		}
 
 		private SectionCtr AddPage(TabControlW tabControl, TabControlCtr tabControlCtr, SectionType section, string name)

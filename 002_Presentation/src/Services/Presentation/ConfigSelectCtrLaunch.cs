@@ -9,8 +9,6 @@ namespace DRARATEC.Presentation.Services.Controller
 {
 	internal partial class ConfigSelectCtr
 	{
-		private ConfigSelectW m_ConfigSelectW;
-
 		// The model selection: CatalogW in ConfigSelectW, through CatalogCtr and CatalogModel.
 		public void LaunchWizard()
 		{
@@ -21,18 +19,13 @@ namespace DRARATEC.Presentation.Services.Controller
 			CatalogW catalogW = new CatalogW();
 			new MVC(m_CatalogModel, catalogW, catalogCtr);
 			AddChild("Catalog", catalogCtr);
-			m_ConfigSelectW = new ConfigSelectW();
-			m_ConfigSelectW.SetTitle("New configuration: choose a model");
-			m_ConfigSelectW.SetContentPanel(catalogW);
-			m_ConfigSelectW.AddListener(this);
-			AddListener(m_ConfigSelectW);
+			ConfigSelectW selectW = new ConfigSelectW();
+			selectW.SetTitle("New configuration: choose a model");
+			selectW.SetContentPanel(catalogW);
+			selectW.AddListener(this);
+			AddListener(selectW);
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-			m_ConfigSelectW.ShowDialog();
-		}
-
-		public ConfigSelectW GetConfigSelectW()
-		{
-			return m_ConfigSelectW;
+			selectW.ShowDialog();
 		}
 
 		// The configuration of the chosen model joins the quote and the configurator opens on it.

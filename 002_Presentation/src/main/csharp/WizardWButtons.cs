@@ -124,10 +124,5 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			return labelCalcTotal.Text;
 		}
-
-		public ComboBox GetPriceTypeComboBox()
-		{
-			return m_pPriceTypeComboBox;
-		}
 	}
 }

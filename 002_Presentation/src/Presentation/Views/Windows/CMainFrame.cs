@@ -55,6 +55,7 @@ namespace DRARATEC.Presentation.Views.Windows
 			this.Controls.Add(m_Total);
 
 			Utility.GetDoc()->GetObject().Changed += new EventHandler(this.OnDocument_Changed);
+			Utility.GetDoc()->GetObject().m_pFrame = (CVisualObject*)Module.NewObject(this);
 			UpdateQuote();
 		}
 

@@ -23,10 +23,5 @@ namespace DRARATEC.Presentation.Services.Widget
 			foreach (string message in (ArrayList)args.GetData())
 				m_messages.Items.Add(message);
 		}
-
-		public ListBox GetMessages()
-		{
-			return m_messages;
-		}
 	}
 }

@@ -42,10 +42,5 @@ namespace DRARATEC.Presentation.Services.Widget
 			totalItem.SubItems.Add(DRARATEC.Services.Database.TComponentObject.FormatPrice((double)total));
 			m_listView.Items.Add(totalItem);
 		}
-
-		public ListView GetSummaryList()
-		{
-			return m_listView;
-		}
 	}
 }

@@ -9,10 +9,5 @@ namespace DRARATEC.Presentation.Services.Widget
 			foreach (string message in messageList->GetObject())
 				m_richTextBox.AppendText(message + "\n");
 		}
-
-		public string GetText()
-		{
-			return m_richTextBox.Text;
-		}
 	}
 }
