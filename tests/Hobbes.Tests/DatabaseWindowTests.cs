@@ -60,6 +60,9 @@ namespace Hobbes.Tests
 				Assert.Equal(663.00, cpu.GetPrice(2));
 				Assert.Equal(799.50, cpu.GetPrice(1));
 				Assert.Equal("Xenor 3.0 GHz eight-core processor", cpu.m_sDescription);
+				dlg.Hide();
+				dlg.Show();
+				Assert.Equal("663.00", ((DataView)FindAPartTests.Field<DataGrid>(dlg, "m_pDataGrid").DataSource).Table.Rows[0]["DealerPrice"]);
 
 				// Restore defaults gives back the shipped catalog.
 				typeof(DatabaseWindowW).GetMethod("RestoreDefaults", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, null);

@@ -227,6 +227,14 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 			Controls.AddRange(new Control[] { m_SearchForField, m_UsingOpts, m_MatchOpts, m_Searching, m_pDataGrid });
 			Load += new EventHandler(OnLoad);
 			Closing += new CancelEventHandler(OnCloseBtn_Click);
+			VisibleChanged += new EventHandler(OnVisibleChanged);
+		}
+
+		// Shown again, the grid shows the catalog as it is now (after a rollback, say).
+		private void OnVisibleChanged(object sender, EventArgs e)
+		{
+			if (Visible && m_Found)
+				Search();
 		}
 
 		private Label NewLabel(string text, int x, int y, int width)
