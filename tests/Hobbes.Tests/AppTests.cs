@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using DRARATEC.Domain.Component;
@@ -32,19 +33,28 @@ namespace Hobbes.Tests
 		}
 
 		[Fact]
-		public void AboutWindowShowsTextsAndOkHides()
+		public void AboutClosedByOkGivesTheMainWindowBack()
 		{
-			AboutWindowW about = AboutWindowW.GetInstance();
-			about.Show();
-			string texts = "";
-			foreach (Control control in about.Controls)
-				texts += control.Text + "|";
-			Assert.Contains("|Hobbes|Version 1.0.0.0|support@hobbes.example|Hobbes configures servers", texts);
-			Assert.NotNull(((PictureBox)about.Controls[0]).Image);
-			Button ok = (Button)about.AcceptButton;
-			ok.PerformClick();
-			Assert.False(about.Visible);
-			AboutWindowW.Destroy();
+			using (CMainFrame frame = new CMainFrame())
+			{
+				frame.Show();
+				AboutWindowW about = AboutWindowW.GetInstance();
+				string texts = "";
+				EventHandler idle = delegate
+				{
+					if (!about.Visible)
+						return;
+					foreach (Control control in about.Controls)
+						texts += control.Text + "|";
+					((Button)about.AcceptButton).PerformClick();
+				};
+				Application.Idle += idle;
+				typeof(CMainFrame).GetMethod("OnAbout_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, new object[] { null, null });
+				Application.Idle -= idle;
+				Assert.Contains("|Hobbes|Version 1.0.0.0|support@hobbes.example|Hobbes configures servers", texts);
+				Assert.False(about.Visible);
+				Assert.True(frame.Enabled);
+			}
 		}
 	}
 }

@@ -286,7 +286,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
         private void AddToQuoteBtn_Click(object sender, EventArgs e)
         {
             this.m_isOk = true;
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void OnSearchTxt_TextChanged(object sender, EventArgs e)
@@ -386,7 +386,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 
         private void OnCancelBtn_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.DialogResult = DialogResult.Cancel;
         }
 
         static FindAPartW()

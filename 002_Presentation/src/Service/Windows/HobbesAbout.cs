@@ -89,7 +89,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 
         private void OnOkBtn_Click(object sender, EventArgs e)
         {
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         static AboutWindowW()

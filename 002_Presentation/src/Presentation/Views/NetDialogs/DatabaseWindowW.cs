@@ -355,7 +355,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 			}
 			
 			
-			this.Hide();
+			this.DialogResult = DialogResult.Cancel;
 		}
 		private void OnCbDescription_Click(object sender, EventArgs e)
 		{
@@ -428,7 +428,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
 					this.Text		= text;
 				}
 			}
-			this.Hide();
+			this.DialogResult = DialogResult.OK;
 		}
 		private void OnSearch_Click(object sender, EventArgs e)
 		{

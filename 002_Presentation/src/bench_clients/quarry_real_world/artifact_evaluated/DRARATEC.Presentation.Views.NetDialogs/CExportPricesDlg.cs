@@ -129,7 +129,7 @@ namespace DRARATEC.Presentation.Views.NetDialogs
         {
             RestorePriceFormat();
             CleanUp();
-            this.Hide();
+            this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }
 
         private void OnCancelBtn_Click(object sender, System.EventArgs e)
