@@ -17,18 +17,18 @@ namespace Hobbes.Tests
 		{
 			using (CMainFrame frame = new CMainFrame())
 			{
-				Assert.Empty(frame.GetQuoteView().Items);
-				Assert.Equal("Total (List price): $0.00", frame.GetTotal().Text);
+				Assert.Empty(ConfigurationTests.Find<ListView>(frame).Items);
+				Assert.Equal("Total (List price): $0.00", ConfigurationTests.Find<Label>(frame).Text);
 
 				IComponent* pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber("HB-10"), true, 1, 0);
 				Utility.GetDoc()->GetObject().AddConfiguration(pConfig);
-				Assert.Equal(4, frame.GetQuoteView().Items.Count);
-				Assert.Equal("HB-10", frame.GetQuoteView().Items[0].Text);
-				Assert.Equal("Total (List price): $2,715.00", frame.GetTotal().Text);
+				Assert.Equal(4, ConfigurationTests.Find<ListView>(frame).Items.Count);
+				Assert.Equal("HB-10", ConfigurationTests.Find<ListView>(frame).Items[0].Text);
+				Assert.Equal("Total (List price): $2,715.00", ConfigurationTests.Find<Label>(frame).Text);
 
 				Module.DestroyConfiguration(Utility.GetDoc(), pConfig);
 				Module.ReleaseHandle(Utility.GetDoc());
-				Assert.Empty(frame.GetQuoteView().Items);
+				Assert.Empty(ConfigurationTests.Find<ListView>(frame).Items);
 			}
 		}
 

@@ -48,6 +48,11 @@ namespace Hobbes.Tests
 			return Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
 		}
 
+		internal static void Click(Control parent, string name)
+		{
+			((Button)parent.Controls.Find(name, true)[0]).PerformClick();
+		}
+
 		// Adds the orderable option at index from the selected section of the wizard.
 		private static void AddOption(WizardW wizard, int index)
 		{
@@ -87,8 +92,8 @@ namespace Hobbes.Tests
 		private static void ChooseModel(Form select, int modelIndex)
 		{
 			CatalogW catalog = Find<CatalogW>(select);
-			catalog.GetModelComboBox().SelectedIndex = modelIndex;
-			((ConfigSelectW)select).GetButton(0).PerformClick();
+			FindAPartTests.Field<ComboBox>(catalog, "m_pModelComboBox").SelectedIndex = modelIndex;
+			Click(select, ButtonTypes.CONFIGURE_BUTTON);
 		}
 
 		[Fact]
@@ -105,8 +110,8 @@ namespace Hobbes.Tests
 					AddOption(wizard, 1);
 					Find<TabControlW>(wizard).SelectedIndex = 1;
 					AddOption(wizard, 1);
-					total = wizard.GetTotal();
-					wizard.GetButton(ButtonTypes.EXIT_BUTTON).PerformClick();
+					total = FindAPartTests.Field<Label>(wizard, "labelCalcTotal").Text;
+					Click(wizard, ButtonTypes.EXIT_BUTTON);
 				});
 			Assert.Equal(before + 1, doc.m_configurations.Count);
 			IComponent* pConfig = (IComponent*)(IntPtr)doc.m_configurations[doc.m_configurations.Count - 1];
@@ -127,10 +132,10 @@ namespace Hobbes.Tests
 				delegate(Form form)
 				{
 					AddOption((WizardW)form, 1);
-					((WizardW)form).GetButton(ButtonTypes.CANCEL_BUTTON).PerformClick();
+					Click(form, ButtonTypes.CANCEL_BUTTON);
 				});
 			Assert.Equal(before, doc.m_configurations.Count);
-			RunNewConfiguration(delegate(Form select) { ((ConfigSelectW)select).GetButton(1).PerformClick(); });
+			RunNewConfiguration(delegate(Form select) { Click(select, ButtonTypes.CANCEL_BUTTON); });
 			Assert.Equal(before, doc.m_configurations.Count);
 		}
 

@@ -52,11 +52,11 @@ namespace Hobbes.Tests
 			using (CMainFrame frame = new CMainFrame())
 			{
 				frame.AddParts(dlg.GetSelectedParts());
-				ListView quote = frame.GetQuoteView();
+				ListView quote = ConfigurationTests.Find<ListView>(frame);
 				Assert.Equal(2, quote.Items.Count);
 				Assert.Equal("MEM-8G", quote.Items[0].Text);
 				Assert.Equal("2", quote.Items[0].SubItems[2].Text);
-				Assert.Equal("Total (List price): $510.00", frame.GetTotal().Text);
+				Assert.Equal("Total (List price): $510.00", ConfigurationTests.Find<Label>(frame).Text);
 				foreach (ListViewItem line in quote.Items)
 					Module.DestroyConfiguration(Utility.GetDoc(), (DRARATEC.Domain.Component.IComponent*)(IntPtr)line.Tag);
 			}

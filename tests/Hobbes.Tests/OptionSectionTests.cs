@@ -172,18 +172,18 @@ namespace Hobbes.Tests
 			RunNewCTOConfiguration(
 				delegate(Form select)
 				{
-					CTOSelectorW selector = ConfigurationTests.Find<CTOSelectorW>(select);
-					Assert.Equal(3, selector.GetFormFactorComboBox().Items.Count);
-					selector.GetFormFactorComboBox().SelectedIndex = 1;
-					((ConfigSelectW)select).GetButton(0).PerformClick();
+					ComboBox formFactors = ConfigurationTests.Find<ComboBox>(ConfigurationTests.Find<CTOSelectorW>(select));
+					Assert.Equal(3, formFactors.Items.Count);
+					formFactors.SelectedIndex = 1;
+					ConfigurationTests.Click(select, ButtonTypes.CONFIGURE_BUTTON);
 				},
-				delegate(Form wizard) { ((WizardW)wizard).GetButton(ButtonTypes.EXIT_BUTTON).PerformClick(); });
+				delegate(Form wizard) { ConfigurationTests.Click(wizard, ButtonTypes.EXIT_BUTTON); });
 			Assert.Equal(before + 1, doc.m_configurations.Count);
 			IComponent* pConfig = (IComponent*)(IntPtr)doc.m_configurations[before];
 			Assert.True(HasPart(pConfig, "CTO-RCK2"));
 			Module.DestroyConfiguration(Utility.GetDoc(), pConfig);
 
-			RunNewCTOConfiguration(delegate(Form select) { ((ConfigSelectW)select).GetButton(1).PerformClick(); });
+			RunNewCTOConfiguration(delegate(Form select) { ConfigurationTests.Click(select, ButtonTypes.CANCEL_BUTTON); });
 			Assert.Equal(before, doc.m_configurations.Count);
 		}
 	}

@@ -35,10 +35,5 @@ namespace DRARATEC.Presentation.Services.Widget
 			FireEvent(MenuCmdEvents.CONFIGURE_COMPONENT_EVENT, this, args);
 			this.Close();
 		}
-
-		public Button GetButton(int index)
-		{
-			return m_buttons[index];
-		}
 	}
 }

@@ -47,13 +47,8 @@ namespace DRARATEC.Presentation.Views.NetDialogs
             this.StartPosition = FormStartPosition.CenterParent;
             this.ClientSize = new Size(420, 250);
 
-            // The application's picture: a blank placeholder with its initial.
+            // The application's picture: a blank placeholder.
             this.m_HobbesBitmap = new Bitmap(64, 64);
-            using (Graphics g = Graphics.FromImage(this.m_HobbesBitmap))
-            {
-                g.Clear(Color.SteelBlue);
-                g.DrawString("H", new System.Drawing.Font(FontFamily.GenericSansSerif, 28, FontStyle.Bold), Brushes.White, 12, 8);
-            }
             this.m_PictureBox = new PictureBox();
             this.m_PictureBox.Image = this.m_HobbesBitmap;
             this.m_PictureBox.SetBounds(12, 12, 64, 64);

@@ -111,18 +111,5 @@ namespace DRARATEC.Presentation.Services.Widget
 				this.Close();
 			}
 		}
-
-		public Button GetButton(string name)
-		{
-			foreach (Button button in m_buttons)
-				if (button.Name == name)
-					return button;
-			return null;
-		}
-
-		public string GetTotal()
-		{
-			return labelCalcTotal.Text;
-		}
 	}
 }

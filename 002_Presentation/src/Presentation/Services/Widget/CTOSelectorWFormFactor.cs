@@ -20,10 +20,5 @@ namespace DRARATEC.Presentation.Services.Widget
 			if (m_formFactorComboBox.Items.Count > 0 && m_formFactorComboBox.SelectedIndex < 0)
 				m_formFactorComboBox.SelectedIndex = 0;
 		}
-
-		public ComboBox GetFormFactorComboBox()
-		{
-			return m_formFactorComboBox;
-		}
 	}
 }

@@ -43,10 +43,5 @@ namespace DRARATEC.Presentation.Services.Widget
             PlaceItem(comboBox, row, 1, 3, 1, true);
             return comboBox;
         }
-
-        public ComboBox GetModelComboBox()
-        {
-            return m_pModelComboBox;
-        }
     }
 }

@@ -59,16 +59,6 @@ namespace DRARATEC.Presentation.Views.Windows
 			UpdateQuote();
 		}
 
-		public ListView GetQuoteView()
-		{
-			return m_QuoteView;
-		}
-
-		public Label GetTotal()
-		{
-			return m_Total;
-		}
-
 		// Lists each configuration, its installed lines, and the total in the document's price type.
 		public unsafe void UpdateQuote()
 		{
