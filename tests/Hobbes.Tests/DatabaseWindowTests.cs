@@ -4,7 +4,11 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using DRARATEC.Domain.Component;
+using DRARATEC.Infrastructure.Base;
+using DRARATEC.Presentation.Services.MVCFramework;
 using DRARATEC.Presentation.Views.NetDialogs;
+using DRARATEC.Presentation.Views.Windows;
 using DRARATEC.Services.Database;
 
 namespace Hobbes.Tests
@@ -76,6 +80,46 @@ namespace Hobbes.Tests
 			finally
 			{
 				db.RestoreDefaults();
+				DatabaseWindowW.Destroy();
+			}
+		}
+
+		[Fact]
+		public void CommittedDescriptionReachesTheQuoteButNotARenamedConfiguration()
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "hobbes-config-" + Guid.NewGuid()));
+			DocumentObject doc = Utility.GetDoc()->GetObject();
+			IComponent* pCpu = ComponentObject.Create(CatalogTests.FindByPartNumber("CPU-X3008"), 1);
+			IComponent* pRenamed = ComponentObject.Create(CatalogTests.FindByPartNumber("CPU-X3008"), 1);
+			pRenamed->GetObject().m_sName = "Spare processor";
+			doc.AddConfiguration(pCpu);
+			doc.AddConfiguration(pRenamed);
+			DatabaseWindowW dlg = DatabaseWindowW.GetInstance();
+			EventHandler idle = delegate
+			{
+				if (!dlg.Visible)
+					return;
+				Search(dlg, "CPU-X3008").Rows[0]["desc"] = "Xenor 3.0 GHz octa-core";
+				FindAPartTests.Field<Button[]>(dlg, "m_buttons")[0].PerformClick();
+			};
+			try
+			{
+				using (CMainFrame frame = new CMainFrame())
+				{
+					Application.Idle += idle;
+					typeof(CMainFrame).GetMethod("OnDatabase_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frame, new object[] { null, null });
+					Application.Idle -= idle;
+					ListView quote = ConfigurationTests.Find<ListView>(frame);
+					Assert.Equal("Xenor 3.0 GHz octa-core", quote.Items[0].SubItems[1].Text);
+					Assert.Equal("Spare processor", quote.Items[1].SubItems[1].Text);
+					Assert.False(dlg.get_UpdateDesc());
+				}
+			}
+			finally
+			{
+				Module.DestroyConfiguration(Utility.GetDoc(), pCpu);
+				Module.DestroyConfiguration(Utility.GetDoc(), pRenamed);
+				Module.GetDatabase()->GetObject().RestoreDefaults();
 				DatabaseWindowW.Destroy();
 			}
 		}

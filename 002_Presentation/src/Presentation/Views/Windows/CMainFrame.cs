@@ -155,10 +155,20 @@ namespace DRARATEC.Presentation.Views.Windows
 			DRARATEC.Services.Persistent.CExportQuoteToExcel.GetInstance().ExportQuote(Utility.GetDoc());
 		}
 
-		// Committed or restored prices and descriptions show in the quote.
-		private void OnDatabase_Click(object sender, EventArgs e)
+		// Committed or restored prices and descriptions show in the quote; a configuration renamed in its summary keeps its name.
+		private unsafe void OnDatabase_Click(object sender, EventArgs e)
 		{
-			DatabaseWindowW.GetInstance().ShowDialog(this);
+			System.Collections.ArrayList described = new System.Collections.ArrayList();
+			foreach (IntPtr pConfiguration in Utility.GetDoc()->GetObject().m_configurations)
+				if (((IComponent*)pConfiguration)->GetObject().m_sName == ((IComponent*)pConfiguration)->GetObject().GetTemplate().m_sDescription)
+					described.Add(pConfiguration);
+			DatabaseWindowW dlg = DatabaseWindowW.GetInstance();
+			dlg.ShowDialog(this);
+			if (dlg.get_UpdateDesc())
+				foreach (IntPtr pConfiguration in described)
+					((IComponent*)pConfiguration)->GetObject().m_sName = ((IComponent*)pConfiguration)->GetObject().GetTemplate().m_sDescription;
+			dlg.set_UpdateDesc(false);
+			dlg.CleanUp();
 			UpdateQuote();
 		}
 
