@@ -20,7 +20,12 @@ namespace Excel
 	public class ApplicationClass : Application
 	{
 		private Workbooks m_workbooks = new Workbooks();
-		private Window m_window = new Window();
+		private Window m_window;
+
+		public ApplicationClass()
+		{
+			m_window = new Window(m_workbooks);
+		}
 
 		public Workbooks Workbooks { get { return m_workbooks; } }
 		public Window ActiveWindow { get { return m_window; } }
@@ -28,16 +33,31 @@ namespace Excel
 		public void Quit() { }
 	}
 
+	// The active window shows the first sheet of the workbook added last; its zoom is that sheet's view.
 	public class Window
 	{
-		public object Zoom { get; set; }
+		private Workbooks m_workbooks;
+
+		public Window(Workbooks workbooks)
+		{
+			m_workbooks = workbooks;
+		}
+
+		public object Zoom
+		{
+			get { return m_workbooks.m_active.ActiveView.ZoomScale; }
+			set { m_workbooks.m_active.ActiveView.ZoomScale = Convert.ToInt32(value); }
+		}
 	}
 
 	public class Workbooks
 	{
+		internal Workbook m_active;
+
 		public Workbook Add(object Template)
 		{
-			return new Workbook();
+			m_active = new Workbook();
+			return m_active;
 		}
 	}
 
@@ -49,6 +69,11 @@ namespace Excel
 		public Sheets Sheets
 		{
 			get { return m_sheets ?? (m_sheets = new Sheets(m_book)); }
+		}
+
+		internal IXLSheetView ActiveView
+		{
+			get { return ((_Worksheet)Sheets.get_Item(1)).m_sheet.SheetView; }
 		}
 
 		public void SaveCopyAs(object Filename)
@@ -103,7 +128,7 @@ namespace Excel
 
 	public class _Worksheet
 	{
-		private IXLWorksheet m_sheet;
+		internal IXLWorksheet m_sheet;
 
 		public _Worksheet(IXLWorksheet sheet)
 		{
@@ -146,7 +171,8 @@ namespace Excel
 		public object ColorIndex
 		{
 			get { return null; }
-			set { m_range.Style.Fill.BackgroundColor = XLColor.FromIndex(Convert.ToInt32(value)); }
+			// Excel's ColorIndex n is the file's indexed colour n + 7 (indexes 0 to 7 are the fixed colours before the palette).
+			set { m_range.Style.Fill.BackgroundColor = XLColor.FromIndex(Convert.ToInt32(value) + 7); }
 		}
 	}
 

@@ -20,25 +20,30 @@ namespace Hobbes.Tests
 		}
 
 		[Fact]
-		public void QuoteWithTwoConfigurationsIsWrittenWithLinesAndTotals()
+		public void QuoteWithTwoConfigurationsIsWrittenWithLinesAndTotalsInTheCultureItHad()
 		{
 			DocumentObject doc = Utility.GetDoc()->GetObject();
 			IComponent* pFirst = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber("HB-10"), true, 1, 0);
 			IComponent* pSecond = ComponentObject.Create(CatalogTests.FindByPartNumber("MEM-16G"), 3);
+			pFirst->GetObject().m_nQuantity = 2;
 			doc.AddConfiguration(pFirst);
 			doc.AddConfiguration(pSecond);
 			doc.m_priceType = 2;
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
 			try
 			{
 				IXLWorksheet sheet = Export("hobbes-quote.xlsx");
+				Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
 				Assert.Equal("Quote", sheet.Name);
 				Assert.Equal("Hobbes quote", sheet.Cell(1, 1).GetString());
 				Assert.Equal("Price type: Dealer price", sheet.Cell(2, 1).GetString());
 				Assert.Equal("Unit price", sheet.Cell(4, 4).GetString());
-				// First group: the blade server and its three standard options.
+				// First group: two blade servers, each with its three standard options.
 				Assert.Equal("Halden HB-10 blade server", sheet.Cell(5, 1).GetString());
 				Assert.Equal("HB-10", sheet.Cell(6, 1).GetString());
 				Assert.Equal(1691.50, sheet.Cell(6, 4).GetDouble());
+				Assert.Equal(2.0, sheet.Cell(7, 3).GetDouble());
 				Assert.Equal("CPU-B2006", sheet.Cell(7, 1).GetString());
 				// Second group: one line of three memory modules.
 				Assert.Equal("16 GB ECC memory module", sheet.Cell(10, 1).GetString());
@@ -50,6 +55,7 @@ namespace Hobbes.Tests
 			}
 			finally
 			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 				doc.m_priceType = 1;
 				Module.DestroyConfiguration(Utility.GetDoc(), pFirst);
 				Module.DestroyConfiguration(Utility.GetDoc(), pSecond);

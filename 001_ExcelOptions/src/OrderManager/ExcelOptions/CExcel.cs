@@ -133,12 +133,11 @@ namespace ExcelOptions
 
             GC.Collect();
 
-            System.Threading.Thread.CurrentThread.CurrentCulture = mOldCI;
-
          }
          catch(Exception)
          {
          }
+         System.Threading.Thread.CurrentThread.CurrentCulture = mOldCI;
       }
 
    }

@@ -109,7 +109,7 @@ namespace DRARATEC.Services.Persistent
 				m_pExcel.SetCellValue(m_nRowIndex, 1, ((IComponent*)pConfiguration)->GetObject().m_sName);
 				m_pExcel.SetCellFontSize("A" + m_nRowIndex, "A" + m_nRowIndex, 10, true, true);
 				m_nRowIndex++;
-				AddLines((IComponent*)pConfiguration, priceType);
+				AddLines((IComponent*)pConfiguration, priceType, 1);
 			}
 			m_pExcel.SetCellValue(m_nRowIndex, 4, "Total");
 			m_pExcel.SetCellFormula(m_nRowIndex, 5, m_nRowIndex > firstRow ? "=SUM(E" + firstRow + ":E" + (m_nRowIndex - 1) + ")" : "=0");
@@ -118,17 +118,19 @@ namespace DRARATEC.Services.Persistent
 			m_pExcel.SetCellTextFormat("A" + firstRow, "B" + m_nRowIndex);
 		}
 
-		private unsafe void AddLines(IComponent* pComponent, int priceType)
+		// A line's quantity counts the quantities of the components it is installed in, as the quote's total does.
+		private unsafe void AddLines(IComponent* pComponent, int priceType, int nQuantity)
 		{
 			ComponentObject component = pComponent->GetObject();
+			nQuantity *= component.m_nQuantity;
 			m_pExcel.SetCellValue(m_nRowIndex, 1, component.GetTemplate().m_sPartNumber);
 			m_pExcel.SetCellValue(m_nRowIndex, 2, component.GetTemplate().m_sDescription);
-			m_pExcel.SetCellValue(m_nRowIndex, 3, component.m_nQuantity.ToString());
+			m_pExcel.SetCellValue(m_nRowIndex, 3, nQuantity.ToString());
 			m_pExcel.SetCellValue(m_nRowIndex, 4, component.GetTemplate().GetPrice(priceType).ToString());
 			m_pExcel.SetCellFormula(m_nRowIndex, 5, "=C" + m_nRowIndex + "*D" + m_nRowIndex);
 			m_nRowIndex++;
 			foreach (System.IntPtr pChild in component.m_children)
-				AddLines((IComponent*)pChild, priceType);
+				AddLines((IComponent*)pChild, priceType, nQuantity);
 		}
 	}
 }
