@@ -139,6 +139,54 @@ namespace Hobbes.Tests
 			Assert.Equal(before, doc.m_configurations.Count);
 		}
 
+		[Fact]
+		public void EnclosureConfiguredFromTheConfiguratorShowsItsStorageAndGrowsTheParentTotal()
+		{
+			DocumentObject doc = Utility.GetDoc()->GetObject();
+			string enclosureTabs = null;
+			string parentTotal = null;
+			RunNewConfiguration(
+				delegate(Form select) { ChooseModel(select, 1); },
+				delegate(Form form)
+				{
+					FindAPartTests.Field<CheckBox>(Find<RaidW>(form), "m_externalStorageCheck").Checked = true;
+					TabControlW tabs = Find<TabControlW>(form);
+					for (int i = 0; i < tabs.TabPages.Count; i++)
+						if (tabs.TabPages[i].Text == "External storage")
+							tabs.SelectedIndex = i;
+					AddOption((WizardW)form, 0);
+					SelectorW selector = Find<SelectorW>(tabs.SelectedTab);
+					FindAPartTests.Field<TreeListView>(selector, "m_ListInstalled").Items[0].Selected = true;
+					Click(selector, ButtonTypes.CONFIGURE_BUTTON);
+					parentTotal = FindAPartTests.Field<Label>(form, "labelCalcTotal").Text;
+					Click(form, ButtonTypes.EXIT_BUTTON);
+				},
+				delegate(Form enclosure)
+				{
+					enclosureTabs = OptionSectionTests.TabNames(Find<TabControlW>(enclosure));
+					AddOption((WizardW)enclosure, 1);
+					AddOption((WizardW)enclosure, 1);
+					Click(enclosure, ButtonTypes.EXIT_BUTTON);
+				});
+			Assert.Equal("Internal storage Summary", enclosureTabs);
+			// CT-400 with its standard options, the enclosure and two 1 TB disks in it.
+			Assert.Equal("$7,035.00", parentTotal);
+			IComponent* pConfig = (IComponent*)(IntPtr)doc.m_configurations[doc.m_configurations.Count - 1];
+			IComponent* pEnclosure = (IComponent*)(IntPtr)pConfig->GetObject().m_children[pConfig->GetObject().m_children.Count - 1];
+			Assert.Equal("EXP-D12", pEnclosure->GetObject().GetTemplate().m_sPartNumber);
+			Assert.Equal(2, pEnclosure->GetObject().m_children.Count);
+			Module.DestroyConfiguration(Utility.GetDoc(), pConfig);
+
+			// A model without a RAID page hides no storage tab, even with no disk.
+			Recorder recorder = new Recorder();
+			ConfigModel model = NewModel("CT-200", recorder, out pConfig);
+			ComponentObject.Delete((IComponent*)(IntPtr)pConfig->GetObject().m_children[2]);
+			pConfig->GetObject().m_children.RemoveAt(2);
+			model.UpdateStorageSections();
+			Assert.False(recorder.m_last.ContainsKey(MenuCmdEvents.HIDE_SECTION_EVENT));
+			ComponentObject.Delete(pConfig);
+		}
+
 		internal static ConfigModel NewModel(string partNumber, Recorder recorder, out IComponent* pConfig)
 		{
 			pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)CatalogTests.FindByPartNumber(partNumber), true, 1, 0);

@@ -114,7 +114,7 @@ namespace Hobbes.Tests
 			return CatalogTests.FindByPartNumber(partNumber)->GetObject().m_nID;
 		}
 
-		private static string TabNames(TabControl tabs)
+		internal static string TabNames(TabControl tabs)
 		{
 			string names = "";
 			foreach (TabPage page in tabs.TabPages)

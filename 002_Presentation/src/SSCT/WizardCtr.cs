@@ -27,6 +27,7 @@ namespace DRARATEC.Presentation.Services.Controller
             RegisterHandler(MenuCmdEvents.UPDATE_PRICE_TYPE_LIST_EVENT, new EventProcessor(On_updatePriceTypeList));
             RegisterHandler(MenuCmdEvents.UPDATE_SELECTED_PRICE_TYPE_EVENT, new EventProcessor(On_updateSelectedPriceType));
 			RegisterHandler(MenuCmdEvents.VALIDATE_SECTION_EVENT, new EventProcessor(On_ValidateSection));
+            RegisterHandler(MenuCmdEvents.CONFIG_CHANGED_EVENT, new EventProcessor(On_ConfigChanged));
 
             //need to register menu cmd to delegate the event to listening watchers
             RegisterHandler(MenuCmdEvents.EXIT_EVENT, new EventProcessor(On_Exit));
@@ -84,6 +85,11 @@ namespace DRARATEC.Presentation.Services.Controller
         public void On_ValidateSection(IMVCComponent source, MVCArgs args)
         {
             Forward(MenuCmdEvents.VALIDATE_SECTION_EVENT, source, args );
+        }
+
+        public void On_ConfigChanged(IMVCComponent source, MVCArgs args)
+        {
+            Forward(MenuCmdEvents.CONFIG_CHANGED_EVENT, source, args );
         }
 
         public void On_Exit(IMVCComponent sender, MVCArgs args)

@@ -98,9 +98,11 @@ namespace DRARATEC.Presentation.Services.Model
 			return GetSectionParts((SectionType)m_storageSettings[i, 2]).Count > 0;
 		}
 
-		// Hides the tabs of the storage sections whose box is cleared.
+		// Hides the tabs of the storage sections whose box is cleared; only the configuration's own RAID page has the boxes.
 		public void UpdateStorageSections()
 		{
+			if (!GetModelSections().Contains(SectionType.RAID))
+				return;
 			for (int i = 0; i < m_storageSettings.GetLength(0); i++)
 				ShowSection((SectionType)m_storageSettings[i, 2], IsStorageSelected(i));
 		}

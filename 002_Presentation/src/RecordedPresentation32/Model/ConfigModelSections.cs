@@ -28,6 +28,8 @@ namespace DRARATEC.Presentation.Services.Model
 			RegisterHandler(MenuCmdEvents.REMOVE_INSTALLED_EVENT, new EventProcessor(On_RemoveInstalled));
 			RegisterHandler(MenuCmdEvents.COPY_INSTALLED_EVENT, new EventProcessor(On_CopyInstalled));
 			RegisterHandler(MenuCmdEvents.COMPONENT_STATUS_CHANGED_EVENT, new EventProcessor(On_ComponentStatusChanged));
+			// A sub-configuration closed: the shown section and the total follow it.
+			RegisterHandler(MenuCmdEvents.CONFIG_CHANGED_EVENT, new EventProcessor(On_ComponentStatusChanged));
 			RegisterHandler(MenuCmdEvents.VALIDATE_SECTION_EVENT, new EventProcessor(On_ValidateSection));
 			RegisterHandler(MenuCmdEvents.SET_PRICE_TYPE_EVENT, new EventProcessor(On_SetPriceType));
 			RegisterHandler(MenuCmdEvents.GET_PRICE_TYPE_EVENT, new EventProcessor(On_GetPriceType));
