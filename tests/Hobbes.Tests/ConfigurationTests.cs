@@ -257,9 +257,10 @@ namespace Hobbes.Tests
 			Assert.Single(((SectionData)recorder.m_last[MenuCmdEvents.UPDATE_INSTALLED_LIST_EVENT]).GetParts());
 			Assert.Equal("$2,307.75", recorder.m_last[MenuCmdEvents.SUMMARY_UPDATE_TOTAL_EVENT]);
 
-			// Cancel takes out what the configurator added: here the copy, so the blade keeps processor and disk.
+			// Cancel takes out what the configurator added and gives back what it took out: the blade has its three options again.
 			model.DeleteAllAddedComponents();
-			Assert.Equal(2, pConfig->GetObject().m_children.Count);
+			Assert.Equal(3, pConfig->GetObject().m_children.Count);
+			Assert.Equal(2715.00, pConfig->GetObject().GetTotal(1), 2);
 			ComponentObject.Delete(pConfig);
 		}
 	}

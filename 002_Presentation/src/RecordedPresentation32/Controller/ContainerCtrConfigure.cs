@@ -125,6 +125,7 @@ namespace DRARATEC.Presentation.Services.Controller
 				raidCtr.Initialize();
 				raidCtr.RegisterEvents();
 				widget = new RaidW();
+				((RaidW)widget).SetModelSections(m_pConfigModel.GetModelSections());
 				AddWidget(sectionCtr, "Raid", raidCtr, (IWidget)widget);
 			}
 			else if (section == SectionType.SOFTWARE)

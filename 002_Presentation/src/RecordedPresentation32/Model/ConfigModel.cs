@@ -107,6 +107,7 @@ namespace DRARATEC.Presentation.Services.Model
 		protected unsafe void On_Exit( IMVCComponent source, MVCArgs args)
 		{
 			DRARATEC.Infrastructure.Base.IDocument* doc = DRARATEC.Presentation.Services.MVCFramework.Utility.GetDoc();
+			DeleteRemovedComponents();
 			doc->Destory(m_priceType, true);
 		}
 

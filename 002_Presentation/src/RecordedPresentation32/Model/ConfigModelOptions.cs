@@ -81,14 +81,20 @@ namespace DRARATEC.Presentation.Services.Model
 				Answer(m_memorySettings[i, 1], m_memorySettings[i, 2], GetSettings().ContainsKey(m_memorySettings[i, 0]) ? GetSettings()[m_memorySettings[i, 0]] : m_memorySettings[i, 3]);
 		}
 
-		// A storage check box: the choice, and the section tab that follows it.
-		protected void On_SetStorage(int i, MVCArgs args)
+		// A storage check box: the choice, and the section tab that follows it; a hidden section keeps no part.
+		protected unsafe void On_SetStorage(int i, MVCArgs args)
 		{
 			if (m_bApplying)
 				return;
 			GetSettings()[m_storageSettings[i, 0]] = Convert.ToBoolean(args.GetData());
 			Answer(m_storageSettings[i, 1], DataType.PROPERTY_BOOL, GetSettings()[m_storageSettings[i, 0]]);
 			ShowSection((SectionType)m_storageSettings[i, 2], (bool)GetSettings()[m_storageSettings[i, 0]]);
+			if (!(bool)GetSettings()[m_storageSettings[i, 0]] && GetModelSections().Contains((SectionType)m_storageSettings[i, 2]))
+			{
+				foreach (IPart part in GetSectionParts((SectionType)m_storageSettings[i, 2]))
+					TakeOut(part.GetComponent());
+				UpdateTotal();
+			}
 		}
 
 		private bool IsStorageSelected(int i)
@@ -148,10 +154,7 @@ namespace DRARATEC.Presentation.Services.Model
 		private unsafe void ReplaceChoice(SectionType section, int templateId)
 		{
 			foreach (IPart part in GetSectionParts(section))
-			{
-				m_AdditionalComponentList->GetObject().Remove((IntPtr)part.GetComponent());
-				Utility.GetDoc()->DelComponent(part.GetComponent());
-			}
+				TakeOut(part.GetComponent());
 			if (templateId != 0)
 				AddComponent(m_pSelectedComponent, ComponentObject.Create(Module.GetDatabase()->GetObject().FindTemplate(templateId), 1));
 		}

@@ -13,6 +13,11 @@ namespace DRARATEC.Presentation.Services.Model
 	{
 		private static string m_sBlankPicture;
 
+		// What the configurator took out of the configuration, and its choices and name as they were: Cancel gives them back.
+		private ArrayList m_removedComponents = new ArrayList();
+		private Hashtable m_savedSettings;
+		private string m_sSavedName;
+
 		public void Initialize()
 		{
 			m_pModelImpl = new ModelImpl();
@@ -49,14 +54,42 @@ namespace DRARATEC.Presentation.Services.Model
 		{
 			m_pConfigComponent = pConfigComponent;
 			m_pSelectedComponent = pConfigComponent;
+			m_savedSettings = (Hashtable)pConfigComponent->GetObject().m_settings.Clone();
+			m_sSavedName = pConfigComponent->GetObject().m_sName;
 		}
 
-		// Takes out again what this configurator added.
+		// Takes out again what this configurator added, and gives back what it took out, the choices and the name.
 		public unsafe void DeleteAllAddedComponents()
 		{
 			foreach (IntPtr pComponent in m_AdditionalComponentList->GetObject())
 				Utility.GetDoc()->DelComponent((IComponent*)pComponent);
 			m_AdditionalComponentList->GetObject().Clear();
+			foreach (IntPtr pComponent in m_removedComponents)
+				((IComponent*)pComponent)->GetObject().m_pParent->GetObject().m_children.Add(pComponent);
+			m_removedComponents.Clear();
+			m_pConfigComponent->GetObject().m_settings = (Hashtable)m_savedSettings.Clone();
+			m_pConfigComponent->GetObject().m_sName = m_sSavedName;
+		}
+
+		// Add and Exit: what was taken out is freed.
+		private unsafe void DeleteRemovedComponents()
+		{
+			foreach (IntPtr pComponent in m_removedComponents)
+				ComponentObject.Delete((IComponent*)pComponent);
+			m_removedComponents.Clear();
+		}
+
+		// An item this configurator added is freed; one that was there is kept for Cancel.
+		private unsafe void TakeOut(IComponent* pComponent)
+		{
+			if (m_AdditionalComponentList->GetObject().Contains((IntPtr)pComponent))
+			{
+				m_AdditionalComponentList->GetObject().Remove((IntPtr)pComponent);
+				Utility.GetDoc()->DelComponent(pComponent);
+				return;
+			}
+			pComponent->GetObject().m_pParent->GetObject().m_children.Remove((IntPtr)pComponent);
+			m_removedComponents.Add((IntPtr)pComponent);
 		}
 
 		protected void On_UpdateSection(IMVCComponent source, MVCArgs args)
@@ -76,9 +109,7 @@ namespace DRARATEC.Presentation.Services.Model
 		protected unsafe void On_RemoveInstalled(IMVCComponent source, MVCArgs args)
 		{
 			InsertData data = (InsertData)args.GetData();
-			IComponent* pComponent = data.GetPart().GetComponent();
-			m_AdditionalComponentList->GetObject().Remove((IntPtr)pComponent);
-			Utility.GetDoc()->DelComponent(pComponent);
+			TakeOut(data.GetPart().GetComponent());
 			UpdateData(data.GetSectionType());
 		}
 

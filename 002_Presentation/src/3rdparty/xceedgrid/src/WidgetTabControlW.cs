@@ -327,7 +327,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			int i = 0;
 			TabPageW removedTab;
-			int selectedIndex = tabControl.SelectedIndex;
+			TabPage selectedTab = tabControl.SelectedTab;
 			int removedTabIndex;
 
 			IEnumerator removedTabEnum = tabControl.m_removedTabs.GetEnumerator();
@@ -376,7 +376,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				}
 			}
 
-			tabControl.SelectedIndex = selectedIndex;
+			tabControl.SelectedTab = selectedTab;
 		}
 
 		/// <summary>

@@ -35,8 +35,6 @@ namespace DRARATEC.Presentation.Services.Widget
 			m_tapeCombo.Items.AddRange(new object[] { "Internal tape drive", "External tape library" });
 			m_internalTapeIndex = 0;
 			m_externalTapeIndex = 1;
-			m_addInternalTape = true;
-			m_addExternalTape = true;
 			m_tapeCombo.SelectedIndex = m_internalTapeIndex;
 			m_tapeCombo.Enabled = false;
 			m_tapeCombo.SetBounds(36, 50, 180, 24);
@@ -51,6 +49,23 @@ namespace DRARATEC.Presentation.Services.Widget
 			m_GroupBoxList.Add(m_groupBoxBackupStorage);
 			m_GroupBoxList.Add(m_groupBoxPCIOption);
 			RearrangeGroupBoxes();
+		}
+
+		// Only the boxes of the storage sections the configuration's model has; the tape choices follow the model too.
+		public void SetModelSections(ArrayList sections)
+		{
+			m_addInternalTape = sections.Contains(SectionType.INTERNAL_TAPE);
+			m_addExternalTape = sections.Contains(SectionType.EXTERNAL_TAPE);
+			if (!sections.Contains(SectionType.INTERNAL_STORAGE))
+				HideRaidSection(RaidSection.INTERNAL_STORAGE);
+			if (!sections.Contains(SectionType.EXTERNAL_STORAGE))
+				HideRaidSection(RaidSection.EXTERNAL_STORAGE);
+			if (!sections.Contains(SectionType.FC_STORAGE))
+				HideRaidSection(RaidSection.FIBRE_CHANNEL);
+			if (!m_addInternalTape && !m_addExternalTape)
+				HideRaidSection(RaidSection.TAPE_DRIVE);
+			if (!sections.Contains(SectionType.BC_EXPANSION))
+				HideRaidSection(RaidSection.BC_EXPANSION);
 		}
 
 		private CheckBox NewCheckBox(string text, int top, EventHandler changed)

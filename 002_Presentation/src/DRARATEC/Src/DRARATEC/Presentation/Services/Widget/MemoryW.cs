@@ -243,7 +243,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			this.m_groupBoxMemoryOption.Controls.Add(this.m_memoryOptionNoneRadio);
 			this.m_groupBoxMemoryOption.Controls.Add(this.m_memoryOptionMirroringRadio);
 			this.m_groupBoxMemoryOption.Controls.Add(this.m_memoryOptionHotSpareRadio);			
-			this.m_groupBoxMemoryOption.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Millimeter, ((System.Byte)(0)));
+			this.m_groupBoxMemoryOption.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.m_groupBoxMemoryOption.Location = new System.Drawing.Point(0, 48);
 			this.m_groupBoxMemoryOption.Name = "groupBoxMemoryOption";
 			this.m_groupBoxMemoryOption.Size = new System.Drawing.Size(150, 168);
@@ -279,7 +279,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			this.m_groupBoxMemoryPreferance.Controls.Add(this.m_memoryMirroringRadio);
 			this.m_groupBoxMemoryPreferance.Controls.Add(this.m_memoryCostRadio);
 			this.m_groupBoxMemoryPreferance.Controls.Add(this.m_memoryPerformanceRadio);
-			this.m_groupBoxMemoryPreferance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Millimeter, ((System.Byte)(0)));
+			this.m_groupBoxMemoryPreferance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.m_groupBoxMemoryPreferance.Location = new System.Drawing.Point(155, 48);
 			this.m_groupBoxMemoryPreferance.Name = "m_groupBoxMemoryPreferance";
 			this.m_groupBoxMemoryPreferance.Size = new System.Drawing.Size(150, 168);
@@ -308,7 +308,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			// MemoryInterleavingGroupBox
 			this.m_groupBoxMemoryInterleaving.Controls.Add(this.m_memoryTwoWayInterleaveRadio);
 			this.m_groupBoxMemoryInterleaving.Controls.Add(this.m_memoryFourWayInterleaveRadio);
-			this.m_groupBoxMemoryInterleaving.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Millimeter, ((System.Byte)(0)));
+			this.m_groupBoxMemoryInterleaving.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.m_groupBoxMemoryInterleaving.Location = new System.Drawing.Point(310, 48);
 			this.m_groupBoxMemoryInterleaving.Name = "m_groupBoxMemoryInterleaving";
 			this.m_groupBoxMemoryInterleaving.Size = new System.Drawing.Size(150, 168);
