@@ -99,12 +99,22 @@ namespace Hobbes.Tests
 				CheckBox external = FindAPartTests.Field<CheckBox>(raid, "m_externalStorageCheck");
 				external.Checked = true;
 				Assert.Equal("Raid External storage Summary", TabNames(tabs));
+				model.ProcessEvent(MenuCmdEvents.INSERT_ORDERABLE_EVENT, model, new MVCArgs((int)MVC_EVENT.EVENT_INCOMING, DataType.INSERT_DATA, new InsertData(SectionType.EXTERNAL_STORAGE, new TemplatePart(CatalogTests.FindByPartNumber("EXP-D24")))));
+				// A hidden section keeps no part.
 				external.Checked = false;
 				Assert.Equal("Raid Summary", TabNames(tabs));
+				Assert.False(HasPart(pConfig, "EXP-D24"));
 
 				// Shown again, the section keeps the RAID type.
 				ShowSection(model, SectionType.RAID);
 				Assert.Equal(HasId("RAID-CTL1"), raidTypes.SelectedValue);
+
+				// A part that was there before is given back by Cancel, with the choices.
+				FindAPartTests.Field<CheckBox>(raid, "m_internalStorageCheck").Checked = false;
+				Assert.False(HasPart(pConfig, "HDD-500"));
+				model.DeleteAllAddedComponents();
+				Assert.True(HasPart(pConfig, "HDD-500") && !HasPart(pConfig, "RAID-CTL1"));
+				Assert.Empty(pConfig->GetObject().m_settings);
 			}
 			ComponentObject.Delete(pConfig);
 		}
@@ -177,7 +187,16 @@ namespace Hobbes.Tests
 					formFactors.SelectedIndex = 1;
 					ConfigurationTests.Click(select, ButtonTypes.CONFIGURE_BUTTON);
 				},
-				delegate(Form wizard) { ConfigurationTests.Click(wizard, ButtonTypes.EXIT_BUTTON); });
+				delegate(Form wizard)
+				{
+					// The RAID page has the boxes of the model's own storage sections: internal storage only.
+					RaidW raid = ConfigurationTests.Find<RaidW>(wizard);
+					ConfigurationTests.Find<TabControlW>(wizard).SelectedTab = (TabPage)raid.Parent.Parent;
+					Assert.True(FindAPartTests.Field<CheckBox>(raid, "m_internalStorageCheck").Visible);
+					foreach (string box in new[] { "m_externalStorageCheck", "m_fCCheck", "m_tapeCheck", "m_bcExpansionCheck" })
+						Assert.False(FindAPartTests.Field<CheckBox>(raid, box).Visible);
+					ConfigurationTests.Click(wizard, ButtonTypes.EXIT_BUTTON);
+				});
 			Assert.Equal(before + 1, doc.m_configurations.Count);
 			IComponent* pConfig = (IComponent*)(IntPtr)doc.m_configurations[before];
 			Assert.True(HasPart(pConfig, "CTO-RCK2"));
