@@ -140,6 +140,49 @@ namespace Hobbes.Tests
 		}
 
 		[Fact]
+		public void RestartThenCancelTakesOutOnlyTheRestartedConfiguration()
+		{
+			DocumentObject doc = Utility.GetDoc()->GetObject();
+			int before = doc.m_configurations.Count;
+			RunNewConfiguration(
+				delegate(Form select) { ChooseModel(select, 0); },
+				delegate(Form form) { Click(form, ButtonTypes.RESTART_WIZARD_BUTTON); },
+				delegate(Form restarted) { Click(restarted, ButtonTypes.CANCEL_BUTTON); });
+			Assert.Equal(before + 1, doc.m_configurations.Count);
+			Module.DestroyConfiguration(Utility.GetDoc(), (IComponent*)(IntPtr)doc.m_configurations[before]);
+		}
+
+		[Fact]
+		public void QuotePriceTypeIsKeptAndTheChosenOneOpensTheConfigurator()
+		{
+			DocumentObject doc = Utility.GetDoc()->GetObject();
+			doc.m_priceType = 2;
+			object shown = null;
+			RunNewConfiguration(delegate(Form select)
+			{
+				shown = FindAPartTests.Field<ComboBox>(Find<CatalogW>(select), "m_pPriceTypeComboBox").SelectedValue;
+				Click(select, ButtonTypes.CANCEL_BUTTON);
+			});
+			Assert.Equal(2, shown);
+			Assert.Equal(2, doc.m_priceType);
+
+			doc.m_priceType = 1;
+			RunNewConfiguration(
+				delegate(Form select)
+				{
+					FindAPartTests.Field<ComboBox>(Find<CatalogW>(select), "m_pPriceTypeComboBox").SelectedValue = 2;
+					Click(select, ButtonTypes.CONFIGURE_BUTTON);
+				},
+				delegate(Form form)
+				{
+					shown = FindAPartTests.Field<ComboBox>(form, "m_pPriceTypeComboBox").SelectedValue;
+					Click(form, ButtonTypes.CANCEL_BUTTON);
+				});
+			Assert.Equal(2, shown);
+			doc.m_priceType = 1;
+		}
+
+		[Fact]
 		public void EnclosureConfiguredFromTheConfiguratorShowsItsStorageAndGrowsTheParentTotal()
 		{
 			DocumentObject doc = Utility.GetDoc()->GetObject();

@@ -149,6 +149,16 @@ namespace Hobbes.Tests
 			Assert.True(HasPart(pConfig, "SW-RDM"));
 			FindAPartTests.Field<RadioButton>(software, "m_softwareOptionAltirisRadio").Checked = true;
 			Assert.True(HasPart(pConfig, "SW-ALT") && !HasPart(pConfig, "SW-RDM"));
+
+			// Edit, None, Cancel: the configuration has Altiris and its part again.
+			ConfigModel edit = new ConfigModel();
+			edit.SetConfigComponent(pConfig);
+			edit.ProcessEvent(MenuCmdEvents.SET_ADD_SOFTWARE_OPTION, edit, new MVCArgs((int)MVC_EVENT.EVENT_INCOMING, DataType.PROPERTY_INT, 1));
+			Assert.False(HasPart(pConfig, "SW-ALT"));
+			edit.DeleteAllAddedComponents();
+			Assert.True(HasPart(pConfig, "SW-ALT"));
+			Assert.Equal(3, (int)pConfig->GetObject().m_settings[MenuCmdEvents.SET_ADD_SOFTWARE_OPTION]);
+
 			FindAPartTests.Field<RadioButton>(software, "m_softwareOptionNoneRadio").Checked = true;
 			Assert.False(HasPart(pConfig, "SW-ALT"));
 			ComponentObject.Delete(pConfig);

@@ -78,10 +78,11 @@ internal static unsafe partial class Module
 		pDb->GetObject().Rollback(bDescriptions);
 	}
 
-	// Sets the price type the quote's lines are priced in; with bUpdatePrices the views follow.
+	// Sets the price type the quote's lines are priced in, and the views follow; without bUpdatePrices (a list just loaded) nothing changes.
 	public static void buc(IDocument* pDoc, int priceType, bool bUpdatePrices)
 	{
-		pDoc->Destory(priceType, bUpdatePrices);
+		if (bUpdatePrices)
+			pDoc->Destory(priceType, true);
 	}
 
 	public static uint GetInstallType(CVisualObject* pComponent)

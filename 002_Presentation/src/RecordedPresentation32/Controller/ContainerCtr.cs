@@ -72,9 +72,7 @@ namespace DRARATEC.Presentation.Services.Controller
 
 					if (WizardLauncher.GetInstance()->Launch(0, pNewComponent, (CVisualObject*)DRARATEC.Presentation.Services.MVCFramework.Utility.GetDoc()->GetFrame(), 0, 0) == 7)
 					{
-						ContainerCtr configureCtr = new ContainerCtr();
-						configureCtr.Configure(pNewComponent);
-						configureCtr.Destroy();
+						ConfigureRestarted(pNewComponent, true);
 					}
 				}
 			}

@@ -163,18 +163,28 @@ namespace DRARATEC.Presentation.Services.Controller
 		{
 			IComponent* pNewComponent = ComponentObject.Copy(m_pConfigModel.GetConfigComponent());
 			if (WizardLauncher.GetInstance()->Launch(0, pNewComponent, Utility.GetDoc()->GetFrame(), 0, 0) == 7)
+				ConfigureRestarted(pNewComponent, false);
+		}
+
+		// A restarted configuration has joined the quote: a new one of a CTO model first gets its form factor, as
+		// New CTO configuration gives it; Cancel takes the configuration out again, as after New configuration.
+		private unsafe void ConfigureRestarted(IComponent* pNewComponent, bool bNew)
+		{
+			if (bNew && pNewComponent->GetObject().GetTemplate().m_sections.Contains(SectionType.CTO))
 			{
-				ContainerCtr configureCtr = new ContainerCtr();
-				configureCtr.Configure(pNewComponent);
-				configureCtr.Destroy();
+				MVCFacade.GetInstance().LaunchWizardCTO(pNewComponent);
+				return;
 			}
+			ConfigSelectCtr selectCtr = new ConfigSelectCtr();
+			selectCtr.Initialize();
+			selectCtr.Configure(pNewComponent);
 		}
 
 		private void On_ShowHelp(IMVCComponent sender, MVCArgs args)
 		{
 			System.Windows.Forms.MessageBox.Show("Each tab is a section of the model: add options with >> (or double-click, or Insert), remove installed items with << (or double-click, or Delete).\n"
 				+ "Next and Back walk the sections; the Summary lists the whole configuration and its name.\n"
-				+ "Add and Exit puts the configuration in the quote; Cancel leaves the quote as it was.", "Configurator help");
+				+ "Add and Exit puts the configuration in the quote; Cancel takes out what this configurator added and gives back what it took out.", "Configurator help");
 		}
 
 		private unsafe void On_ShowQuote(IMVCComponent sender, MVCArgs args)

@@ -160,11 +160,13 @@ namespace DRARATEC.Presentation.Services.Model
 
 		protected unsafe void On_GetPriceType(IMVCComponent source, MVCArgs args)
 		{
+			// The list just loaded echoes its first price type back: the configuration's own is selected after it.
+			int priceType = m_priceType;
 			ArrayList prices = new ArrayList(Module.GetDatabase()->GetObject().m_priceTypes);
 			FireEvent(MenuCmdEvents.UPDATE_PRICE_TYPE_LIST_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_INCOMING, DataType.PRICE_DATA, prices));
 			foreach (PriceData price in prices)
 			{
-				if (price.Type == m_priceType)
+				if (price.Type == priceType)
 					FireEvent(MenuCmdEvents.UPDATE_SELECTED_PRICE_TYPE_EVENT, this, new MVCArgs((int)MVC_EVENT.EVENT_INCOMING, DataType.PRICE_DATA, price));
 			}
 		}

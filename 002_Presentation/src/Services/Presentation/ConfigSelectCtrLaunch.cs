@@ -34,8 +34,15 @@ namespace DRARATEC.Presentation.Services.Controller
 			CTComponent* pTemplate = m_CatalogModel.GetConfigTemplate();
 			if (pTemplate == null)
 				return;
-			m_configComponent = ComponentBuilder.GetInstance()->Build((CTXmlBase*)pTemplate, true, 1, 0);
-			GetDoc()->GetObject().AddConfiguration(m_configComponent);
+			IComponent* pConfig = ComponentBuilder.GetInstance()->Build((CTXmlBase*)pTemplate, true, 1, 0);
+			GetDoc()->GetObject().AddConfiguration(pConfig);
+			Configure(pConfig);
+		}
+
+		// The configurator opens on a configuration that has joined the quote; Cancel takes it out again (On_Cancel).
+		public unsafe void Configure(IComponent* pConfig)
+		{
+			m_configComponent = pConfig;
 			ContainerCtr containerCtr = new ContainerCtr();
 			AddChild("Container", containerCtr);
 			containerCtr.Configure(m_configComponent, true);

@@ -80,9 +80,11 @@ namespace DRARATEC.Presentation.Services.Widget
                 }
             }
         }
-        private void SetPriceTypeList(ArrayList prices)
+        // The list opens on the quote's price type.
+        private unsafe void SetPriceTypeList(ArrayList prices)
         {
             m_pPriceTypeComboBox.DataSource = prices;
+            m_pPriceTypeComboBox.SelectedValue = Utility.GetDoc()->GetObject().m_priceType;
         }
 
         private void SetModelList(ArrayList data)
