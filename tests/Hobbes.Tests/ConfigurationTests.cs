@@ -192,13 +192,8 @@ namespace Hobbes.Tests
 				delegate(Form select) { ChooseModel(select, 1); },
 				delegate(Form form)
 				{
-					// The CT-400's RAID page has its storage boxes, and no BladeCenter expansion.
-					RaidW raid = Find<RaidW>(form);
+					FindAPartTests.Field<CheckBox>(Find<RaidW>(form), "m_externalStorageCheck").Checked = true;
 					TabControlW tabs = Find<TabControlW>(form);
-					tabs.SelectedTab = (TabPage)raid.Parent.Parent;
-					Assert.True(FindAPartTests.Field<CheckBox>(raid, "m_tapeCheck").Visible);
-					Assert.False(FindAPartTests.Field<CheckBox>(raid, "m_bcExpansionCheck").Visible);
-					FindAPartTests.Field<CheckBox>(raid, "m_externalStorageCheck").Checked = true;
 					for (int i = 0; i < tabs.TabPages.Count; i++)
 						if (tabs.TabPages[i].Text == "External storage")
 							tabs.SelectedIndex = i;

@@ -107,7 +107,9 @@ namespace DRARATEC.Presentation.Services.Model
 		protected unsafe void On_Exit( IMVCComponent source, MVCArgs args)
 		{
 			DRARATEC.Infrastructure.Base.IDocument* doc = DRARATEC.Presentation.Services.MVCFramework.Utility.GetDoc();
-			DeleteRemovedComponents();
+			foreach (IntPtr pComponent in m_removedComponents)
+				ComponentObject.Delete((IComponent*)pComponent);
+			m_removedComponents.Clear();
 			doc->Destory(m_priceType, true);
 		}
 

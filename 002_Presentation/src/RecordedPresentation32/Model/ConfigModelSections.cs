@@ -71,14 +71,6 @@ namespace DRARATEC.Presentation.Services.Model
 			m_pConfigComponent->GetObject().m_sName = m_sSavedName;
 		}
 
-		// Add and Exit: what was taken out is freed.
-		private unsafe void DeleteRemovedComponents()
-		{
-			foreach (IntPtr pComponent in m_removedComponents)
-				ComponentObject.Delete((IComponent*)pComponent);
-			m_removedComponents.Clear();
-		}
-
 		// An item this configurator added is freed; one that was there is kept for Cancel.
 		private unsafe void TakeOut(IComponent* pComponent)
 		{
