@@ -220,13 +220,7 @@ namespace DRARATEC.Presentation.Services.Model
 		// The options of the model's family for a section, and what is installed in it.
 		protected unsafe void UpdateSectionData(SectionType section)
 		{
-			PartCollection orderable = new PartCollection();
-			foreach (IntPtr pTemplate in Module.GetDatabase()->GetObject().m_templates)
-			{
-				TComponentObject template = ((CTComponent*)pTemplate)->GetObject();
-				if (!template.m_bModel && template.m_section == section && Array.Exists(GetModel().m_sFamily.Split(' '), template.IsInFamily))
-					orderable.Add((CTComponent*)pTemplate);
-			}
+			PartCollection orderable = GetOrderable(section);
 			CPartListInfo partListInfo = new CPartListInfo();
 			partListInfo.SetPartCollection(orderable);
 			partListInfo.SetPriceType(m_priceType);
