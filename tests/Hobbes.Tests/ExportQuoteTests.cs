@@ -52,6 +52,10 @@ namespace Hobbes.Tests
 				Assert.Equal("Total", sheet.Cell(12, 4).GetString());
 				Assert.Equal(doc.GetTotal(2), sheet.Cell(12, 5).GetDouble(), 2);
 				Assert.Equal("$#,##0.00", sheet.Cell(12, 5).Style.NumberFormat.Format);
+
+				// A file that can't be written is a failure the caller sees, and the culture is given back.
+				Assert.ThrowsAny<Exception>(() => CExportQuoteToExcel.GetInstance().Export(Utility.GetDoc(), Path.Combine(Path.GetTempPath(), "hobbes-quote.xlsx", "quote.xlsx")));
+				Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
 			}
 			finally
 			{

@@ -118,26 +118,30 @@ namespace ExcelOptions
          { 
             mExcelApp.DisplayAlerts = false;
             mWorkbook.SaveCopyAs(fileName);
-
-
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(mWorkbook);
-            mWorkbook = null;
-
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(mWorkSheet);
-            mWorkSheet = null;
-
-            mExcelApp.Quit();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(mExcelApp);
-
-            mExcelApp = null;
-
-            GC.Collect();
-
          }
-         catch(Exception)
+         finally
          {
+            try 
+            { 
+               System.Runtime.InteropServices.Marshal.ReleaseComObject(mWorkbook);
+               mWorkbook = null;
+
+               System.Runtime.InteropServices.Marshal.ReleaseComObject(mWorkSheet);
+               mWorkSheet = null;
+
+               mExcelApp.Quit();
+               System.Runtime.InteropServices.Marshal.ReleaseComObject(mExcelApp);
+
+               mExcelApp = null;
+
+               GC.Collect();
+
+            }
+            catch(Exception)
+            {
+            }
+            System.Threading.Thread.CurrentThread.CurrentCulture = mOldCI;
          }
-         System.Threading.Thread.CurrentThread.CurrentCulture = mOldCI;
       }
 
    }

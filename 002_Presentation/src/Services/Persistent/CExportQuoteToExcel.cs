@@ -44,15 +44,23 @@ namespace DRARATEC.Services.Persistent
 			AddGroups();
 		}
 
-		// Asks for the file and writes the quote to it.
+		// Asks for the file and writes the quote to it; a file that can't be written is said so.
 		public unsafe void ExportQuote(IDocument* pDoc)
 		{
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.Title = "Export quote to Excel";
 			dlg.Filter = "Excel workbook (*.xlsx)|*.xlsx";
 			dlg.FileName = "Quote.xlsx";
-			if (dlg.ShowDialog() == DialogResult.OK)
+			if (dlg.ShowDialog() != DialogResult.OK)
+				return;
+			try
+			{
 				Export(pDoc, dlg.FileName);
+			}
+			catch (System.Exception e)
+			{
+				System.Windows.Forms.MessageBox.Show("The quote was not written: " + e.Message, dlg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		public unsafe void Export(IDocument* pDoc, string fileName)
