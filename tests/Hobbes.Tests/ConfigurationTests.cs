@@ -278,6 +278,16 @@ namespace Hobbes.Tests
 			Assert.True(serviceCheck.Cancel());
 			Assert.Equal("SVC-3Y: at most 1 may be installed.", ((ArrayList)recorder.m_last[MenuCmdEvents.MESSAGES_UPDATE_EVENT])[0]);
 			ComponentObject.Delete(pConfig);
+
+			// Items count by quantity: one line of two processors overfills the section, one of three contracts passes the maximum.
+			model = NewModel("CT-200", recorder, out pConfig);
+			pConfig->GetObject().AddChild(ComponentObject.Create(CatalogTests.FindByPartNumber("CPU-X3008"), 2));
+			pConfig->GetObject().AddChild(ComponentObject.Create(CatalogTests.FindByPartNumber("SVC-3Y"), 3));
+			model.ProcessEvent(MenuCmdEvents.VALIDATE_SECTION_EVENT, model, Args(DataType.VALIDATE_DATA, all));
+			object[] messages = ((ArrayList)recorder.m_last[MenuCmdEvents.MESSAGES_UPDATE_EVENT]).ToArray();
+			Assert.Contains("PROCESSOR: 3 items installed, the model takes at most 2.", messages);
+			Assert.Contains("SVC-3Y: at most 1 may be installed.", messages);
+			ComponentObject.Delete(pConfig);
 		}
 
 		[Fact]

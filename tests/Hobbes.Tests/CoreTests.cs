@@ -65,6 +65,36 @@ namespace Hobbes.Tests
 			Assert.Equal("cancel", m_received);
 			Assert.False(child.ProcessEvent(MenuCmdEvents.EXIT_EVENT, child, new MVCArgs()));
 		}
+
+		[Fact]
+		public void WidgetBasesRunLoadHandlersAndLetGoOfWhatTheyDrop()
+		{
+			bool loaded = false;
+			using (ConfigSelectW select = new ConfigSelectW())
+			{
+				select.Load += delegate { loaded = true; };
+				select.Show();
+			}
+			Assert.True(loaded);
+
+			// A child taken off a panel is no longer laid out by it.
+			PanelW panel = new PanelW();
+			System.Windows.Forms.Label label = new System.Windows.Forms.Label();
+			panel.PlaceItem(label, 1, 1);
+			panel.RemoveItem(label);
+			label.Location = new System.Drawing.Point(50, 50);
+			panel.Size = new System.Drawing.Size(300, 300);
+			Assert.Equal(new System.Drawing.Point(50, 50), label.Location);
+
+			// A picture that can't be read leaves no disposed one in the box.
+			ComponentInfoW info = new ComponentInfoW();
+			string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "hobbes-info.png");
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(8, 8))
+				bitmap.Save(picture);
+			info.SetInfoBitmapPath(picture);
+			Assert.ThrowsAny<Exception>(() => info.SetInfoBitmapPath(""));
+			Assert.Null(info.GetInfoBitmap());
+		}
 	}
 
 	public unsafe class CatalogTests

@@ -90,6 +90,11 @@ namespace Hobbes.Tests
 				ShowSection(model, SectionType.RAID);
 				ComboBox raidTypes = FindAPartTests.Field<ComboBox>(raid, "m_internalStorageRaidCombo");
 				Assert.Equal(3, raidTypes.Items.Count);
+				// An empty list hides the RAID types, the next one shows them again.
+				raid.ProcessEvent(MenuCmdEvents.UPDATE_RAID_LIST_EVENT, model, new MVCArgs((int)MVC_EVENT.EVENT_INCOMING, DataType.DATA_COLLECTION, new System.Collections.ArrayList()));
+				Assert.False(raidTypes.Visible);
+				ShowSection(model, SectionType.RAID);
+				Assert.True(raidTypes.Visible);
 				Assert.True(FindAPartTests.Field<CheckBox>(raid, "m_internalStorageCheck").Checked);
 				raidTypes.SelectedIndex = 1;
 				Assert.True(HasPart(pConfig, "RAID-CTL5"));

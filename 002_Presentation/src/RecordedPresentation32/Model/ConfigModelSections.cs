@@ -138,14 +138,18 @@ namespace DRARATEC.Presentation.Services.Model
 		{
 			PartCollection installed = GetSectionParts(section);
 			int limit = GetSectionLimit(section);
-			if (limit > 0 && installed.Count > limit)
-				messages.Add(section + ": " + installed.Count + " items installed, the model takes at most " + limit + ".");
+			int nItems = 0;
+			foreach (IPart part in installed)
+				nItems += part.GetComponent()->GetObject().m_nQuantity;
+			if (limit > 0 && nItems > limit)
+				messages.Add(section + ": " + nItems + " items installed, the model takes at most " + limit + ".");
 			Hashtable counts = new Hashtable();
 			foreach (IPart part in installed)
 			{
 				TComponentObject template = part.GetComponent()->GetObject().GetTemplate();
-				counts[template] = (counts.ContainsKey(template) ? (int)counts[template] : 0) + part.GetComponent()->GetObject().m_nQuantity;
-				if (template.m_nMaxQty > 0 && (int)counts[template] == template.m_nMaxQty + 1)
+				int nBefore = counts.ContainsKey(template) ? (int)counts[template] : 0;
+				counts[template] = nBefore + part.GetComponent()->GetObject().m_nQuantity;
+				if (template.m_nMaxQty > 0 && nBefore <= template.m_nMaxQty && (int)counts[template] > template.m_nMaxQty)
 					messages.Add(template.m_sPartNumber + ": at most " + template.m_nMaxQty + " may be installed.");
 			}
 		}

@@ -144,7 +144,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			{
 				// The selected tab was not found, so force it by assigning it to 0
 				SelectedIndex = 0;
-				SelectedTab.BackColor = color;
+				if( SelectedTab != null )
+					SelectedTab.BackColor = color;
 			}
 
 		}
@@ -253,6 +254,7 @@ namespace DRARATEC.Presentation.Services.Widget
 						//On hiding a TabPage, displayed TabPage doesn't move to 1st.
 						//TabControlW class provides TabPage Z-order managed method.
 						RemoveTabPage(tabControl, tab);
+						i--;
 					}
 				}
 
@@ -560,7 +562,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			Color gray = Color.Gray;
 			Color gray2 = gray;
 			SolidBrush tempBrush = new SolidBrush(gray2);
-			e.Graphics.DrawLine(new Pen(tempBrush), me.Right - 1, tBounds2.Top, cBounds2.Right - 1, eBounds2.Bottom);
+			Pen tempPen = new Pen(tempBrush);
+			e.Graphics.DrawLine(tempPen, me.Right - 1, tBounds2.Top, cBounds2.Right - 1, eBounds2.Bottom);
 			Rectangle cBounds3 = this.ClientRectangle;
 			Rectangle tBounds3 = this.ClientRectangle;
 			Rectangle eBounds3 = this.ClientRectangle;
@@ -568,7 +571,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			Color white = Color.White;
 			Color white2 = white;
 			SolidBrush tempBrush2 = new SolidBrush(white2);
-			e.Graphics.DrawLine(new Pen(tempBrush2), first.Left, eBounds3.Top, tBounds3.Right, cBounds3.Top);
+			Pen tempPen2 = new Pen(tempBrush2);
+			e.Graphics.DrawLine(tempPen2, first.Left, eBounds3.Top, tBounds3.Right, cBounds3.Top);
 
 
 			Rectangle bounds = e.Bounds;
@@ -603,6 +607,13 @@ namespace DRARATEC.Presentation.Services.Widget
 			Rectangle stringEndBounds = e.Bounds;
 			tabTextBrush = new SolidBrush(tabTextColor);
 			e.Graphics.DrawString(TabPages[e.Index].Text, e.Font, tabTextBrush, stringEndBounds.Left + xOffSet, tempBounds.Top + yOffSet+ 1, StringFormat.GenericDefault);
+			bckBrush.Dispose();
+			tempPen.Dispose();
+			tempBrush.Dispose();
+			tempPen2.Dispose();
+			tempBrush2.Dispose();
+			bgBrush.Dispose();
+			tabTextBrush.Dispose();
 		}
 
 
@@ -757,7 +768,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 			if( IsMoveValid(tab) )
 			{
-				if( SelectedIndex <= (this.Controls.Count - 1) )
+				if( SelectedIndex < (this.Controls.Count - 1) )
 					result = 1;
 				else
 					result = 0;

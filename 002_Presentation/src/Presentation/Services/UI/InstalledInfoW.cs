@@ -80,7 +80,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				ftm = GetTextMetricsA( m_dataLabels[i], f );
 				if(ftm.Width>btm.Width)
 				{
-					m_dataLabels[i-1].Width= (int)ftm.Width;
+					m_dataLabels[i-1].Width= (int)ftm.Width - (int)((float)ftm.Width * -0.5);
 				}
 				else
 				ftm.Width= btm.Width ;
@@ -172,6 +172,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				this.Controls.Add( m_titleLabel );
 				
 				Size = new Size( m_titleLabel.Width, (int)btm.Height*2 );
+				f.Dispose();
 			}
 		}
 

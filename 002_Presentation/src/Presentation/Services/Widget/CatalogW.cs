@@ -142,7 +142,7 @@ namespace DRARATEC.Presentation.Services.Widget
             m_buttons[1].Text = "Model Specification";
             m_buttons[1].Name = ButtonTypes.SPECS_BUTTON;
             m_buttons[1].Click += new System.EventHandler(ModelSpecButtonClick);
-            m_buttons[0].Visible = false;
+            m_buttons[1].Visible = false;
         }
 
         private void CreateLabels()

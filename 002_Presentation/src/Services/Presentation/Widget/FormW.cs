@@ -57,6 +57,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
 		protected override void OnLoad(System.EventArgs e)
 		{
+			base.OnLoad(e);
 			LoadWidget();
 		}
 			

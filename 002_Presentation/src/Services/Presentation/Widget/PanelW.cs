@@ -145,6 +145,7 @@ namespace DRARATEC.Presentation.Services.Widget
 		{
 			if (child != null)
 			{
+				ControlPosition pRemoved = null;
 	            System.Collections.IEnumerator e = m_ControlPositionList.GetEnumerator();
 				while( e.MoveNext() )
 				{
@@ -152,8 +153,10 @@ namespace DRARATEC.Presentation.Services.Widget
 					{
 						// Remove the Element
 						this.Controls.Remove(child);
+						pRemoved = (ControlPosition) e.Current;
 					}
 				}
+				m_ControlPositionList.Remove(pRemoved);
 				UpdateControls(false);
 			}
 		}

@@ -179,7 +179,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			{
 				ArrayList itemList;
 				itemList = (ArrayList)args.GetData();
-				if(this.m_internalStorageRaidCombo.Visible == true)
+				if(this.m_internalStorageCheck.Visible == true)
 				{
 					if(itemList.Count > 0)
 					{

@@ -76,6 +76,8 @@ namespace DRARATEC.Presentation.Services.Widget
             System.Drawing.SolidBrush sbrush = new System.Drawing.SolidBrush(fillColor);
             gDC.FillRectangle(sbrush, X, Y, nWidth, nHeight);
             gDC.DrawRectangle(pen, X, Y, nWidth, nHeight);
+            pen.Dispose();
+            sbrush.Dispose();
         }
 
         public void SetSelectedPart(DRARATEC.Presentation.Services.MVCFramework.ComponentPart part)
@@ -88,6 +90,7 @@ namespace DRARATEC.Presentation.Services.Widget
             System.Drawing.Pen pen = new System.Drawing.Pen(lineColor, lineWidth);
             pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             gDC.DrawRectangle(pen, X, Y, nWidth, nHeight);
+            pen.Dispose();
         }
 
         public unsafe System.Drawing.Color GetBoxColor(DRARATEC.Domain.Component.IComponent* pComponent)

@@ -56,6 +56,7 @@ namespace DRARATEC.Presentation.Services.Widget
         {
             if (m_bitmap != null)
             {
+                m_bitmapBox.Image = null;
                 m_bitmap.Dispose();
                 m_bitmap = null;
             }
@@ -165,7 +166,7 @@ namespace DRARATEC.Presentation.Services.Widget
 
         private void RemoveLinks()
         {
-            System.Collections.IEnumerator enumerator = m_linksPanel.Controls.GetEnumerator();
+            System.Collections.IEnumerator enumerator = new System.Collections.ArrayList(m_linksPanel.Controls).GetEnumerator();
             if (enumerator.MoveNext() == true)
             {
                 do
@@ -185,6 +186,7 @@ namespace DRARATEC.Presentation.Services.Widget
             process.StartInfo.FileName = browserpath;
             process.StartInfo.Arguments = (target == null) ? null : "\"" + target.Replace("\"", "%22") + "\"";
             process.Start();
+            process.Dispose();
         }
     }
 }

@@ -244,17 +244,31 @@ namespace DRARATEC.Presentation.Views.NetDialogs
             dlg.FileName = "Prices.csv";
             if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            ExportPrices(dlg.FileName);
+            try
+            {
+                ExportPrices(dlg.FileName);
+            }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("The prices were not written: " + ex.Message, dlg.Title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return;
+            }
             CloseWindow();
         }
 
         public unsafe void ExportPrices(string fileName)
         {
             GroupPtrList* groups = GetSelectedGroups();
-            DRARATEC.Services.Persistent.CExportPricesCsv.Write(groups, this.m_PriceTypesList, this.m_uPriceFormat, fileName);
-            foreach (System.IntPtr pGroup in groups->GetObject())
-                Module.DeleteObject((void*)pGroup);
-            Module.DeleteObject(groups);
+            try
+            {
+                DRARATEC.Services.Persistent.CExportPricesCsv.Write(groups, this.m_PriceTypesList, this.m_uPriceFormat, fileName);
+            }
+            finally
+            {
+                foreach (System.IntPtr pGroup in groups->GetObject())
+                    Module.DeleteObject((void*)pGroup);
+                Module.DeleteObject(groups);
+            }
         }
 
         private void OnPriceFormat_Changed(object sender, System.EventArgs e)

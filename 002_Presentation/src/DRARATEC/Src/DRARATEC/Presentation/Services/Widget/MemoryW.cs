@@ -206,8 +206,8 @@ namespace DRARATEC.Presentation.Services.Widget
 			// Create IDList
 			m_GroupBoxList = new ArrayList();
 			m_GroupBoxList.Add( m_groupBoxMemoryOption );
-			m_GroupBoxList.Add( m_groupBoxMemoryPreferance );
 			m_GroupBoxList.Add( m_groupBoxMemoryInterleaving );
+			m_GroupBoxList.Add( m_groupBoxMemoryPreferance );
 
 			this.m_groupBoxMemoryOption.SuspendLayout();
 			this.m_groupBoxMemoryInterleaving.SuspendLayout();
