@@ -44,7 +44,7 @@ namespace DRARATEC.Services.Persistent
 			AddGroups();
 		}
 
-		// Asks for the file and writes the quote to it; a file that can't be written is said so.
+		// Asks for the file and writes the quote to it; says so when the file could not be written.
 		public unsafe void ExportQuote(IDocument* pDoc)
 		{
 			SaveFileDialog dlg = new SaveFileDialog();
