@@ -55,6 +55,11 @@ namespace Hobbes.Tests
 			ShowSection(model, SectionType.MEMORY_SETTINGS);
 			Assert.True(FindAPartTests.Field<RadioButton>(memory, "m_memoryOptionHotSpareRadio").Checked);
 			Assert.True(FindAPartTests.Field<RadioButton>(memory, "m_memoryFourWayInterleaveRadio").Checked);
+
+			// A section hidden before the page is shown gives its place to the next one.
+			new Form().Controls.Add(memory);
+			memory.HideMemorySection(MemorySection.MEMORY_OPTION_SECTION);
+			Assert.Equal(4, FindAPartTests.Field<GroupBox>(memory, "m_groupBoxMemoryInterleaving").Left);
 			ComponentObject.Delete(pConfig);
 		}
 

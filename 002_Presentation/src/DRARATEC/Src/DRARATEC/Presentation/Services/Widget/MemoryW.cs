@@ -44,6 +44,8 @@ namespace DRARATEC.Presentation.Services.Widget
 		private System.Windows.Forms.RadioButton m_memoryFourWayInterleaveRadio;
 
 		private ArrayList m_GroupBoxList;		
+		// The sections hidden; Visible reads false for each of them until the page is shown
+		private Hashtable m_HiddenGroupBoxes;
 		#endregion //members
 
 		#region interface impl : public
@@ -58,16 +60,19 @@ namespace DRARATEC.Presentation.Services.Widget
 				case MemorySection.MEMORY_OPTION_SECTION:
 				{
 					m_groupBoxMemoryOption.Hide();
+					m_HiddenGroupBoxes[ m_groupBoxMemoryOption ] = true;
 					break;
 				}
 				case MemorySection.MEMORY_INTERLEAVING_SECTION:
 				{
 					m_groupBoxMemoryInterleaving.Hide();
+					m_HiddenGroupBoxes[ m_groupBoxMemoryInterleaving ] = true;
 					break;
 				}
 				case MemorySection.MEMORY_PREFERENCES_SECTION:
 				{
 					m_groupBoxMemoryPreferance.Hide();
+					m_HiddenGroupBoxes[ m_groupBoxMemoryPreferance ] = true;
 					break;
 				}
 			} // end switch()
@@ -83,16 +88,19 @@ namespace DRARATEC.Presentation.Services.Widget
 				case MemorySection.MEMORY_OPTION_SECTION:
 				{
 					m_groupBoxMemoryOption.Show();
+					m_HiddenGroupBoxes.Remove( m_groupBoxMemoryOption );
 					break;
 				}
 				case MemorySection.MEMORY_INTERLEAVING_SECTION:
 				{
 					m_groupBoxMemoryInterleaving.Show();
+					m_HiddenGroupBoxes.Remove( m_groupBoxMemoryInterleaving );
 					break;
 				}
 				case MemorySection.MEMORY_PREFERENCES_SECTION:
 				{
 					m_groupBoxMemoryPreferance.Show();
+					m_HiddenGroupBoxes.Remove( m_groupBoxMemoryPreferance );
 					break;
 				}
 			}
@@ -208,6 +216,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			m_GroupBoxList.Add( m_groupBoxMemoryOption );
 			m_GroupBoxList.Add( m_groupBoxMemoryInterleaving );
 			m_GroupBoxList.Add( m_groupBoxMemoryPreferance );
+			m_HiddenGroupBoxes = new Hashtable();
 
 			this.m_groupBoxMemoryOption.SuspendLayout();
 			this.m_groupBoxMemoryInterleaving.SuspendLayout();
@@ -558,7 +567,7 @@ namespace DRARATEC.Presentation.Services.Widget
 				while( iter.MoveNext() )
 				{
 					groupBox = iter.Current as GroupBox;
-					if( groupBox.Visible == true )
+					if( !m_HiddenGroupBoxes.Contains( groupBox ) )
 					{
 						this.PlaceItem( groupBox, 1, rowIndex);
 						rowIndex++;
@@ -573,7 +582,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			System.Collections.IEnumerator iter = m_GroupBoxList.GetEnumerator();
 			while(iter.MoveNext())
 			{
-				if( ( iter.Current as GroupBox).Visible == true )
+				if( !m_HiddenGroupBoxes.Contains( iter.Current ) )
 				{
 					++numActiveGB;
 				}
