@@ -88,7 +88,10 @@ namespace Hobbes.Tests
 			{
 				form.Controls.Add(tabs);
 				form.Controls.Add(raid);
+				// A section hidden before the page is shown gives its place to the next one.
+				raid.HideRaidSection(RaidSection.TAPE_DRIVE);
 				form.Show();
+				Assert.Equal(FindAPartTests.Field<GroupBox>(raid, "m_groupBoxDiskStorage").Right + 8, FindAPartTests.Field<GroupBox>(raid, "m_groupBoxPCIOption").Left);
 				model.UpdateStorageSections();
 				Assert.Equal(2, tabs.TabPages.Count);
 

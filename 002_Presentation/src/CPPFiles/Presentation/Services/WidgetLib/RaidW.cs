@@ -12,44 +12,44 @@ namespace DRARATEC.Presentation.Services.Widget
 			switch(raidSection)
 			{
 				case RaidSection.INTERNAL_STORAGE:
-					this.m_internalStorageCheck.Hide();
+					HideControl(this.m_internalStorageCheck);
 					this.m_internalStorageRaidCombo.Hide();
 					break;
 
 				case RaidSection.EXTERNAL_STORAGE:
-					this.m_externalStorageCheck.Hide();
+					HideControl(this.m_externalStorageCheck);
 					break;
 
 				case RaidSection.FIBRE_CHANNEL:
-					this.m_fCCheck.Hide();
+					HideControl(this.m_fCCheck);
 					break;
 
 				case RaidSection.TAPE_DRIVE:
-					this.m_tapeCheck.Hide();
+					HideControl(this.m_tapeCheck);
 					this.m_tapeCombo.Hide();
 					break;
 
 				case RaidSection.BC_EXPANSION:
-					this.m_bcExpansionCheck.Hide();
+					HideControl(this.m_bcExpansionCheck);
 					break;
 			}
 
 			// Check if Backup Storage Sub-Section needs to be hided. 
-			if (!this.m_tapeCheck.Visible && this.m_groupBoxBackupStorage.Visible == true)
+			if (m_HiddenControls.Contains(this.m_tapeCheck) && !m_HiddenControls.Contains(this.m_groupBoxBackupStorage))
 			{
-				m_groupBoxBackupStorage.Hide();
+				HideControl(m_groupBoxBackupStorage);
 			}
 
 			// Check if Disk Storage Sub-Section needs to be hided. 
-			if (!this.m_externalStorageCheck.Visible && !this.m_internalStorageCheck.Visible && !this.m_fCCheck.Visible && this.m_groupBoxDiskStorage.Visible == true)
+			if (m_HiddenControls.Contains(this.m_externalStorageCheck) && m_HiddenControls.Contains(this.m_internalStorageCheck) && m_HiddenControls.Contains(this.m_fCCheck) && !m_HiddenControls.Contains(this.m_groupBoxDiskStorage))
 			{
-				m_groupBoxDiskStorage.Hide();
+				HideControl(m_groupBoxDiskStorage);
 			}
 
 			// Check if BC Expansion Sub-Section needs to be hided. 
-			if (!this.m_bcExpansionCheck.Visible && this.m_groupBoxPCIOption.Visible == true)
+			if (m_HiddenControls.Contains(this.m_bcExpansionCheck) && !m_HiddenControls.Contains(this.m_groupBoxPCIOption))
 			{
-				m_groupBoxPCIOption.Hide();
+				HideControl(m_groupBoxPCIOption);
 			}
 
 			RearrangeGroupBoxes();
@@ -60,48 +60,48 @@ namespace DRARATEC.Presentation.Services.Widget
 			switch(raidSection)
 			{
 				case RaidSection.INTERNAL_STORAGE:
-					this.m_internalStorageCheck.Show();
+					ShowControl(this.m_internalStorageCheck);
 					this.m_internalStorageRaidCombo.Show();
 					break;
 
 				case RaidSection.EXTERNAL_STORAGE:
-					this.m_externalStorageCheck.Show();
+					ShowControl(this.m_externalStorageCheck);
 					break;
 
 				case RaidSection.FIBRE_CHANNEL:
-					this.m_fCCheck.Show();
+					ShowControl(this.m_fCCheck);
 					break;
 
 				case RaidSection.TAPE_DRIVE:
-					this.m_tapeCheck.Show();
+					ShowControl(this.m_tapeCheck);
 					this.m_tapeCombo.Show();
 					break;
 
 				case RaidSection.BC_EXPANSION:
-					this.m_bcExpansionCheck.Show();
+					ShowControl(this.m_bcExpansionCheck);
 					break;
 			}
 
 			// Check if Backup Storage Sub-Section needs to be showed. 
-			if (this.m_tapeCheck.Visible == true &&  !m_groupBoxBackupStorage.Visible)
+			if (!m_HiddenControls.Contains(this.m_tapeCheck) &&  m_HiddenControls.Contains(m_groupBoxBackupStorage))
 			{
-				m_groupBoxBackupStorage.Show();
+				ShowControl(m_groupBoxBackupStorage);
 			}
 
 			// Check if Disk Storage Sub-Section needs to be showed. 
-			if (this.m_externalStorageCheck.Visible == true ||  this.m_internalStorageCheck.Visible == true  || this.m_fCCheck.Visible == true)
+			if (!m_HiddenControls.Contains(this.m_externalStorageCheck) ||  !m_HiddenControls.Contains(this.m_internalStorageCheck)  || !m_HiddenControls.Contains(this.m_fCCheck))
 			{
-				if (!m_groupBoxDiskStorage.Visible)
+				if (m_HiddenControls.Contains(m_groupBoxDiskStorage))
 				{
-					m_groupBoxDiskStorage.Show();
+					ShowControl(m_groupBoxDiskStorage);
 
 				}
 			}
 
 			// Check if BC Expansion Sub-Section needs to be showed. 
-			if (this.m_bcExpansionCheck.Visible == true &&  !m_groupBoxPCIOption.Visible)
+			if (!m_HiddenControls.Contains(this.m_bcExpansionCheck) &&  m_HiddenControls.Contains(m_groupBoxPCIOption))
 			{
-				m_groupBoxPCIOption.Show();
+				ShowControl(m_groupBoxPCIOption);
 			}
 
 			RearrangeGroupBoxes();
@@ -341,7 +341,7 @@ namespace DRARATEC.Presentation.Services.Widget
 					do
 					{
 						GroupBox groupBox = enumGB.Current as GroupBox;
-						if(groupBox.Visible == true)
+						if(!m_HiddenControls.Contains(groupBox))
 						{
 							PlaceItem(groupBox, 1, row);
 							row++;
@@ -362,7 +362,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			{
 				do
 				{
-					if( (enumGB.Current as GroupBox).Visible == true)
+					if( !m_HiddenControls.Contains(enumGB.Current))
 					{
 						count++;
 					}
@@ -398,6 +398,8 @@ namespace DRARATEC.Presentation.Services.Widget
 	private int m_internalTapeIndex;
 	private int m_externalTapeIndex;
 	private ArrayList m_GroupBoxList;
+	// The boxes hidden; Visible reads false for each of them until the page is shown
+	private Hashtable m_HiddenControls;
 
 	}
 }

@@ -48,6 +48,7 @@ namespace DRARATEC.Presentation.Services.Widget
 			m_GroupBoxList.Add(m_groupBoxDiskStorage);
 			m_GroupBoxList.Add(m_groupBoxBackupStorage);
 			m_GroupBoxList.Add(m_groupBoxPCIOption);
+			m_HiddenControls = new Hashtable();
 			RearrangeGroupBoxes();
 		}
 
@@ -66,6 +67,18 @@ namespace DRARATEC.Presentation.Services.Widget
 				HideRaidSection(RaidSection.TAPE_DRIVE);
 			if (!sections.Contains(SectionType.BC_EXPANSION))
 				HideRaidSection(RaidSection.BC_EXPANSION);
+		}
+
+		private void HideControl(Control control)
+		{
+			control.Hide();
+			m_HiddenControls[control] = true;
+		}
+
+		private void ShowControl(Control control)
+		{
+			control.Show();
+			m_HiddenControls.Remove(control);
 		}
 
 		private CheckBox NewCheckBox(string text, int top, EventHandler changed)
